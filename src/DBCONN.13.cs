@@ -10,7 +10,7 @@ using System.Security.Cryptography;
 
 namespace selvalin
 {
-    public class DBCONN
+    public partial class DBCONN
     {
         public long version;
 

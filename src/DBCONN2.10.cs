@@ -36,7 +36,7 @@ namespace selvalin
 			}
 			return result; 
 		}
-		private string com_clong(string aa,bool com) {
+		internal string com_clong(string aa,bool com) {
 			// Blank input is returned as it is, so empty cells stay empty instead of turning into
 			// 0.
 			if(aa.Trim()=="") return aa;

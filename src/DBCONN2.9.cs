@@ -676,7 +676,7 @@ namespace selvalin
         #region <식별->ocode>
 
         // 거래처 식별
-        string[] get_office(string num)
+        internal string[] get_office(string num)
         {
             string[] result = { "", "" };
             if (num.Trim() != "")
@@ -706,7 +706,7 @@ namespace selvalin
             return result;
         }
         // 직원 식별
-        string[] get_user(string num)
+        internal string[] get_user(string num)
         {
             string[] result = { "", "" };
             if (num.Trim() != "")
@@ -734,7 +734,7 @@ namespace selvalin
         }
 
         // 어음 식별
-        string[] get_bill(string num)
+        internal string[] get_bill(string num)
         {
             string[] result = { "", "" };
             if (num.Trim() != "")
@@ -762,7 +762,7 @@ namespace selvalin
         }
 
         // 카드 식별
-        string[] get_card(string num)
+        internal string[] get_card(string num)
         {
             string[] result = { "", "" };
             if (num.Trim() != "")
@@ -825,7 +825,7 @@ namespace selvalin
         }
 
         // 항목 식별
-        string[] get_item(string num)
+        internal string[] get_item(string num)
         {
             string[] result = { "", "", "","","","" };
             if (num.Trim() != "")
@@ -857,7 +857,7 @@ namespace selvalin
         }
 
         // 계좌 식별
-        string[] get_bank(string num)
+        internal string[] get_bank(string num)
         {
             string[] result = { "", "","" };
             if (num.Trim() != "")

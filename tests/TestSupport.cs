@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using selvalin;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// What the tests share: a new office.mdb made from the schema, and answers to the program's modal
+    /// dialogs, given the way a user would give them.
+    /// </summary>
+    static class TestSupport
+    {
+        /// <summary>
+        /// The program reads probe.xml and office.sql beside its executable (Application.StartupPath),
+        /// which under the test runner is the test host's folder: they are copied there once.
+        /// </summary>
+        static TestSupport()
+        {
+            foreach (string file in new string[] { "probe.xml", "office.sql" })
+            {
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(Application.StartupPath, file), true);
+            }
+        }
+
+        /// <summary>Removes the site's office.mdb, so the next DBCONN(true) makes it anew from office.sql.</summary>
+        public static DBCONN NewOffice()
+        {
+            string mdb = Path.Combine(Application.StartupPath, "office.mdb");
+            if (File.Exists(mdb)) File.Delete(mdb);
+            return new DBCONN(true);
+        }
+
+        /// <summary>
+        /// Runs action while a timer answers the trial notice SAIMESSAGE with "continue with the trial".
+        /// </summary>
+        public static void Answering(Action action)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form is SAIMESSAGE && form.Visible)
+                    {
+                        Click(form, "Btn_left");
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); }
+        }
+
+        /// <summary>Clicks a form's button as a user would.</summary>
+        public static void Click(Control form, string button)
+        {
+            ((Button)Field(form, button)).PerformClick();
+        }
+
+        /// <summary>A control or field of a form, by its name in the code.</summary>
+        public static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner);
+        }
+    }
+}
