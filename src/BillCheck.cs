@@ -425,7 +425,7 @@ namespace selvalin
         public static string strVersion = "";
         public static string uuid = "";
 
-        static MySql.Data.MySqlClient.MySqlConnection conn = new MySql.Data.MySqlClient.MySqlConnection("SERVER=203.0.113.10;Database=easypanme_userdata;Uid=<DB_USER>;Pwd=<DB_PASSWORD>");
+        static MySql.Data.MySqlClient.MySqlConnection conn = new MySql.Data.MySqlClient.MySqlConnection("SERVER=" + DBCONN.server + ";Database=easypanme_userdata;Uid=<DB_USER>;Pwd=<DB_PASSWORD>");
         static MySql.Data.MySqlClient.MySqlCommand comm = new MySql.Data.MySqlClient.MySqlCommand();
 
         /// <summary>

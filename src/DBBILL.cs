@@ -33,7 +33,7 @@ namespace selvalin
                 ConnectionString = "workstation id=bill_easypanme;";
                 ConnectionString += "packet size=4096;";
                 ConnectionString += "user id=bill_easypanme;";
-                ConnectionString += @"data source=""203.0.113.10"";";
+                ConnectionString += "data source=\"" + DBCONN.server + "\";";
                 ConnectionString += "persist security info=True;";
                 ConnectionString += "Connect Timeout=3;";
                 ConnectionString += "initial catalog=bill_easypanme;";

@@ -44,7 +44,7 @@ namespace selvalin
             try
             {
                 
-                string connetStr = "workstation id=app_user;packet size=4096;user id=app_user;data source=\"203.0.113.10\";persist security info=True;Connect Timeout=3;initial catalog=app_db;password=\"<password>\"";
+                string connetStr = "workstation id=app_user;packet size=4096;user id=app_user;data source=\"" + DBCONN.server + "\";persist security info=True;Connect Timeout=3;initial catalog=app_db;password=\"<password>\"";
 
                 conn = new System.Data.SqlClient.SqlConnection();
                 com = new System.Data.SqlClient.SqlCommand();

@@ -588,7 +588,7 @@ namespace selvalin
 				double stock_price=0;
 				if(priced)
 				{
-					stock_price=stack_price(buysell_products[0],ConvertInt64(buysell_products[3]),true); //StockPrice
+					stock_price=stack_price(buysell_products[0],ConvertInt64(buysell_products[3]),false); //StockPrice
 				}
 				Oledbcomm.Parameters.Clear();
 				Oledbcomm.Parameters.Add("@p_num", buysell_products[0]);

@@ -252,15 +252,30 @@ namespace selvalin
             return ConvertInt64(comm.ExecuteScalar());
         }
 
-        /// <summary>자사 사업자등록번호를 [0]에 돌려준다.</summary>
+        /// <summary>자사 정보(Admin 표의 한 줄). 부르는 쪽은 office.sql의 열 순서대로 읽는다.</summary>
+        public DataTable Db_load_admin()
+        {
+            DataTable admin = new DataTable("admin");
+            Oledbcomm.CommandText = "select * from Admin";
+            Oledbadapter.SelectCommand = Oledbcomm;
+            Oledbadapter.Fill(admin);
+            return admin;
+        }
+
+        /// <summary>자사 사업자등록번호 [0]와 전자세금계산서 아이디 [1]</summary>
         public string[] Db_load_admin_serial()
         {
-            string[] result = { "" };
+            string[] result = { "", "" };
             try
             {
-                Oledbcomm.CommandText = "select serial from Admin";
-                object serial = Oledbcomm.ExecuteScalar();
-                if (serial != null) result[0] = serial.ToString();
+                Oledbcomm.CommandText = "select serial,web_id from Admin";
+                Oledbreader = Oledbcomm.ExecuteReader();
+                if (Oledbreader.Read())
+                {
+                    result[0] = Oledbreader[0].ToString();
+                    result[1] = Oledbreader[1].ToString();
+                }
+                Oledbreader.Close();
             }
             catch (Exception e)
             {

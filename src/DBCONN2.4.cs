@@ -587,7 +587,7 @@ namespace selvalin
                         this.Oledbcomm.Parameters.Clear();
                         this.Oledbcomm.Parameters.Add("@o1", office1);
                         this.Oledbcomm.Parameters.Add("@o2", office2);
-                        this.Oledbcomm.CommandText = this.Oledbcomm.CommandText + " and (sy.ocode+','+sy.onames between @o1 AND @o2 or bs.ocode+','+bs.onames between @o1 AND @o2 ) ";
+                        this.Oledbcomm.CommandText = this.Oledbcomm.CommandText + " and (o_sy.ocode+','+o_sy.onames between @o1 AND @o2 or o_bs.ocode+','+o_bs.onames between @o1 AND @o2 ) ";
                     }
                     // atype<5 excludes the carry-over types 91 and 92. Ordering by adate first is
                     // what the day and month breaks below depend on.

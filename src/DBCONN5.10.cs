@@ -586,7 +586,7 @@ namespace selvalin
                     Oledbcomm.Parameters.Clear();
                     // The nested parentheses around each LEFT OUTER JOIN are required by the
                     // Access SQL parser when it chains joins.
-                    Oledbcomm.CommandText = "select cdate,atype,ca.keyindex,call_type,call_price,o_num,u_num,out_num,out_number,charge,itm.iuname,ofi.onames,bs.addinfo as binfo,iot.addinfo as iinfo from ((Call as ca ";
+                    Oledbcomm.CommandText = "select cdate,atype,ca.keyindex,call_type,call_price,o_num,u_num,out_num,out_number,charge,iot.iuname,ofi.onames,bs.addinfo as binfo,iot.addinfo as iinfo from ((Call as ca ";
                     Oledbcomm.CommandText += "LEFT OUTER JOIN (select num,onames from Office) as ofi ON(ofi.num=ca.o_num))";
                     Oledbcomm.CommandText += "LEFT OUTER JOIN (select keyindex,addinfo from BuySell) as bs ON(bs.keyindex=ca.keyindex)) ";
                     Oledbcomm.CommandText += "LEFT OUTER JOIN (select Inout.num,i_num,itm.iuname,keyindex,addinfo from Inout ";

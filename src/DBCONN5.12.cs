@@ -92,7 +92,7 @@ namespace selvalin
                     this.Oledbcomm.Parameters.Clear();
                     this.Oledbcomm.Parameters.Add("@product1", product1);
                     this.Oledbcomm.Parameters.Add("@product2", product2);
-                    cmdText = cmdText + "and pcode+','+pname+','+pstandard+','+pdstandard between @product1 and product2 ";
+                    cmdText = cmdText + "and pcode+','+pname+','+pstandard+','+pdstandard between @product1 and @product2 ";
                 }
                 cmdText = cmdText + "order by pcode,pname,pstandard,pdstandard";
                 this.Oledbcomm.CommandText = cmdText;

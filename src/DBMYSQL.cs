@@ -28,7 +28,7 @@ namespace selvalin
 
                 // Pooling is off, so Close in disconnect ends the physical connection rather than
                 // returning it to a pool.
-                String cn = "SERVER=203.0.113.226;Database=easy_current_data;Uid=<USER>;Pwd=<PASSWORD>;Pooling=false;";
+                String cn = "SERVER=" + DBCONN.server + ";Database=easy_current_data;Uid=<USER>;Pwd=<PASSWORD>;Pooling=false;";
                 conn = new MySqlConnection(cn);
                 comm = new MySqlCommand();
                 adapter = new MySqlDataAdapter();

@@ -46,7 +46,10 @@ namespace selvalin
                 dt.Columns.Add(dc);
                 dt_doro.Columns.Add(dc_doro);
 
+                // zip.mdb가 없으면 프로그램 폴더의 zip.sql로 만든다.
+                bool make = !File.Exists(Application.StartupPath.ToString() + "\\zip.mdb");
                 conn.Open();
+                if (make) Db_make();
             }
             catch (Exception ex)
             {
@@ -57,7 +60,7 @@ namespace selvalin
             try
             {
 
-                string Constr = "workstation id=zip_probe;packet size=4096;user id=<USER>;data source=\"203.0.113.10\";persist security info=True;Connect Timeout=1;initial catalog=zip_probe;password=\"<PASSWORD>\"";
+                string Constr = "workstation id=zip_probe;packet size=4096;user id=<USER>;data source=\"" + DBCONN.server + "\";persist security info=True;Connect Timeout=1;initial catalog=zip_probe;password=\"<PASSWORD>\"";
                 Sqlconn = new SqlConnection();
                 Sqlcom = new SqlCommand();
                 Sqlconn.ConnectionString = Constr;
@@ -70,6 +73,29 @@ namespace selvalin
                 exception(ex.ToString());
             }
             
+        }
+
+        /// <summary>
+        /// zip.sql을 한 문장씩 실행하여 열린 zip.mdb에 Post 표와 그 줄들을 만든다.
+        /// </summary>
+        void Db_make()
+        {
+            OleDbCommand make = new OleDbCommand();
+            make.Connection = conn;
+            string sql = File.ReadAllText(Application.StartupPath.ToString() + "\\zip.sql");
+            foreach (string statement in sql.Split(new string[] { ";\n", ";\r\n" }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string text = statement.Trim();
+                // 주석 줄은 건너뛴다.
+                while (text.StartsWith("--"))
+                {
+                    int end = text.IndexOf('\n');
+                    text = end < 0 ? "" : text.Substring(end + 1).Trim();
+                }
+                if (text.TrimEnd(';') == "") continue;
+                make.CommandText = text.TrimEnd(';');
+                make.ExecuteNonQuery();
+            }
         }
 
         public void CloseDb()

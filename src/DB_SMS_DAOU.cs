@@ -31,7 +31,7 @@ namespace selvalin
         {
             try
             {
-                string strSQL = "SERVER=203.0.113.10;Database=daou_fax;" + "Uid=sms_user;Pwd=<password>;charset=utf8;";
+                string strSQL = "SERVER=" + DBCONN.server + ";Database=daou_fax;" + "Uid=sms_user;Pwd=<password>;charset=utf8;";
 
                 // A fresh connection and command are made on every call, replacing whatever the
                 // fields held before.

@@ -32,7 +32,7 @@ namespace selvalin
             try
             {
                 //SMS_KT 19번서버
-                string strSQL = "SERVER=203.0.113.10;Database=kt_sms_fax;" + "Uid=sms_user;Pwd=<password>;charset=utf8;";
+                string strSQL = "SERVER=" + DBCONN.server + ";Database=kt_sms_fax;" + "Uid=sms_user;Pwd=<password>;charset=utf8;";
 
                 conn = new MySqlConnection();
                 com = new MySqlCommand();

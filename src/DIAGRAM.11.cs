@@ -7,30 +7,6 @@ namespace selvalin
 {
     public partial class DIAGRAM : System.Windows.Forms.Form
     {
-        private DBCONN Dbconn;
-        private string type;
-        private string[] where_name;
-        private string[] data1;
-        private Button Button_1_search;
-        private TextBox Textbox_41;
-        private TextBox Textbox_21;
-        private TextBox Textbox_11;
-        private TextBox Textbox_31;
-        private ComboBox Combobox_2;
-        private Button Button_quick;
-        private TextBox Textbox_12;
-        private TextBox Textbox_22;
-        private ListBox Listbox_42;
-        private ListBox Listbox_32;
-        private ListBox Listbox_22;
-        private ListBox Listbox_12;
-        private ListBox Listbox_02;
-        private TextBox Textbox_42;
-        private TextBox Textbox_32;
-        private TextBox Textbox_02;
-        private int[] quick_num;
-        private string[] quick_name;
-        private string[] quick_code;
 
         private void Textbox_02_Leave(object sender, System.EventArgs e)
         {

@@ -338,7 +338,7 @@ namespace selvalin
           if (this.dt.Rows.Count == 0 || this.Listview.SelectedItems.Count == 0 || (dataRow["hidden"].ToString() == "" || dataRow["hidden"].ToString() == "0") || dataRow["hidden"].ToString() == "-1")
             return;
           if (this.type_sub == "미수미지급집계표")
-            this.Main.diagram_show_link("거래처원장", "", dataRow["onames"].ToString(), dataRow["ocode"].ToString() + "," + dataRow["onames"].ToString());
+            this.Main.diagram_show_link("거래처원장", "", dataRow["o_name"].ToString(), dataRow["o_code"].ToString() + "," + dataRow["o_name"].ToString());
           if (this.type_sub == "은행계좌잔고현황")
             this.Main.diagram_show_link("은행계좌명세서", "", dataRow["bname"].ToString(), dataRow["b_num"].ToString() + "," + dataRow["bname"].ToString());
           if (!(this.type_sub == "재고현황"))

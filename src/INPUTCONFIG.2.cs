@@ -259,13 +259,15 @@ namespace selvalin
 									// fills the database name.
 									if(tr.GetAttribute("num")==num){
 										tr.Read();
+										// A relative path is found in the program folder, as DBCONN does.
+										string office = System.IO.Path.IsPathRooted(tr.Value) ? tr.Value : Application.StartupPath + "\\" + tr.Value;
 										// The last 11 characters of the stored value are dropped
 										// for display. A value of 11 characters or fewer is shown
 										// whole.
-										if(tr.Value.Length > 11){
-											this.Textbox_basic_db.Text = tr.Value.Substring(0,tr.Value.Length-11);
+										if(office.Length > 11){
+											this.Textbox_basic_db.Text = office.Substring(0,office.Length-11);
 										}else{
-											this.Textbox_basic_db.Text = tr.Value;
+											this.Textbox_basic_db.Text = office;
 										}
 									}
 									break;

@@ -42,7 +42,7 @@ namespace selvalin
                 // When a clash is found, _0, _1 and so on are appended.
                 str = this.folder + @"\" + DateTime.Now.ToString("yyyyMMddHHmm");
                 path = str;
-                while (File.Exists(path + ".pck"))
+                while (File.Exists(path + ".bak"))
                 {
                     path = str + "_" + num;
                     num++;
@@ -50,7 +50,7 @@ namespace selvalin
                 path = path + ".bak";
                 // The true argument overwrites an existing file at the target path. Any failure,
                 // including an empty or invalid folder, ends in the failure message.
-                File.Copy(this.Textbox_basic_db.Text, path, true);
+                File.Copy(this.Textbox_basic_db.Text + @"\office.mdb", path, true);
                 if (File.Exists(path))
                 {
                     MessageBox.Show("성공적으로 백업되었습니다.");
@@ -233,6 +233,7 @@ namespace selvalin
                 this.tw.WriteElementString("search_standard", this.search_standard);
                 this.tw.WriteElementString("search_dstandard", this.search_dstandard);
                 this.tw.WriteElementString("select", this.num);
+                this.tw.WriteElementString("server", DBCONN.server);
                 // Dbconn.nums, names and offices are parallel lists read by the same index i, so
                 // they must have equal lengths.
                 for (int i = 0; i < this.Dbconn.nums.Count; i++)

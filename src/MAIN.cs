@@ -15,6 +15,8 @@ namespace selvalin
 		private DBCONN Dbconn;
 		private SYSCHECK Syscheck;
 		private int ins;
+		/// <summary>사용자 아이디. 로그인이 없으므로 비어 있고, 권한 확인(DBCONN.can_open)에 넘어간다.</summary>
+		private string id = "";
 		/// <summary>열려 있는 자식 창: 메뉴 이름 → 창. 같은 메뉴는 창을 하나만 연다.</summary>
 		private Hashtable forms = new Hashtable();
 
@@ -40,8 +42,34 @@ namespace selvalin
 		/// </summary>
 		private static readonly string[][] menus = new string[][]
 		{
-			new string[] { "파일", "종료" },
+			new string[] { "파일", "자사정보등록", "환경설정", "-", "새사업장구성", "사업장구성관리", "-", "종료" },
+			new string[] { "기초정보", "거래처등록", "상품등록", "분류등록", "테마등록", "-", "마진율그룹정보", "상품분류별마진정보", "테마분류별마진정보", "-", "부서등록", "부서별사원등록", "자사은행계좌등록", "신용카드등록", "입출금항목등록" },
+			new string[] { "전표", "매출전표", "매입전표", "수금전표", "지급전표", "입출금전표", "-", "조립전표" },
+			new string[] { "발행관리", "견적서관리", "발주서관리", "거래명세표관리", "-", "매출세금계산서", "매입세금계산서", "미발행 매출리스트" },
+			new string[] { "매출보고서", "매출명세서", "거래처별매출현황", "상품별매출현황", "매출처원장_A", "매출처원장_B", "상품별매출집계표", "상품별매출집계표_상세", "업체별매출집계표", "업체별매출집계표_상세" },
+			new string[] { "매입보고서", "매입명세서", "거래처별매입현황", "상품별매입현황", "매입처원장", "상품별매입집계표", "상품별매입집계표_상세", "업체별매입집계표", "업체별매입집계표_상세" },
+			new string[] { "거래처보고서", "매입매출명세서", "매입매출명세서_상세", "매입매출원장", "매입매출장_일별", "매입매출장_거래처별", "거래처원장", "거래처원장_상세", "거래처별마진표", "-", "상품단가표", "업체별상품단가표", "상품별업체단가표" },
+			new string[] { "재고보고서", "입고명세서", "입고현황", "출고명세서", "출고현황", "입출고명세서", "품목별입출고명세서", "입출고현황", "재고현황" },
+			new string[] { "자금보고서", "수금명세서", "수금현황", "지급명세서", "지급현황", "거래처별미수미지급현황", "미수미지급집계표", "-", "현금명세서", "은행계좌명세서", "은행계좌잔고현황", "은행수수료명세서", "매출카드명세서", "-", "어음발생명세서", "어음만기일명세서", "받을어음명세서", "지급어음명세서", "-", "비용수익명세서", "비용수익현황", "채권채무명세서", "채권채무현황", "운송비명세서" },
+			new string[] { "부가서비스", "문자발송" },
+			new string[] { "종합보고서", "사원별영업현황", "사원별거래처영업현황", "담당별업체매출수금현황", "-", "종합전표현황", "세금계산서합계표", "세금계산서발행대장", "-", "기간별통계분석", "일계표", "일계표_상세" },
 		};
+
+		/// <summary>DIAGRAM이 보여주는 보고서들: 메뉴 묶음 가운데 이름이 "보고서"로 끝나는 것</summary>
+		private static bool is_report(string name)
+		{
+			foreach (string[] group in menus)
+			{
+				if (group[0].EndsWith("보고서") && Array.IndexOf(group, name, 1) > 0) return name != "기간별통계분석" && name != "일계표" && name != "일계표_상세";
+			}
+			return false;
+		}
+
+		/// <summary>INPUTBASIC이 여는 등록 목록들</summary>
+		private static readonly string[] basics = { "거래처등록", "상품등록", "분류등록", "테마등록", "마진율그룹정보", "상품분류별마진정보", "테마분류별마진정보", "부서등록", "부서별사원등록", "자사은행계좌등록", "신용카드등록", "입출금항목등록" };
+
+		/// <summary>REGISTER가 여는 발행관리 목록들</summary>
+		private static readonly string[] registers = { "견적서관리", "발주서관리", "거래명세표관리", "매출세금계산서", "매입세금계산서", "미발행 매출리스트" };
 
 		public MAIN()
 		{
@@ -63,16 +91,61 @@ namespace selvalin
 				{
 					trial_message("");
 				}
-				Dbconn = new DBCONN(true);
-				Dbconn.ins = ins;
-				Dbconn.Check_config_version();
-				this.Text = "판매재고관리 - " + Dbconn.office_title + (ins <= 0 ? " (체험판)" : "");
-				start_reflash();
+				office_open();
 			}
 			catch (Exception ee)
 			{
 				exception(ee.ToString());
 			}
+		}
+
+		/// <summary>probe.xml에서 선택된 사업장(basic/select)의 office.mdb를 연다.</summary>
+		private void office_open()
+		{
+			Dbconn = new DBCONN(true);
+			Dbconn.ins = ins;
+			Dbconn.Check_config_version();
+			this.Text = "판매재고관리 - " + Dbconn.office_title + (ins <= 0 ? " (체험판)" : "");
+			start_reflash();
+			bill_alert();
+		}
+
+		/// <summary>
+		/// 설정(probe.xml의 print/billalert)이 켜져 있으면 오늘 만기인 어음과 일정을 알린다.
+		/// </summary>
+		private void bill_alert()
+		{
+			DataSet probe = new DataSet("probe");
+			probe.ReadXml(Application.StartupPath + "\\probe.xml");
+			if (probe.Tables["print"].Rows[0]["billalert"].ToString() != "True") return;
+			BillAlert alert = new BillAlert(this, id, Dbconn);
+			if (alert.count > 0) alert.Show(this);
+			else alert.Dispose();
+		}
+
+		/// <summary>
+		/// 전자서명 프로그램을 쓸 수 있는지 확인한다. type 1은 서명하려다 실패한 경우로, 설치 안내를 보인다.
+		/// </summary>
+		public void CrossCertDllCheck(int type)
+		{
+			try
+			{
+				new AXCROSSCERTLib.AxCrossCertClass();
+			}
+			catch (Exception ee)
+			{
+				exception(ee.ToString());
+				if (type == 1) MessageBox.Show("전자서명 프로그램이 설치되지 않았습니다. 설치한 뒤 다시 시도해 주십시요.", "정보", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			}
+		}
+
+		/// <summary>사업장을 바꾼 뒤: 열린 창을 모두 닫고 새로 선택된 사업장으로 다시 연결한다.</summary>
+		private void office_reopen()
+		{
+			foreach (Form child in this.MdiChildren) child.Close();
+			forms.Clear();
+			Dbconn.Oledbconn.Close();
+			office_open();
 		}
 
 		/// <summary>체험판 안내. text가 "limit"이면 전표 입력이 더 이상 안 된다는 줄을 보인다.</summary>
@@ -137,11 +210,97 @@ namespace selvalin
 					return;
 				}
 				Form form = null;
+				if (Array.IndexOf(basics, name) >= 0)
+				{
+					INPUTBASIC basic = new INPUTBASIC(name, this, id, Dbconn);
+					if (basic.can_open()) form = basic;
+				}
+				if (Array.IndexOf(registers, name) >= 0)
+				{
+					REGISTER register = new REGISTER(name, this, id, Dbconn);
+					if (register.can_open()) form = register;
+				}
+				string[] parts = name.Split(',');
+				if (is_report(parts[0]))
+				{
+					// "이름,relation,text,data"는 다른 창에서 거래처 등으로 걸러 여는 보고서다.
+					bool link = parts.Length > 2 && parts[1] == "relation";
+					DIAGRAM diagram = new DIAGRAM(name, this, id, Dbconn, link);
+					if (link)
+					{
+						diagram.text = parts[2];
+						diagram.data = string.Join(",", parts, 3, parts.Length - 3);
+					}
+					if (diagram.can_open())
+					{
+						diagram.Text = parts[0];
+						diagram.setting_document();
+						form = diagram;
+					}
+				}
 				switch (name)
 				{
+					case "기간별통계분석":
+						ALLSTATUS allstatus = new ALLSTATUS(name, this, id, Dbconn);
+						if (allstatus.can_open()) form = allstatus;
+						break;
+					case "일계표":
+						DAILY2 daily = new DAILY2(name, this, id, Dbconn);
+						if (daily.can_open()) form = daily;
+						break;
+					case "일계표_상세":
+						form = new DAILYDETAIL(name, this, id, Dbconn);
+						form.FormClosed += delegate { forms.Remove(name); };
+						break;
+					case "문자발송":
+						form = new Form_sms(this, Dbconn);
+						break;
+					case "자사정보등록":
+					case "환경설정":
+						using (INPUTCONFIG config = new INPUTCONFIG(name == "자사정보등록" ? 1 : 0, this, Dbconn))
+						{
+							if (config.ShowDialog(this) == DialogResult.OK)
+							{
+								if (config.change_db) office_reopen();
+								else Dbconn.xml_load();
+							}
+						}
+						return;
+					case "새사업장구성":
+						using (MOVEOFFICE move = new MOVEOFFICE(name, this, id, Dbconn))
+						{
+							if (move.ShowDialog(this) == DialogResult.Yes) office_reopen();
+							else Dbconn.xml_load();
+						}
+						return;
+					case "사업장구성관리":
+						using (OFFICE office = new OFFICE(this))
+						{
+							office.ShowDialog(this);
+							if (office.change_db) office_reopen();
+							else if (office.change_list) Dbconn.xml_load();
+						}
+						return;
 					case "종료":
 						this.Close();
 						return;
+					case "매출전표":
+					case "매입전표":
+						if (!asign_check()) return;
+						INPUTTRADE trade = new INPUTTRADE(name, this, id, Dbconn);
+						if (trade.can_open()) form = trade;
+						break;
+					case "수금전표":
+					case "지급전표":
+					case "입출금전표":
+						if (!asign_check()) return;
+						INPUTOTHER other = new INPUTOTHER(name, this, id, Dbconn);
+						if (other.can_open()) form = other;
+						break;
+					case "조립전표":
+						INPUTBOM bom = new INPUTBOM(Dbconn, this, id);
+						if (bom.can_open()) form = bom;
+						break;
 				}
 				show_child(name, form);
 			}
@@ -153,7 +312,8 @@ namespace selvalin
 
 		private void show_child(string name, Form form)
 		{
-			if (form == null) return;
+			if (form == null || form.IsDisposed) return;
+			if (form.Text == form.GetType().Name) form.Text = name;
 			forms[name] = form;
 			form.MdiParent = this;
 			form.Show();
@@ -168,6 +328,73 @@ namespace selvalin
 				{
 					forms.Remove(entry.Key);
 				}
+			}
+		}
+
+		/// <summary>
+		/// 저장된 매출·매입 전표(type "매출"/"매입")를 고치도록 연다. 메뉴의 새 전표 창과는 따로 연다.
+		/// </summary>
+		public void update_trade(long keyindex, string type, bool link)
+		{
+			INPUTTRADE trade = new INPUTTRADE(type + "전표", this, id, Dbconn);
+			if (!trade.can_open()) return;
+			trade.update_setting(keyindex);
+			trade.MdiParent = this;
+			trade.Show();
+		}
+
+		/// <summary>저장된 수금·지급·입출금(type "수금"/"지급"/"기타입") 전표를 고치도록 연다.</summary>
+		public void update_other(long keyindex, string type)
+		{
+			string name = type == "수금" ? "수금전표" : type == "지급" ? "지급전표" : "입출금전표";
+			INPUTOTHER other = new INPUTOTHER(name, this, id, Dbconn);
+			if (!other.can_open()) return;
+			other.update_setting(keyindex);
+			other.MdiParent = this;
+			other.Show();
+		}
+
+		/// <summary>
+		/// 다른 창에서 이어 보는 보고서(names)를 연다. text와 data는 거래처(코드,이름) 또는 상품 조건이고,
+		/// 비어 있으면 조건 없이 최근 한 달을 보인다. 같은 보고서를 여러 개 열 수 있다.
+		/// </summary>
+		public void diagram_show_link(string names, string date, string text, string data)
+		{
+			try
+			{
+				DIAGRAM diagram = new DIAGRAM(names, this, id, Dbconn, true);
+				diagram.date = date;
+				diagram.text = text;
+				diagram.data = data;
+				if (!diagram.can_open()) return;
+				diagram.Text = names.Split(',')[0];
+				diagram.setting_document();
+				diagram.MdiParent = this;
+				diagram.Show();
+			}
+			catch (Exception ee)
+			{
+				exception(ee.ToString());
+			}
+		}
+
+		/// <summary>목록의 전표를 두 번 누르면 그 전표를 연다.</summary>
+		private void Listview_main_DoubleClick(object sender, System.EventArgs e)
+		{
+			if (Listview_main.SelectedItems.Count == 0) return;
+			ListViewItem item = Listview_main.SelectedItems[0];
+			long keyindex = Dbconn.ConvertInt64(item.Tag.ToString());
+			string type = item.Text;
+			if (type == "매출" || type == "매입") update_trade(keyindex, type, false);
+			else if (type == "수금" || type == "지급") update_other(keyindex, type);
+			else if (type != "조립(생산)") update_other(keyindex, "기타입");
+			else
+			{
+				INPUTBOM bom = new INPUTBOM(Dbconn, this, id);
+				if (!bom.can_open()) return;
+				bom.Load_base_infomation(keyindex);
+				bom.MdiParent = this;
+				bom.Show();
 			}
 		}
 
@@ -259,6 +486,7 @@ namespace selvalin
 			this.Listview_main.FullRowSelect = true;
 			this.Listview_main.Name = "Listview_main";
 			this.Listview_main.View = System.Windows.Forms.View.Details;
+			this.Listview_main.DoubleClick += new System.EventHandler(this.Listview_main_DoubleClick);
 			this.columnHeader1.Text = "구분";
 			this.columnHeader2.Text = "거래처";
 			this.columnHeader3.Text = "사원";

@@ -55,13 +55,13 @@ namespace selvalin
 				pn = new Pen(Color.Black,0.2f);
 				pn2 = new Pen(Color.Black,0.5f);
 				br = Brushes.Black;
-				ft_title = new Font("바탕",24.0f);
-				ft_large = new Font("바탕",18.0f,FontStyle.Bold);
-				ft = new Font("바탕",12.0f);
-				ftb = new Font("바탕",12.0f,FontStyle.Bold);
-				fta = new Font("바탕",11.0f,FontStyle.Bold);
-				ftc = new Font("바탕",10.0f);
-				ftd = new Font("바탕",11.0f);
+				ft_title = new Font("바탕",24.0f*25.4f/72f,GraphicsUnit.World);
+				ft_large = new Font("바탕",18.0f*25.4f/72f,FontStyle.Bold,GraphicsUnit.World);
+				ft = new Font("바탕",12.0f*25.4f/72f,GraphicsUnit.World);
+				ftb = new Font("바탕",12.0f*25.4f/72f,FontStyle.Bold,GraphicsUnit.World);
+				fta = new Font("바탕",11.0f*25.4f/72f,FontStyle.Bold,GraphicsUnit.World);
+				ftc = new Font("바탕",10.0f*25.4f/72f,GraphicsUnit.World);
+				ftd = new Font("바탕",11.0f*25.4f/72f,GraphicsUnit.World);
 				printData = new DataSet("a");
 				vertical = 0;
 			}
@@ -269,8 +269,11 @@ namespace selvalin
 		{
 			g = e.Graphics;
 			// All coordinates below are millimetres offset from mar_l and mar_t, which come from
-			// the order table in probe.xml.
-			g.PageUnit = GraphicsUnit.Millimeter;
+			// the order table in probe.xml. They are set by a world transform over device pixels
+			// with fonts sized in world units, because Mono's libgdiplus misplaces text drawn under
+			// PageUnit Millimeter.
+			g.PageUnit = GraphicsUnit.Pixel;
+			g.ScaleTransform(g.DpiX / 25.4f, g.DpiY / 25.4f);
 			
 			// Only a real print honours a From page. page_now jumps to it and unit_now skips the
 			// rows of the earlier pages; with From 3 and 16 rows per page, drawing starts at row

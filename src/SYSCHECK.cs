@@ -189,7 +189,7 @@ namespace selvalin
 			{
 				Socket s=new   Socket(AddressFamily.InterNetwork,SocketType.Stream,ProtocolType.Tcp);
 
-				IPAddress   ip=IPAddress.Parse("203.0.113.10");
+				IPAddress   ip=IPAddress.Parse(DBCONN.server);
 				IPEndPoint  ipe=new   IPEndPoint(ip,65510);
 
 				try

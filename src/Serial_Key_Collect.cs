@@ -17,7 +17,7 @@ namespace selvalin
         private string uuid = "";
 
         // 현재db
-        private string connectionstring = "SERVER=203.0.113.10;Database=easy_current_data;Uid=easy_serial;Pwd=YOUR_PASSWORD;Pooling=false;";
+        private string connectionstring = "SERVER=" + DBCONN.server + ";Database=easy_current_data;Uid=easy_serial;Pwd=YOUR_PASSWORD;Pooling=false;";
         private string regist = "SOFTWARE\\NewSollerexBarcode";
         
         private string strCollectTableName = "";

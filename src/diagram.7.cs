@@ -117,6 +117,9 @@ namespace selvalin
                         case "매입처원장":
                             fill_buy_office_detail();
                             break;
+                        case "매입매출명세서":
+                            fill_buysale_detail();
+                            break;
                         case "매입매출원장":
                             fill_buusale_total_detail();
                             break;

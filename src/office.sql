@@ -4,32 +4,32 @@
 
 -- 자사 정보(사업자, 주소, 전자세금계산서 ID, 송신 체크, SMS 설정), 한 행
 CREATE TABLE Admin (
-    company_name TEXT,
-    president TEXT,
-    serial TEXT,
-    cate1 TEXT,
-    cate2 TEXT,
-    phone TEXT,
-    fax TEXT,
-    email TEXT,
-    address1 TEXT,
-    address2 TEXT,
+    company_name TEXT COLLATE NOCASE,
+    president TEXT COLLATE NOCASE,
+    serial TEXT COLLATE NOCASE,
+    cate1 TEXT COLLATE NOCASE,
+    cate2 TEXT COLLATE NOCASE,
+    phone TEXT COLLATE NOCASE,
+    fax TEXT COLLATE NOCASE,
+    email TEXT COLLATE NOCASE,
+    address1 TEXT COLLATE NOCASE,
+    address2 TEXT COLLATE NOCASE,
     regdate DATETIME,
     login INTEGER,
-    aid TEXT,
-    apass TEXT,
-    zipcode TEXT,
-    web_id TEXT,
-    accept_check TEXT DEFAULT '0000000000',
-    sms_check_tax TEXT DEFAULT '0',
-    sms_check_fax TEXT DEFAULT '0',
-    sms_contents1 TEXT,
-    sms_contents2 TEXT,
-    sms_contents3 TEXT,
-    sms_contents4 TEXT,
-    sms_contents_fax TEXT,
-    sms_send_tax TEXT,
-    sms_send_fax TEXT
+    aid TEXT COLLATE NOCASE,
+    apass TEXT COLLATE NOCASE,
+    zipcode TEXT COLLATE NOCASE,
+    web_id TEXT COLLATE NOCASE,
+    accept_check TEXT COLLATE NOCASE DEFAULT '0000000000',
+    sms_check_tax TEXT COLLATE NOCASE DEFAULT '0',
+    sms_check_fax TEXT COLLATE NOCASE DEFAULT '0',
+    sms_contents1 TEXT COLLATE NOCASE,
+    sms_contents2 TEXT COLLATE NOCASE,
+    sms_contents3 TEXT COLLATE NOCASE,
+    sms_contents4 TEXT COLLATE NOCASE,
+    sms_contents_fax TEXT COLLATE NOCASE,
+    sms_send_tax TEXT COLLATE NOCASE,
+    sms_send_fax TEXT COLLATE NOCASE
 );
 
 -- 전표 머리(매출, 매입, 수금, 지급, 입출금, 조립): keyindex가 전표 번호
@@ -49,12 +49,12 @@ CREATE TABLE Appear_ord (
 -- 은행 계좌
 CREATE TABLE Bank (
     num INTEGER PRIMARY KEY AUTOINCREMENT,
-    bacode TEXT,
-    baname TEXT,
-    banumber TEXT,
-    baurl TEXT,
+    bacode TEXT COLLATE NOCASE,
+    baname TEXT COLLATE NOCASE,
+    banumber TEXT COLLATE NOCASE,
+    baurl TEXT COLLATE NOCASE,
     baact INTEGER,
-    person TEXT,
+    person TEXT COLLATE NOCASE,
     baremain DOUBLE DEFAULT 0
 );
 
@@ -85,8 +85,8 @@ CREATE TABLE BuySell (
     amount DOUBLE,
     right_price DOUBLE DEFAULT 0,
     nright_price DOUBLE DEFAULT 0,
-    addinfo TEXT,
-    one_memo TEXT,
+    addinfo TEXT COLLATE NOCASE,
+    one_memo TEXT COLLATE NOCASE,
     tax_out INTEGER DEFAULT 0,
     tran INTEGER DEFAULT 0
 );
@@ -110,7 +110,7 @@ CREATE TABLE BuySell_products (
     atype INTEGER,
     remain_unit DOUBLE DEFAULT 0,
     stock_price DOUBLE,
-    pmemo TEXT
+    pmemo TEXT COLLATE NOCASE
 );
 
 -- 전표별 거래명세서 번호
@@ -130,11 +130,11 @@ CREATE TABLE Call (
     keyindex INTEGER,
     call_type INTEGER,
     call_price DOUBLE,
-    out_num TEXT,
-    out_number TEXT,
-    in_num TEXT,
-    in_number TEXT,
-    call_option TEXT,
+    out_num TEXT COLLATE NOCASE,
+    out_number TEXT COLLATE NOCASE,
+    in_num TEXT COLLATE NOCASE,
+    in_number TEXT COLLATE NOCASE,
+    call_option TEXT COLLATE NOCASE,
     card_per DOUBLE,
     cdate DATETIME,
     charge DOUBLE DEFAULT 0,
@@ -144,8 +144,8 @@ CREATE TABLE Call (
 -- 신용카드
 CREATE TABLE Card (
     num INTEGER PRIMARY KEY AUTOINCREMENT,
-    bacode TEXT,
-    baname TEXT,
+    bacode TEXT COLLATE NOCASE,
+    baname TEXT COLLATE NOCASE,
     baamount DOUBLE
 );
 
@@ -163,8 +163,8 @@ CREATE TABLE Cash (
 -- 상품 분류
 CREATE TABLE Category (
     num INTEGER PRIMARY KEY AUTOINCREMENT,
-    ccode TEXT,
-    cname TEXT
+    ccode TEXT COLLATE NOCASE,
+    cname TEXT COLLATE NOCASE
 );
 
 -- 스키마 판 번호, 한 행
@@ -181,20 +181,20 @@ CREATE TABLE Inout (
     itype INTEGER,
     iuact INTEGER,
     i_num INTEGER,
-    igname TEXT,
+    igname TEXT COLLATE NOCASE,
     ref_num INTEGER,
     call_num INTEGER,
     total_price DOUBLE,
     relation INTEGER,
-    addinfo TEXT
+    addinfo TEXT COLLATE NOCASE
 );
 
 -- 입출금 항목(1에서 5는 어음과 카드의 고정 항목)
 CREATE TABLE Item (
     num INTEGER PRIMARY KEY AUTOINCREMENT,
-    icode TEXT,
-    igname TEXT,
-    iuname TEXT,
+    icode TEXT COLLATE NOCASE,
+    igname TEXT COLLATE NOCASE,
+    iuname TEXT COLLATE NOCASE,
     itype INTEGER,
     iuact INTEGER,
     irelative INTEGER
@@ -205,7 +205,7 @@ CREATE TABLE Last_price (
     num INTEGER PRIMARY KEY AUTOINCREMENT,
     p_num INTEGER,
     o_num INTEGER,
-    p_type TEXT,
+    p_type TEXT COLLATE NOCASE,
     unit DOUBLE,
     l_price DOUBLE,
     keyindex INTEGER,
@@ -229,8 +229,8 @@ CREATE TABLE Margin_cate (
 -- 마진 그룹
 CREATE TABLE Margin_group (
     num INTEGER PRIMARY KEY AUTOINCREMENT,
-    mg_code TEXT,
-    mg_name TEXT
+    mg_code TEXT COLLATE NOCASE,
+    mg_name TEXT COLLATE NOCASE
 );
 
 -- 마진 그룹별 테마 마진율
@@ -246,108 +246,108 @@ CREATE TABLE New_tax (
     num INTEGER PRIMARY KEY AUTOINCREMENT,
     atype INTEGER,
     pdate DATETIME,
-    tax_number TEXT,
-    write_type TEXT,
-    pay_type TEXT,
+    tax_number TEXT COLLATE NOCASE,
+    write_type TEXT COLLATE NOCASE,
+    pay_type TEXT COLLATE NOCASE,
     search_date1 DATETIME,
     search_date2 DATETIME,
-    search_option1 TEXT,
-    search_option2 TEXT,
+    search_option1 TEXT COLLATE NOCASE,
+    search_option2 TEXT COLLATE NOCASE,
     o_num INTEGER,
-    oserial TEXT,
-    onames TEXT,
-    oname TEXT,
-    zipcode TEXT,
-    oaddress1 TEXT,
-    oaddress2 TEXT,
-    ooption1 TEXT,
-    ooption2 TEXT,
-    detail_type TEXT,
-    memos TEXT,
+    oserial TEXT COLLATE NOCASE,
+    onames TEXT COLLATE NOCASE,
+    oname TEXT COLLATE NOCASE,
+    zipcode TEXT COLLATE NOCASE,
+    oaddress1 TEXT COLLATE NOCASE,
+    oaddress2 TEXT COLLATE NOCASE,
+    ooption1 TEXT COLLATE NOCASE,
+    ooption2 TEXT COLLATE NOCASE,
+    detail_type TEXT COLLATE NOCASE,
+    memos TEXT COLLATE NOCASE,
     tax_option INTEGER,
-    tax TEXT,
+    tax TEXT COLLATE NOCASE,
     supply_price DOUBLE,
     tax_price DOUBLE,
     total_price DOUBLE,
-    month_0 TEXT,
-    day_0 TEXT,
-    product_0 TEXT,
-    unit_0 TEXT,
-    price_0 TEXT,
-    supply_0 TEXT,
-    tax_0 TEXT,
-    month_1 TEXT,
-    day_1 TEXT,
-    product_1 TEXT,
-    unit_1 TEXT,
-    price_1 TEXT,
-    supply_1 TEXT,
-    tax_1 TEXT,
-    month_2 TEXT,
-    day_2 TEXT,
-    product_2 TEXT,
-    unit_2 TEXT,
-    price_2 TEXT,
-    supply_2 TEXT,
-    tax_2 TEXT,
-    month_3 TEXT,
-    day_3 TEXT,
-    product_3 TEXT,
-    unit_3 TEXT,
-    price_3 TEXT,
-    supply_3 TEXT,
-    tax_3 TEXT,
-    monames TEXT,
-    moname TEXT,
-    moserial TEXT,
-    mooption1 TEXT,
-    mooption2 TEXT,
-    mzipcode TEXT,
-    moaddress1 TEXT,
-    moaddress2 TEXT,
+    month_0 TEXT COLLATE NOCASE,
+    day_0 TEXT COLLATE NOCASE,
+    product_0 TEXT COLLATE NOCASE,
+    unit_0 TEXT COLLATE NOCASE,
+    price_0 TEXT COLLATE NOCASE,
+    supply_0 TEXT COLLATE NOCASE,
+    tax_0 TEXT COLLATE NOCASE,
+    month_1 TEXT COLLATE NOCASE,
+    day_1 TEXT COLLATE NOCASE,
+    product_1 TEXT COLLATE NOCASE,
+    unit_1 TEXT COLLATE NOCASE,
+    price_1 TEXT COLLATE NOCASE,
+    supply_1 TEXT COLLATE NOCASE,
+    tax_1 TEXT COLLATE NOCASE,
+    month_2 TEXT COLLATE NOCASE,
+    day_2 TEXT COLLATE NOCASE,
+    product_2 TEXT COLLATE NOCASE,
+    unit_2 TEXT COLLATE NOCASE,
+    price_2 TEXT COLLATE NOCASE,
+    supply_2 TEXT COLLATE NOCASE,
+    tax_2 TEXT COLLATE NOCASE,
+    month_3 TEXT COLLATE NOCASE,
+    day_3 TEXT COLLATE NOCASE,
+    product_3 TEXT COLLATE NOCASE,
+    unit_3 TEXT COLLATE NOCASE,
+    price_3 TEXT COLLATE NOCASE,
+    supply_3 TEXT COLLATE NOCASE,
+    tax_3 TEXT COLLATE NOCASE,
+    monames TEXT COLLATE NOCASE,
+    moname TEXT COLLATE NOCASE,
+    moserial TEXT COLLATE NOCASE,
+    mooption1 TEXT COLLATE NOCASE,
+    mooption2 TEXT COLLATE NOCASE,
+    mzipcode TEXT COLLATE NOCASE,
+    moaddress1 TEXT COLLATE NOCASE,
+    moaddress2 TEXT COLLATE NOCASE,
     sbill_seq INTEGER DEFAULT 0,
-    BILL_TYPE TEXT,
-    MOD_CODE TEXT,
-    issu_id TEXT,
-    issu_seqno TEXT,
+    BILL_TYPE TEXT COLLATE NOCASE,
+    MOD_CODE TEXT COLLATE NOCASE,
+    issu_id TEXT COLLATE NOCASE,
+    issu_seqno TEXT COLLATE NOCASE,
     company_state INTEGER DEFAULT 0,
-    bfo_issu_seqno TEXT,
-    bfo_issu_id TEXT,
-    stat_code TEXT,
+    bfo_issu_seqno TEXT COLLATE NOCASE,
+    bfo_issu_id TEXT COLLATE NOCASE,
+    stat_code TEXT COLLATE NOCASE,
     tax_option_sub INTEGER DEFAULT 0,
-    MODY_CODE TEXT
+    MODY_CODE TEXT COLLATE NOCASE
 );
 
 -- 거래처
 CREATE TABLE Office (
     num INTEGER PRIMARY KEY AUTOINCREMENT,
-    ocode TEXT,
+    ocode TEXT COLLATE NOCASE,
     otype INTEGER,
-    ophone TEXT,
-    ocellphone TEXT,
-    ofax TEXT,
-    oemail TEXT,
-    ohomepage TEXT,
-    zipcode TEXT,
-    oaddress1 TEXT,
-    oaddress2 TEXT,
-    oname TEXT,
-    onames TEXT,
-    onamed TEXT,
-    oserial TEXT,
+    ophone TEXT COLLATE NOCASE,
+    ocellphone TEXT COLLATE NOCASE,
+    ofax TEXT COLLATE NOCASE,
+    oemail TEXT COLLATE NOCASE,
+    ohomepage TEXT COLLATE NOCASE,
+    zipcode TEXT COLLATE NOCASE,
+    oaddress1 TEXT COLLATE NOCASE,
+    oaddress2 TEXT COLLATE NOCASE,
+    oname TEXT COLLATE NOCASE,
+    onames TEXT COLLATE NOCASE,
+    onamed TEXT COLLATE NOCASE,
+    oserial TEXT COLLATE NOCASE,
     u_num INTEGER,
     olimit_price DOUBLE,
-    ooption1 TEXT,
-    ooption2 TEXT,
+    ooption1 TEXT COLLATE NOCASE,
+    ooption2 TEXT COLLATE NOCASE,
     plevel INTEGER,
     tcate_use INTEGER,
-    opass TEXT,
+    opass TEXT COLLATE NOCASE,
     odate DATETIME,
-    obank TEXT,
-    obanknumber TEXT,
-    obankowner TEXT,
-    obacode TEXT,
-    memos TEXT
+    obank TEXT COLLATE NOCASE,
+    obanknumber TEXT COLLATE NOCASE,
+    obankowner TEXT COLLATE NOCASE,
+    obacode TEXT COLLATE NOCASE,
+    memos TEXT COLLATE NOCASE
 );
 
 -- 새 사업장을 만들 때 비우고 복사하는 표(코드가 열을 읽지 않음)
@@ -362,24 +362,24 @@ CREATE TABLE Ord (
     total_price DOUBLE,
     amount_option INTEGER,
     amount DOUBLE,
-    office TEXT,
-    title TEXT,
+    office TEXT COLLATE NOCASE,
+    title TEXT COLLATE NOCASE,
     enddate DATETIME,
     validate DATETIME,
-    etcorder TEXT
+    etcorder TEXT COLLATE NOCASE
 );
 
 -- 견적서, 발주서의 상품 줄
 CREATE TABLE Ord_products (
     num INTEGER PRIMARY KEY AUTOINCREMENT,
     t_num INTEGER,
-    p_name TEXT,
-    p_standard TEXT,
+    p_name TEXT COLLATE NOCASE,
+    p_standard TEXT COLLATE NOCASE,
     p_unit DOUBLE,
     p_stock DOUBLE,
     p_price DOUBLE,
     p_tax DOUBLE,
-    p_punit TEXT
+    p_punit TEXT COLLATE NOCASE
 );
 
 -- 주문(수주, 발주) 전표 본문
@@ -395,16 +395,16 @@ CREATE TABLE Orders (
     sale_price DOUBLE,
     product_price DOUBLE,
     etc_price DOUBLE,
-    etcorder TEXT,
+    etcorder TEXT COLLATE NOCASE,
     total_price DOUBLE,
     atype INTEGER,
     validate DATETIME,
     enddate DATETIME,
-    otitle TEXT,
+    otitle TEXT COLLATE NOCASE,
     amount DOUBLE,
-    order_memo TEXT,
+    order_memo TEXT COLLATE NOCASE,
     state INTEGER,
-    manager TEXT
+    manager TEXT COLLATE NOCASE
 );
 
 -- 주문 전표의 상품 줄
@@ -427,19 +427,19 @@ CREATE TABLE Orders_products (
 -- 부서
 CREATE TABLE Part (
     num INTEGER PRIMARY KEY AUTOINCREMENT,
-    part_code TEXT,
-    part_name TEXT,
-    part_content TEXT
+    part_code TEXT COLLATE NOCASE,
+    part_name TEXT COLLATE NOCASE,
+    part_content TEXT COLLATE NOCASE
 );
 
 -- 일정(오늘의 일정 알림)
 CREATE TABLE plan (
     num INTEGER PRIMARY KEY AUTOINCREMENT,
-    title TEXT,
-    contents TEXT,
+    title TEXT COLLATE NOCASE,
+    contents TEXT COLLATE NOCASE,
     dates DATETIME,
-    import TEXT,
-    ing TEXT
+    import TEXT COLLATE NOCASE,
+    ing TEXT COLLATE NOCASE
 );
 
 -- 공지 팝업 관리
@@ -450,33 +450,33 @@ CREATE TABLE Popup (
     notShowDate DATETIME,
     width INTEGER,
     height INTEGER,
-    imgFile TEXT,
-    linkUrl TEXT
+    imgFile TEXT COLLATE NOCASE,
+    linkUrl TEXT COLLATE NOCASE
 );
 
 -- 상품 (열 순서 유지: select * 결과를 열 번호 1, 4, 5, 6, 7로 읽는 곳이 있다)
 CREATE TABLE Products (
     num INTEGER PRIMARY KEY AUTOINCREMENT,
-    pcode TEXT,
+    pcode TEXT COLLATE NOCASE,
     c_num INTEGER,
     t_num INTEGER,
-    pname TEXT,
-    pstandard TEXT DEFAULT '',
-    pdstandard TEXT DEFAULT '',
-    punit TEXT,
+    pname TEXT COLLATE NOCASE,
+    pstandard TEXT COLLATE NOCASE DEFAULT '',
+    pdstandard TEXT COLLATE NOCASE DEFAULT '',
+    punit TEXT COLLATE NOCASE,
     pstock_price DOUBLE,
     psale_price DOUBLE,
     pretail_price DOUBLE,
     pright_unit DOUBLE,
-    pinfo TEXT,
+    pinfo TEXT COLLATE NOCASE,
     pstatus INTEGER,
     pdate DATETIME,
     prate DOUBLE,
     prate_option INTEGER,
-    padd_unit TEXT,
+    padd_unit TEXT COLLATE NOCASE,
     pact INTEGER,
     ptype INTEGER,
-    pbacode TEXT,
+    pbacode TEXT COLLATE NOCASE,
     last_price DOUBLE DEFAULT 0,
     box INTEGER
 );
@@ -485,7 +485,7 @@ CREATE TABLE Products (
 CREATE TABLE Products_change (
     pc_num INTEGER PRIMARY KEY AUTOINCREMENT,
     pc_date DATETIME,
-    pc_memo TEXT,
+    pc_memo TEXT COLLATE NOCASE,
     p_num INTEGER,
     pc_count INTEGER,
     total_price DOUBLE
@@ -494,7 +494,7 @@ CREATE TABLE Products_change (
 -- 상품 단위 이름 목록
 CREATE TABLE Products_punit (
     num INTEGER PRIMARY KEY AUTOINCREMENT,
-    punit_name TEXT
+    punit_name TEXT COLLATE NOCASE
 );
 
 -- 수금, 지급 전표 본문과 입출금 전표의 거래처 금액
@@ -507,7 +507,7 @@ CREATE TABLE Supply (
     u_num INTEGER,
     total_price DOUBLE,
     sale_price DOUBLE DEFAULT 0,
-    addinfo TEXT
+    addinfo TEXT COLLATE NOCASE
 );
 
 -- 세금계산서 양식 출력분(간이)
@@ -527,35 +527,35 @@ CREATE TABLE Tax (
 CREATE TABLE Tax_office (
     num INTEGER PRIMARY KEY AUTOINCREMENT,
     t_num INTEGER,
-    serial TEXT,
-    c_name TEXT,
-    p_name TEXT,
-    address1 TEXT,
-    address2 TEXT,
-    cate1 TEXT,
-    cate2 TEXT,
-    zipcode TEXT
+    serial TEXT COLLATE NOCASE,
+    c_name TEXT COLLATE NOCASE,
+    p_name TEXT COLLATE NOCASE,
+    address1 TEXT COLLATE NOCASE,
+    address2 TEXT COLLATE NOCASE,
+    cate1 TEXT COLLATE NOCASE,
+    cate2 TEXT COLLATE NOCASE,
+    zipcode TEXT COLLATE NOCASE
 );
 
 -- Tax의 상품 줄
 CREATE TABLE Tax_products (
     num INTEGER PRIMARY KEY AUTOINCREMENT,
     t_num INTEGER,
-    p_name TEXT,
-    p_standard TEXT,
+    p_name TEXT COLLATE NOCASE,
+    p_standard TEXT COLLATE NOCASE,
     p_unit DOUBLE,
     p_stock DOUBLE,
     p_price DOUBLE,
     p_tax DOUBLE,
-    p_punit TEXT,
-    p_code TEXT
+    p_punit TEXT COLLATE NOCASE,
+    p_code TEXT COLLATE NOCASE
 );
 
 -- 상품 테마(두 번째 분류)
 CREATE TABLE Tcategory (
     num INTEGER PRIMARY KEY AUTOINCREMENT,
-    tcode TEXT,
-    tname TEXT
+    tcode TEXT COLLATE NOCASE,
+    tname TEXT COLLATE NOCASE
 );
 
 -- 거래명세서
@@ -569,8 +569,8 @@ CREATE TABLE Tran (
     amount_option INTEGER,
     amount DOUBLE,
     t_date DATETIME,
-    one_memo TEXT,
-    addinfo TEXT,
+    one_memo TEXT COLLATE NOCASE,
+    addinfo TEXT COLLATE NOCASE,
     numbers INTEGER,
     number_date DATETIME
 );
@@ -579,49 +579,49 @@ CREATE TABLE Tran (
 CREATE TABLE Tran_office (
     num INTEGER PRIMARY KEY AUTOINCREMENT,
     t_num INTEGER,
-    serial TEXT,
-    c_name TEXT,
-    p_name TEXT,
-    address1 TEXT,
-    address2 TEXT,
-    cate1 TEXT,
-    cate2 TEXT,
-    phone TEXT,
-    zipcode TEXT
+    serial TEXT COLLATE NOCASE,
+    c_name TEXT COLLATE NOCASE,
+    p_name TEXT COLLATE NOCASE,
+    address1 TEXT COLLATE NOCASE,
+    address2 TEXT COLLATE NOCASE,
+    cate1 TEXT COLLATE NOCASE,
+    cate2 TEXT COLLATE NOCASE,
+    phone TEXT COLLATE NOCASE,
+    zipcode TEXT COLLATE NOCASE
 );
 
 -- 거래명세서의 상품 줄
 CREATE TABLE Tran_products (
     num INTEGER PRIMARY KEY AUTOINCREMENT,
     t_num INTEGER,
-    p_name TEXT,
-    p_standard TEXT,
+    p_name TEXT COLLATE NOCASE,
+    p_standard TEXT COLLATE NOCASE,
     p_unit DOUBLE,
     p_stock DOUBLE,
     p_price DOUBLE,
     p_tax DOUBLE,
-    p_punit TEXT,
-    p_code TEXT
+    p_punit TEXT COLLATE NOCASE,
+    p_code TEXT COLLATE NOCASE
 );
 
 -- 사원
 CREATE TABLE Users (
     num INTEGER PRIMARY KEY AUTOINCREMENT,
-    ucode TEXT,
-    upass TEXT,
+    ucode TEXT COLLATE NOCASE,
+    upass TEXT COLLATE NOCASE,
     part_num INTEGER,
-    uname TEXT,
-    uphone TEXT,
-    ucellphone TEXT,
-    zipcode TEXT,
-    uaddress1 TEXT,
-    uaddress2 TEXT,
-    uresno TEXT,
+    uname TEXT COLLATE NOCASE,
+    uphone TEXT COLLATE NOCASE,
+    ucellphone TEXT COLLATE NOCASE,
+    zipcode TEXT COLLATE NOCASE,
+    uaddress1 TEXT COLLATE NOCASE,
+    uaddress2 TEXT COLLATE NOCASE,
+    uresno TEXT COLLATE NOCASE,
     udate DATETIME,
     act INTEGER,
-    ulevel TEXT,
-    ustatus TEXT,
-    umemo TEXT
+    ulevel TEXT COLLATE NOCASE,
+    ustatus TEXT COLLATE NOCASE,
+    umemo TEXT COLLATE NOCASE
 );
 
 -- 첫 행: 스키마가 최신 판(10032)임을 적는다. 없으면 ChecK_db_version이 10000부터 ALTER를 다시 돌린다.

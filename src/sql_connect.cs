@@ -15,7 +15,7 @@ namespace selvalin
 		public sql_connect(string[] re)
 		{
 			string[] mem_no=new string[8]{"","","","","","","",""};
-			string kb="workstation id=WS01;packet size=4096;user id=YOUR_USER_ID;data source=\"203.0.113.20\";persist security info=True;Connect Timeout=3;initial catalog=itopseed;password=\"YOUR_PASSWORD\"";
+			string kb="workstation id=WS01;packet size=4096;user id=YOUR_USER_ID;data source=\"" + DBCONN.server + "\";persist security info=True;Connect Timeout=3;initial catalog=itopseed;password=\"YOUR_PASSWORD\"";
 			conn=new SqlConnection();
 			com=new SqlCommand();
 			conn.ConnectionString=kb;

@@ -21,7 +21,7 @@ namespace System.Data.OleDb
         static OleDbConnection()
         {
             foreach (Type f in typeof(Jet).GetNestedTypes(Reflection.BindingFlags.NonPublic))
-                SqliteFunction.RegisterFunction(f);
+                if (f.IsSubclassOf(typeof(SqliteFunction))) SqliteFunction.RegisterFunction(f);
         }
 
         public OleDbConnection() { }
@@ -32,8 +32,9 @@ namespace System.Data.OleDb
 
         public void Open()
         {
-            // A connection whose Extended Properties name Excel (DBCONN_EXCEL) opens an Excel
-            // workbook, not an Access database: its stand-in goes here.
+            // A connection whose Extended Properties name Excel (DBCONN_EXCEL.cs) opens an Excel
+            // workbook, not an Access database: that stand-in takes over here (and in Close, and
+            // for its [Sheet1$] names in Jet.Translate); every other connection is an SQLite file.
             string path = Regex.Match(ConnectionString, @"Data Source\s*=\s*([^;]*)", RegexOptions.IgnoreCase).Groups[1].Value.Trim();
             path = Regex.Replace(path.Replace('\\', '/'), "/{2,}", "/");
             Db = new SqliteConnection("Data Source=" + path);
@@ -110,8 +111,9 @@ namespace System.Data.OleDb
     }
 
     /// <summary>
-    /// Rows as Jet gives them: DATETIME columns as DateTime, and numbers computed by an expression
-    /// typed Double for Fill (SQLite types them row by row), and column names matched in any case.
+    /// Rows as Jet gives them: DATETIME columns (and dates computed by max() and the like) as
+    /// DateTime, numbers computed by an expression typed Double for Fill (SQLite types them row by
+    /// row), column names matched in any case.
     /// </summary>
     public sealed class OleDbDataReader : DbDataReader
     {
@@ -256,7 +258,7 @@ namespace System.Data.OleDb
             // update New_tax,Admin set ... where ... (DBCONN.11.cs): SQLite's UPDATE ... FROM.
             Match u = Regex.Match(sql, @"^\s*update\s+(\w+)\s*,\s*(\w+)\s+set\s+(.*?)(\s+where\s+.*)?$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             if (u.Success)
-                sql = "update " + u.Groups[1].Value + " set " + Regex.Replace(u.Groups[3].Value, @"\b" + u.Groups[1].Value + @"\.", "", RegexOptions.IgnoreCase)
+                sql = "update " + u.Groups[1].Value + " set " + Regex.Replace(Regex.Replace(u.Groups[3].Value, @"\b" + u.Groups[1].Value + @"\.", "", RegexOptions.IgnoreCase), @"=\s*([A-Za-z_]\w*)\s*(?=,|$)", "=" + u.Groups[2].Value + ".$1")
                     + " from " + u.Groups[2].Value + u.Groups[4].Value;
             // Jet has no comments: "baremain-" + a negative number (DBCONN.6.cs) is a double minus.
             sql = sql.Replace("--", "- -");
@@ -264,6 +266,7 @@ namespace System.Data.OleDb
             sql = Regex.Replace(sql, @"\s*\+\s*(?=\x01|cstr\s*\()|(?<=\x02|\bcstr\s*\([^()]*\))\s*\+\s*", "||", RegexOptions.IgnoreCase);
             // IsNull and Left are SQLite keywords, so their functions go by other names.
             sql = Regex.Replace(sql, @"\b(IsNull|Left)\s*\(", "Jet$1(", RegexOptions.IgnoreCase);
+            sql = NameColumns(sql);
 
             SqliteCommand c = new SqliteCommand { Connection = command.Connection.Db };
             Dictionary<string, int> names = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
@@ -294,13 +297,47 @@ namespace System.Data.OleDb
         }
 
         /// <summary>
+        /// Jet names two selected columns of the same name after their tables: "select bs.total_price,
+        /// sy.total_price" gives "bs.total_price" and "sy.total_price" (DBCONN2.4.cs, dbconn2.3.cs).
+        /// </summary>
+        static string NameColumns(string sql)
+        {
+            Match select = Regex.Match(sql, @"^\s*select\s+", RegexOptions.IgnoreCase);
+            if (!select.Success) return sql;
+            List<int> starts = new List<int> { select.Length };
+            int depth = 0, end = sql.Length;
+            foreach (Match t in Regex.Matches(sql.Substring(select.Length), @"[(),]|\bfrom\b", RegexOptions.IgnoreCase))
+            {
+                if (t.Value == "(") depth++;
+                else if (t.Value == ")") depth--;
+                else if (depth > 0) continue;
+                else if (t.Value == ",") starts.Add(select.Length + t.Index + 1);
+                else { end = select.Length + t.Index; break; }
+            }
+            starts.Add(end + 1);
+            List<string> items = new List<string>(), names = new List<string>();
+            for (int i = 0; i + 1 < starts.Count; i++)
+            {
+                items.Add(sql.Substring(starts[i], starts[i + 1] - 1 - starts[i]));
+                names.Add(Regex.Match(items[i], @"(\w+)\s*$").Groups[1].Value.ToLowerInvariant());
+            }
+            for (int i = items.Count - 1; i >= 0; i--)
+            {
+                Match q = Regex.Match(items[i], @"^\s*(\w+\.\w+)\s*$");
+                if (q.Success && names.FindAll(n => n == names[i]).Count > 1)
+                    sql = sql.Insert(starts[i + 1] - 1, " AS \"" + q.Groups[1].Value + "\" ");
+            }
+            return sql;
+        }
+
+        /// <summary>
         /// The column that a value at pos in the text is given for: "col = v", "col between v and v",
         /// or the matching column of "insert into T(cols) values(...)"; null if none.
         /// </summary>
         static string ColumnOf(string sql, int pos)
         {
             string before = sql.Substring(0, pos);
-            Match m = Regex.Match(before, @"(\w+)(?:\s*(?:<>|<=|>=|=|<|>)\s*|\s+between\s+(?:\S+\s+and\s+)?)$", RegexOptions.IgnoreCase);
+            Match m = Regex.Match(before, @"(\w+)(?:\s*(?:<>|<=|>=|=|<|>)\s*|\s+between\s+(?:\S+\s+and\s+)?)$", RegexOptions.IgnoreCase | RegexOptions.RightToLeft);
             if (m.Success) return m.Groups[1].Value;
             m = Regex.Match(before, @"^\s*insert\s+into\s+\w+\s*\(([^)]*)\)\s*values\s*\(", RegexOptions.IgnoreCase);
             if (!m.Success) return null;
@@ -378,7 +415,8 @@ namespace System.Data.OleDb
         [SqliteFunction(Name = "iif", Arguments = 2, FuncType = FunctionType.Scalar)]
         class IIf : SqliteFunction
         {
-            public override object Invoke(object[] a) => !Null(a[0]) && Convert.ToDouble(a[0]) != 0 ? a[1] : DBNull.Value;
+            public override object Invoke(object[] a) =>
+                double.TryParse(Convert.ToString(a[0]), out double d) && d != 0 ? a[1] : DBNull.Value;
         }
 
         /// <summary>IsNull(x) (IIf(IsNull(...),0,...) all through the reports).</summary>

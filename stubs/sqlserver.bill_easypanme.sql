@@ -1,0 +1,68 @@
+-- Stand-in for the older e-tax server's database (SQL Server, catalog bill_easypanme) that DBBILL
+-- sends to: only the tables and columns the program uses. stubs/SqlClient.cs makes
+-- sqlserver.bill_easypanme.db (SQLite) from this file.
+
+-- Invoice head; SBILL_SEQ is the identity that select @@IDENTITY reads back.
+CREATE TABLE BILL_MASTER (
+    SBILL_SEQ INTEGER PRIMARY KEY,
+    BILL_NO TEXT,
+    BILL_DT TEXT,
+    BILL_TYPE TEXT,
+    BILL_GUBUN TEXT,
+    SCOMP_VENDERNO TEXT,
+    SCOMP_NAME TEXT,
+    SCOMP_CEO TEXT,
+    RCOMP_VENDERNO TEXT,
+    RCOMP_NAME TEXT,
+    RCOMP_CEO TEXT,
+    PAY_SUM_AMOUNT TEXT,
+    PAY_SUM_TAX TEXT,
+    PAY_TAX_RATE TEXT,
+    REVERSE_YN TEXT,
+    ITEM_NAME TEXT,
+    REG_DATE TEXT,
+    SCOMP_EMP_ID TEXT,
+    RCOMP_EMP_ID TEXT,
+    DEL_YN TEXT,
+    NOW_STAT TEXT,
+    COMP_VENDERNO TEXT
+);
+
+CREATE TABLE BILL_DETAIL (
+    SBILL_SEQ INTEGER,
+    SCOMP_ADDR TEXT,
+    SCOMP_COND TEXT,
+    SCOMP_CLASS TEXT,
+    SCOMP_USER TEXT,
+    SCOMP_TELNO TEXT,
+    SCOMP_HP TEXT,
+    SCOMP_EMAIL TEXT,
+    RCOMP_ADDR TEXT,
+    RCOMP_COND TEXT,
+    RCOMP_CLASS TEXT,
+    RCOMP_USER TEXT,
+    RCOMP_TELNO TEXT,
+    RCOMP_HP TEXT,
+    RCOMP_EMAIL TEXT,
+    BILL_BIGO TEXT
+);
+
+CREATE TABLE BILL_ITEM (
+    ITEM_SEQ INTEGER,
+    SBILL_SEQ INTEGER,
+    ITEM_NAME TEXT,
+    ITEM_PRICE TEXT,
+    ITEM_CNT TEXT,
+    ITEM_AMOUNT TEXT,
+    ITEM_TAX TEXT,
+    ITEM_DT TEXT
+);
+
+CREATE TABLE BILL_STAT_HISTORY (
+    STAT_SEQ INTEGER,
+    SBILL_SEQ INTEGER,
+    EDIT_DATE TEXT,
+    SEND_STAT TEXT,
+    EDITOR TEXT,
+    COMP_VENDERNO TEXT
+);
