@@ -35,10 +35,20 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs action while a timer answers the trial notice SAIMESSAGE with "continue with the trial".
+        /// Runs action while a timer answers the trial notice SAIMESSAGE with "continue with the trial"
+        /// and every message box with answer (what the user clicks: Yes, No, OK …). The texts of the
+        /// message boxes shown are collected in Messages.
         /// </summary>
         public static void Answering(Action action)
         {
+            Answering(action, DialogResult.OK);
+        }
+
+        public static System.Collections.Generic.List<string> Messages = new System.Collections.Generic.List<string>();
+
+        public static void Answering(Action action, DialogResult answer)
+        {
+            Messages.Clear();
             Timer timer = new Timer();
             timer.Interval = 100;
             timer.Tick += delegate
@@ -48,6 +58,12 @@ namespace Tests
                     if (form is SAIMESSAGE && form.Visible)
                     {
                         Click(form, "Btn_left");
+                        return;
+                    }
+                    if (form.GetType().Name == "MessageBoxForm" && form.Visible)
+                    {
+                        Messages.Add((string)Field(form, "msgbox_text"));
+                        form.DialogResult = answer;
                         return;
                     }
                 }
