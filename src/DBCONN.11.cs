@@ -805,8 +805,7 @@ namespace selvalin
             try
             {
                 // For each product, this collects the net change of that day's type-93 adjustment
-                // rows as remain_unit minus unit. A product with no such row gets an empty units
-                // value.
+                // rows as remain_unit minus unit. A product with no such row gets 0.
                 Oledbcomm.CommandText = "select pro.num,units from Products as pro LEFT OUTER JOIN (select p_num,IIF(IsNull(unit-remain_unit),0,remain_unit-unit) as units from BuySell_products where atype=93 and (bsdate between " +
                     "cdate('" + make_start(Convert.ToDateTime(dt_data.Rows[0]["pc_date"].ToString()), "day") + "') and cdate('" + make_end(Convert.ToDateTime(dt_data.Rows[0]["pc_date"].ToString()), "day") + "'))" +
                     ") as bp ON(bp.p_num=pro.num)";
@@ -817,7 +816,7 @@ namespace selvalin
                     {
                         DataRow dr = remain.NewRow();
                         dr["num"] = Oledbreader["num"];
-                        dr["remain"] = Oledbreader["units"];
+                        dr["remain"] = Oledbreader["units"] is DBNull ? 0 : Oledbreader["units"];
                         remain.Rows.Add(dr);
                     }
                     catch (Exception e1)

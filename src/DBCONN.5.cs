@@ -912,7 +912,12 @@ namespace selvalin
                 sqlValue += " where atype=99 and p_num=@num";
 
                 Oledbcomm.CommandText = sqlValue;
-                Oledbcomm.ExecuteNonQuery();
+                // A product with no carry-over row yet (a new product) gets one.
+                if (Oledbcomm.ExecuteNonQuery() == 0)
+                {
+                    Oledbcomm.CommandText = "insert into BuySell_products(unit,unit_price,stock_price,remain_unit,bsdate,p_num,atype) values(@unit,@unit_price,@stock_price,@remain_unit,@date,@num,99)";
+                    Oledbcomm.ExecuteNonQuery();
+                }
             }
             catch (Exception ex)  //오류가 발생했다면?
             {

@@ -73,6 +73,7 @@ namespace selvalin
 		private System.Windows.Forms.Button Button_conadd;
 		private System.Windows.Forms.Button Button_input;
 		private System.Windows.Forms.Button Button_clear;
+		private System.Windows.Forms.Button Button_zip;
 
 		/// <summary>-1은 새 거래처, 그 밖에는 고치는 거래처의 번호</summary>
 		int num;
@@ -239,6 +240,7 @@ namespace selvalin
 			this.Button_conadd = new System.Windows.Forms.Button();
 			this.Button_input = new System.Windows.Forms.Button();
 			this.Button_clear = new System.Windows.Forms.Button();
+			this.Button_zip = new System.Windows.Forms.Button();
 			this.groupBox1.SuspendLayout();
 			this.groupBox2.SuspendLayout();
 			this.groupBox3.SuspendLayout();
@@ -543,6 +545,15 @@ namespace selvalin
 			this.Textbox_zipcode.TabIndex = 5;
 			this.Textbox_zipcode.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.Input_KeyPress);
 			// 
+			// Button_zip
+			// 
+			this.Button_zip.Location = new System.Drawing.Point(176, 139);
+			this.Button_zip.Name = "Button_zip";
+			this.Button_zip.Size = new System.Drawing.Size(70, 22);
+			this.Button_zip.TabStop = false;
+			this.Button_zip.Text = "우편번호";
+			this.Button_zip.Click += new System.EventHandler(this.Button_zip_Click);
+			// 
 			// Textbox_oaddress1
 			// 
 			this.Textbox_oaddress1.ImeMode = System.Windows.Forms.ImeMode.Hangul;
@@ -674,6 +685,7 @@ namespace selvalin
 			this.groupBox2.Controls.Add(this.Textbox_oemail);
 			this.groupBox2.Controls.Add(this.Textbox_ohomepage);
 			this.groupBox2.Controls.Add(this.Textbox_zipcode);
+			this.groupBox2.Controls.Add(this.Button_zip);
 			this.groupBox2.Controls.Add(this.Textbox_oaddress1);
 			this.groupBox2.Controls.Add(this.Textbox_oaddress2);
 			this.groupBox2.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(0)), ((System.Byte)(67)), ((System.Byte)(209)));
@@ -1105,5 +1117,19 @@ namespace selvalin
 			catch { }
 		}
 		#endregion
+
+		/// <summary>
+		/// 우편번호 찾기(ZIP). 고른 주소 "(우편번호)주소"를 우편번호와 주소 칸에 나누어 넣는다.
+		/// </summary>
+		private void Button_zip_Click(object sender, System.EventArgs e)
+		{
+			using (ZIP zip = new ZIP())
+			{
+				if (zip.ShowDialog(this) != DialogResult.OK || zip.strAddr == null || zip.strAddr.IndexOf(')') < 0) return;
+				Textbox_zipcode.Text = zip.strAddr.Substring(1, zip.strAddr.IndexOf(')') - 1);
+				Textbox_oaddress1.Text = zip.strAddr.Substring(zip.strAddr.IndexOf(')') + 1).Trim();
+				Textbox_oaddress2.Focus();
+			}
+		}
 	}
 }

@@ -51,6 +51,7 @@ namespace selvalin
 			new string[] { "거래처보고서", "매입매출명세서", "매입매출명세서_상세", "매입매출원장", "매입매출장_일별", "매입매출장_거래처별", "거래처원장", "거래처원장_상세", "거래처별마진표", "-", "상품단가표", "업체별상품단가표", "상품별업체단가표" },
 			new string[] { "재고보고서", "입고명세서", "입고현황", "출고명세서", "출고현황", "입출고명세서", "품목별입출고명세서", "입출고현황", "재고현황" },
 			new string[] { "자금보고서", "수금명세서", "수금현황", "지급명세서", "지급현황", "거래처별미수미지급현황", "미수미지급집계표", "-", "현금명세서", "은행계좌명세서", "은행계좌잔고현황", "은행수수료명세서", "매출카드명세서", "-", "어음발생명세서", "어음만기일명세서", "받을어음명세서", "지급어음명세서", "-", "비용수익명세서", "비용수익현황", "채권채무명세서", "채권채무현황", "운송비명세서" },
+			new string[] { "이월·재고", "상품재고이월", "미수미지급금이월", "은행잔고이월", "현금잔고이월", "어음이월", "채권채무이월", "-", "재고조정", "상품원가재계산" },
 			new string[] { "부가서비스", "문자발송" },
 			new string[] { "종합보고서", "사원별영업현황", "사원별거래처영업현황", "담당별업체매출수금현황", "-", "종합전표현황", "세금계산서합계표", "세금계산서발행대장", "-", "기간별통계분석", "일계표", "일계표_상세" },
 		};
@@ -250,8 +251,36 @@ namespace selvalin
 						break;
 					case "일계표_상세":
 						form = new DAILYDETAIL(name, this, id, Dbconn);
-						form.FormClosed += delegate { forms.Remove(name); };
 						break;
+					case "상품재고이월":
+					case "미수미지급금이월":
+					case "은행잔고이월":
+						INPUTMOVEGRID grid = new INPUTMOVEGRID(name, this, id, Dbconn);
+						if (grid.can_open()) form = grid;
+						break;
+					case "현금잔고이월":
+						MOVECASH cash = new MOVECASH(name, this, id, Dbconn);
+						if (cash.can_open()) form = cash;
+						break;
+					case "어음이월":
+					case "채권채무이월":
+						INPUTMOVE move = new INPUTMOVE(name, this, id, Dbconn);
+						if (move.can_open()) form = move;
+						break;
+					case "재고조정":
+						MOVECHANGELIST changes = new MOVECHANGELIST(this, id, Dbconn);
+						if (changes.can_oepn()) form = changes;
+						break;
+					case "상품원가재계산":
+						using (RECALCU recalcu = new RECALCU(name, this, id, Dbconn))
+						{
+							if (recalcu.can_open())
+							{
+								recalcu.Text = name;
+								recalcu.ShowDialog(this);
+							}
+						}
+						return;
 					case "문자발송":
 						form = new Form_sms(this, Dbconn);
 						break;
@@ -267,9 +296,9 @@ namespace selvalin
 						}
 						return;
 					case "새사업장구성":
-						using (MOVEOFFICE move = new MOVEOFFICE(name, this, id, Dbconn))
+						using (MOVEOFFICE moveoffice = new MOVEOFFICE(name, this, id, Dbconn))
 						{
-							if (move.ShowDialog(this) == DialogResult.Yes) office_reopen();
+							if (moveoffice.ShowDialog(this) == DialogResult.Yes) office_reopen();
 							else Dbconn.xml_load();
 						}
 						return;
@@ -315,6 +344,8 @@ namespace selvalin
 			if (form == null || form.IsDisposed) return;
 			if (form.Text == form.GetType().Name) form.Text = name;
 			forms[name] = form;
+			// 닫힐 때 form_close를 부르지 않는 창도 있으므로 목록에서 여기서도 뺀다.
+			form.FormClosed += delegate { forms.Remove(name); };
 			form.MdiParent = this;
 			form.Show();
 		}

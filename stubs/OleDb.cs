@@ -37,6 +37,7 @@ namespace System.Data.OleDb
             // for its [Sheet1$] names in Jet.Translate); every other connection is an SQLite file.
             string path = Regex.Match(ConnectionString, @"Data Source\s*=\s*([^;]*)", RegexOptions.IgnoreCase).Groups[1].Value.Trim();
             path = Regex.Replace(path.Replace('\\', '/'), "/{2,}", "/");
+            if ((Db = OleDbExcel.Open(ConnectionString, path)) != null) { DateColumns = null; return; }
             Db = new SqliteConnection("Data Source=" + path);
             Db.Open();
             DateColumns = null;
@@ -44,6 +45,7 @@ namespace System.Data.OleDb
 
         public void Close()
         {
+            OleDbExcel.Close(Db);
             if (Db != null) Db.Dispose();
             Db = null;
         }
@@ -253,6 +255,7 @@ namespace System.Data.OleDb
 
             // select @@IDENTITY: the autonumber of the connection's last insert.
             sql = Regex.Replace(sql, @"@@IDENTITY", "last_insert_rowid()", RegexOptions.IgnoreCase);
+            sql = OleDbExcel.Sheets(command.Connection.Db, sql);
             // select top n ... (DBCONN.cs, DBCONN.2.cs, DBCONN.12.cs, selvalin.DBCONN3.cs).
             sql = Regex.Replace(sql, @"^(\s*select\s+)top\s+(\d+)\s+(.*)$", "$1$3 LIMIT $2", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             // update New_tax,Admin set ... where ... (DBCONN.11.cs): SQLite's UPDATE ... FROM.
@@ -266,7 +269,7 @@ namespace System.Data.OleDb
             sql = Regex.Replace(sql, @"\s*\+\s*(?=\x01|cstr\s*\()|(?<=\x02|\bcstr\s*\([^()]*\))\s*\+\s*", "||", RegexOptions.IgnoreCase);
             // IsNull and Left are SQLite keywords, so their functions go by other names.
             sql = Regex.Replace(sql, @"\b(IsNull|Left)\s*\(", "Jet$1(", RegexOptions.IgnoreCase);
-            sql = NameColumns(sql);
+            sql = NameColumns(ExpandStar(sql, command.Connection.Db));
 
             SqliteCommand c = new SqliteCommand { Connection = command.Connection.Db };
             Dictionary<string, int> names = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
@@ -294,6 +297,27 @@ namespace System.Data.OleDb
             c.CommandText = Mark.Replace(sql, m => literals[int.Parse(m.Groups[1].Value)]);
             if (Regex.IsMatch(sql, @"^\s*(create|alter|drop)\b", RegexOptions.IgnoreCase)) command.Connection.DateColumns = null;
             return c;
+        }
+
+        /// <summary>
+        /// "select * from (Call AS ca left join Bank AS in_bk ...)" lists every column of each aliased
+        /// table in turn, so that NameColumns can name the shared ones "ca.atype", "in_bk.baname" as Jet
+        /// does (DBCONN2.2.cs, DBCONN2.5.cs). Only a join of plain tables is expanded.
+        /// </summary>
+        static string ExpandStar(string sql, SqliteConnection db)
+        {
+            Match star = Regex.Match(sql, @"^\s*select\s+\*\s+from\s+", RegexOptions.IgnoreCase);
+            if (!star.Success || Regex.IsMatch(sql.Substring(star.Length), @"\(\s*select\b", RegexOptions.IgnoreCase)) return sql;
+            List<string> columns = new List<string>();
+            MatchCollection tables = Regex.Matches(sql.Substring(star.Length), @"\b(\w+)\s+as\s+(\w+)", RegexOptions.IgnoreCase);
+            if (tables.Count < 2) return sql;
+            foreach (Match t in tables)
+            {
+                using (SqliteCommand info = new SqliteCommand("pragma table_info(" + t.Groups[1].Value + ")", db))
+                using (SqliteDataReader r = info.ExecuteReader())
+                    while (r.Read()) columns.Add(t.Groups[2].Value + "." + r["name"]);
+            }
+            return sql.Substring(0, star.Index) + "select " + string.Join(",", columns) + " from " + sql.Substring(star.Length);
         }
 
         /// <summary>
