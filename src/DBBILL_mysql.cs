@@ -114,11 +114,14 @@ namespace selvalin
                 comm.CommandText = "SELECT SEND_PHONE FROM uds_sender WHERE WEB_ID=?WEB_ID";
                 DataTable senders = new DataTable("sender");
                 new MySqlDataAdapter(comm).Fill(senders);
+                // 고른 발신번호는 목록을 다시 읽은 뒤에도 그대로 둔다.
+                string chosen = callers.Text;
                 callers.Items.Clear();
                 foreach (DataRow dr in senders.Rows)
                 {
                     callers.Items.Add(dr["SEND_PHONE"].ToString());
                 }
+                if (callers.Items.Contains(chosen)) callers.SelectedItem = chosen;
             }
             catch (Exception ex)
             {

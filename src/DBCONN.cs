@@ -26,8 +26,7 @@ namespace selvalin
                 // pair exists.
                 if (number == 0)
                 {
-                    // dt is a shared field and Fill appends to it. Any rows already in it are also
-                    // walked by the loop below.
+                    dt = new DataTable();
                     Oledbcomm.CommandText = "select num from Margin_group";
                     Oledbadapter.SelectCommand = Oledbcomm;
                     Oledbadapter.Fill(dt);
@@ -111,6 +110,7 @@ namespace selvalin
                     long lastnum = ConvertInt64(Oledbcomm.ExecuteScalar());
 
                     /*cate insert*/
+                    dt = new DataTable();
                     Oledbcomm.CommandText = "select num from Category";
                     Oledbadapter.SelectCommand = Oledbcomm;
                     Oledbadapter.Fill(dt);
@@ -167,6 +167,7 @@ namespace selvalin
                 Oledbcomm.Parameters.Add("@name", name);
                 if (number == 0)
                 {
+                    dt = new DataTable();
                     Oledbcomm.CommandText = "select num from Margin_group";
                     Oledbadapter.SelectCommand = Oledbcomm;
                     Oledbadapter.Fill(dt);

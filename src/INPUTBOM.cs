@@ -530,7 +530,7 @@ namespace selvalin
 
 		private void Button_save_Click(object sender, System.EventArgs e)
 		{
-			form_exit=false;
+			form_exit=true;
 			// A keyindex of -1 means a new voucher. Any other value means an existing one loaded
 			// through Load_base_infomation.
 			if(keyindex==-1)

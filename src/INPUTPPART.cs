@@ -500,7 +500,7 @@ namespace selvalin
 		{
 			try
 			{
-				this.number = -1;
+				this.number = 0;
 				Textbox_cname.Text = "";
 				Textbox_c_num.Text = "";
 				listb.Visible = false;

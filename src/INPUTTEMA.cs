@@ -559,9 +559,8 @@ namespace selvalin
         {
             try
             {
-                // -1 replaces any key loaded by update_setting, so the next save does not reuse
-                // it.
-                number = -1;
+                // 0 replaces any key loaded by update_setting, so the next save is a new theme.
+                number = 0;
                 Textbox_cname.Text = "";
                 Textbox_t_num.Text = "";
                 listb.Visible = false;

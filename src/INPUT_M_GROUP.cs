@@ -472,7 +472,7 @@ namespace selvalin
 		{
 			try
 			{
-				number=-1;
+				number=0;
 				Textbox_cname.Text="";
 				Textbox_c_num.Text="";
 				listb.Visible=false;
