@@ -514,8 +514,8 @@ namespace selvalin
 				this.Dbconn.Db_move_bill_update(this.data[1],this.Textbox_number.Text,Dbconn.ConvertInt64(Convert.ToDouble(this.Textbox_price.Text)).ToString(),this.Textbox_oname.Text,this.Date_picker_end.Value.ToString("u").Substring(0,10),this.Date_picker.Value.ToString("u").Substring(0,10),this.data[7],num);
 				// form_exit is set before Close() so that MOVEBILL_Closing lets the form close
 				// without asking.
-				this.DialogResult=DialogResult.OK;
 				this.form_exit=true;
+				this.DialogResult=DialogResult.OK;
 				this.Close();
 			}
 			catch(Exception err)

@@ -544,8 +544,8 @@ namespace selvalin
 			try
 			{
 				Dbconn.Db_move_inout_update(data);
-				this.DialogResult = DialogResult.OK;
 				form_exit = true;
+				this.DialogResult = DialogResult.OK;
 				this.Close();
 			}
 			catch(Exception ee)
