@@ -597,7 +597,7 @@ namespace selvalin
                                 else if (sub_rest_unit == rest_unit) { dt1.Rows[count]["remain_unit"] = dt1.Rows[count]["unit"]; rest_unit = 0; }
                                 else if (sub_rest_unit < rest_unit) { dt1.Rows[count]["remain_unit"] = dt1.Rows[count]["unit"]; rest_unit = rest_unit - sub_rest_unit; }
                             }
-                            if (rest_unit != 0)
+                            if (rest_unit != 0 && dt1.Rows.Count > 0)
                                 dt1.Rows[0]["remain_unit"] = Convert.ToDouble(dt1.Rows[0]["remain_unit"].ToString()) + rest_unit;
 
                             if (stock == 1)

@@ -409,6 +409,34 @@ namespace selvalin
 			}
 		}
 
+		/// <summary>
+		/// 목록에서 고른 전표를 지운다(Delete 키). 매출·매입·조립은 재고를 되돌린 뒤 품목과 전표를 지우고,
+		/// 모든 전표는 수금·지급·입출금 내역과 결제 내역, 목록 줄을 지운다.
+		/// </summary>
+		private void Listview_main_KeyUp(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode != Keys.Delete || Listview_main.SelectedItems.Count == 0) return;
+			ListViewItem item = Listview_main.SelectedItems[0];
+			if (MessageBox.Show(item.Text + " 전표를 삭제하시겠습니까?", "삭제", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
+			try
+			{
+				Dbconn.keyindex = Dbconn.ConvertInt64(item.Tag.ToString());
+				if (item.Text == "매출" || item.Text == "매입" || item.Text == "조립(생산)")
+				{
+					Dbconn.delete_products_part();
+					Dbconn.delete_buysell();
+				}
+				Dbconn.delete_call_key();
+				Dbconn.delete_call_sub();
+				Dbconn.delete_appear();
+			}
+			catch (Exception ee)
+			{
+				exception(ee.ToString());
+			}
+			start_reflash();
+		}
+
 		/// <summary>목록의 전표를 두 번 누르면 그 전표를 연다.</summary>
 		private void Listview_main_DoubleClick(object sender, System.EventArgs e)
 		{
@@ -518,6 +546,7 @@ namespace selvalin
 			this.Listview_main.Name = "Listview_main";
 			this.Listview_main.View = System.Windows.Forms.View.Details;
 			this.Listview_main.DoubleClick += new System.EventHandler(this.Listview_main_DoubleClick);
+			this.Listview_main.KeyUp += new System.Windows.Forms.KeyEventHandler(this.Listview_main_KeyUp);
 			this.columnHeader1.Text = "구분";
 			this.columnHeader2.Text = "거래처";
 			this.columnHeader3.Text = "사원";
