@@ -307,6 +307,8 @@ namespace selvalin
             // The header and Ord rows are deleted before the lines. Passing 0 wipes all orders.
             ord_list_del(num);
             ord_product_del(num);
+            // Quotes and purchase orders (a_type 1, 2) keep their header and lines in Orders.
+            if (num != 0) Db_basic_delete("orders", (int)num, "");
         }
         #endregion
 
