@@ -1378,9 +1378,8 @@ namespace selvalin
 					trade.Dispose();
 					return;
 				}
-				trade.MdiParent = Main;
 				trade.order_setting(keyindex);
-				trade.Show();
+				trade.Show(Main);
 				this.DialogResult = DialogResult.Yes;
 				this.Close();
 			}

@@ -7,8 +7,8 @@ using System.Windows.Forms;
 namespace selvalin
 {
 	/// <summary>
-	/// 주 창(MDI). 시작할 때 라이선스(체험판)를 확인하고 config.xml을 올리며 사업장의 office.mdb를 연다.
-	/// 메뉴는 각 창을 Menu_click의 이름으로 열고, 아래 목록은 작업일자의 전표를 보여준다.
+	/// 주 창. 시작할 때 라이선스(체험판)를 확인하고 config.xml을 올리며 사업장의 office.mdb를 연다.
+	/// 메뉴는 각 창을 Menu_click의 이름으로 (주 창이 가진 따로 된 창으로) 열고, 아래 목록은 작업일자의 전표를 보여준다.
 	/// </summary>
 	public class MAIN : System.Windows.Forms.Form
 	{
@@ -143,7 +143,7 @@ namespace selvalin
 		/// <summary>사업장을 바꾼 뒤: 열린 창을 모두 닫고 새로 선택된 사업장으로 다시 연결한다.</summary>
 		private void office_reopen()
 		{
-			foreach (Form child in this.MdiChildren) child.Close();
+			foreach (Form child in this.OwnedForms) child.Close();
 			forms.Clear();
 			Dbconn.Oledbconn.Close();
 			office_open();
@@ -346,8 +346,7 @@ namespace selvalin
 			forms[name] = form;
 			// 닫힐 때 form_close를 부르지 않는 창도 있으므로 목록에서 여기서도 뺀다.
 			form.FormClosed += delegate { forms.Remove(name); };
-			form.MdiParent = this;
-			form.Show();
+			form.Show(this);
 		}
 
 		/// <summary>자식 창이 닫힐 때 부른다. 그 창을 열린 창 목록에서 뺀다.</summary>
@@ -370,8 +369,7 @@ namespace selvalin
 			INPUTTRADE trade = new INPUTTRADE(type + "전표", this, id, Dbconn);
 			if (!trade.can_open()) return;
 			trade.update_setting(keyindex);
-			trade.MdiParent = this;
-			trade.Show();
+			trade.Show(this);
 		}
 
 		/// <summary>저장된 수금·지급·입출금(type "수금"/"지급"/"기타입") 전표를 고치도록 연다.</summary>
@@ -381,8 +379,7 @@ namespace selvalin
 			INPUTOTHER other = new INPUTOTHER(name, this, id, Dbconn);
 			if (!other.can_open()) return;
 			other.update_setting(keyindex);
-			other.MdiParent = this;
-			other.Show();
+			other.Show(this);
 		}
 
 		/// <summary>
@@ -400,8 +397,7 @@ namespace selvalin
 				if (!diagram.can_open()) return;
 				diagram.Text = names.Split(',')[0];
 				diagram.setting_document();
-				diagram.MdiParent = this;
-				diagram.Show();
+				diagram.Show(this);
 			}
 			catch (Exception ee)
 			{
@@ -452,8 +448,7 @@ namespace selvalin
 				INPUTBOM bom = new INPUTBOM(Dbconn, this, id);
 				if (!bom.can_open()) return;
 				bom.Load_base_infomation(keyindex);
-				bom.MdiParent = this;
-				bom.Show();
+				bom.Show(this);
 			}
 		}
 
@@ -564,7 +559,6 @@ namespace selvalin
 			this.Controls.Add(this.Panel_list);
 			this.Controls.Add(this.Statusbar_main);
 			this.Controls.Add(this.Menu_main);
-			this.IsMdiContainer = true;
 			this.MainMenuStrip = this.Menu_main;
 			this.Name = "MAIN";
 			this.Text = "판매재고관리";

@@ -118,7 +118,7 @@ namespace Tests
             int set = Select(products, "S002");
 
             INPUTPRODUCT_BOM bom = new INPUTPRODUCT_BOM(Db(products), set);
-            AddBomLine(bom, 1, "라면", "4");
+            AddBomLine(bom, "라면", "4");
             Press(bom, "Button_save_Click");
 
             DataTable parts = Db(products).Db_load_source_product(set);
@@ -137,17 +137,52 @@ namespace Tests
             SaveProduct(products, "S001", "라면", "봉", "1000");
             SaveProduct(products, "S002", "라면세트", "세트", "5000");
             INPUTPRODUCT_BOM bom = new INPUTPRODUCT_BOM(Db(products), Select(products, "S002"));
-            AddBomLine(bom, 1, "라면", "4");
+            AddBomLine(bom, "라면", "4");
             Press(bom, "Button_save_Click");
 
             main.Menu_click("조립전표");
             INPUTBOM slip = (INPUTBOM)((Hashtable)TestSupport.Field(main, "forms"))["조립전표"];
-            AddBomLine(slip, 2, "라면세트", "3");
+            AddBomLine(slip, "라면세트", "3");
             TestSupport.Answering(delegate { Press(slip, "Button_save_Click"); }, DialogResult.Yes);
 
             Assert.Equal(new[] { "6|20|1|12", "7|21|2|3" }, Table(Db(products),
                 "select atype,sub_type,p_num,unit from BuySell_products order by atype"));
             Assert.Empty(TestSupport.Messages);
+            Assert.Equal(new[] { "조립(생산)|(없음)" }, Lines((ListView)TestSupport.Field(main, "Listview_main"), 2, 0));
+        }
+
+        [Theory]
+        [InlineData("거래처등록", "Textbox_o_num", "Textbox_onames", "Button_conadd")]
+        [InlineData("분류등록", "Textbox_c_num", "Textbox_cname", "Button_addinput")]
+        public void Save_and_add_in_the_register_s_entry_dialog_keeps_it_open_and_empty_and_lists_the_entry_at_once(string menu, string code, string name, string button)
+        {
+            INPUTBASIC register = Open(menu);
+            string after = null;
+            TestSupport.Answering(delegate
+            {
+                TestSupport.Dialog<Form>(dialog =>
+                {
+                    Type(dialog, code, "K01");
+                    Type(dialog, name, "가나");
+                    TestSupport.Click(dialog, button);
+                    after = dialog.Visible + "|" + ((Control)TestSupport.Field(dialog, code)).Text + "|"
+                        + string.Join(",", Lines((ListView)TestSupport.Field(register, "Listview_main"), 2, 0));
+                    dialog.Close();
+                }, () => Press(register, "Menuitem_insert_Click"));
+            }, DialogResult.Yes);
+
+            Assert.Equal("True||K01|가나", after);
+        }
+
+        [Fact]
+        public void Registers_and_reports_open_as_windows_of_their_own_with_their_own_menus()
+        {
+            foreach (string menu in new[] { "거래처등록", "매출세금계산서", "매출명세서" })
+            {
+                main.Menu_click(menu);
+                Form form = (Form)((Hashtable)TestSupport.Field(main, "forms"))[menu];
+                Assert.True(form.TopLevel && form.MdiParent == null && form.Owner == main && form.Menu != null, menu);
+            }
         }
 
         [Fact]
@@ -434,19 +469,20 @@ namespace Tests
         }
 
         /// <summary>
-        /// Adds a line in the BOM line form opened from owner (type 1: a product's BOM, 2: an assembly
+        /// Adds a line in the BOM line form that owner's 추가 opens (owner: a product's BOM or an assembly
         /// slip): the name typed picks the first product of the quick list, then the quantity is saved.
         /// </summary>
-        static void AddBomLine(Form owner, int type, string name, string quantity)
+        static void AddBomLine(Form owner, string name, string quantity)
         {
-            ADDPRODUCT_BOM line = new ADDPRODUCT_BOM((DBCONN)TestSupport.Field(owner, "Dbconn"), -1, type, 0);
-            line.Owner = owner;
-            Type(line, "Textbox_p_num", name);
-            Key(line, "Textbox_p_num_KeyUp", Keys.A);
-            ((ListBox)TestSupport.Field(line, "Listbox_product")).SelectedIndex = 0;
-            Key(line, "Listbox_product_KeyUp", Keys.Enter);
-            Type(line, "Textbox_unit", quantity);
-            Press(line, "Button_addproduct_Click");
+            TestSupport.Dialog<ADDPRODUCT_BOM>(line =>
+            {
+                Type(line, "Textbox_p_num", name);
+                Key(line, "Textbox_p_num_KeyUp", Keys.A);
+                ((ListBox)TestSupport.Field(line, "Listbox_product")).SelectedIndex = 0;
+                Key(line, "Listbox_product_KeyUp", Keys.Enter);
+                Type(line, "Textbox_unit", quantity);
+                Press(line, "Button_addproduct_Click");
+            }, () => Press(owner, "Link_add_Click"));
         }
 
         static void Key(object form, string handler, Keys key)

@@ -195,7 +195,7 @@ namespace Tests
             object[] shown = null;
             TestSupport.Answering(delegate
             {
-                Dialog<MOVECHANGE2>(change =>
+                TestSupport.Dialog<MOVECHANGE2>(change =>
                 {
                     DataTable rows = (DataTable)TestSupport.Field(change, "dt_product");
                     shown = rows.Rows[1].ItemArray;
@@ -223,7 +223,7 @@ namespace Tests
             List<string> progress = null;
             TestSupport.Answering(delegate
             {
-                Dialog<RECALCU>(recalculation =>
+                TestSupport.Dialog<RECALCU>(recalculation =>
                 {
                     TestSupport.Click(recalculation, "Button_go");
                     progress = Lines((ListView)TestSupport.Field(recalculation, "Listbox"), 1);
@@ -251,7 +251,7 @@ namespace Tests
             {
                 TestSupport.Answering(delegate
                 {
-                    Dialog<Form>(dialog => SaveAs(dialog, file), () => ((MenuItem)TestSupport.Field(bills, "item_excel")).PerformClick());
+                    TestSupport.Dialog<Form>(dialog => SaveAs(dialog, file), () => ((MenuItem)TestSupport.Field(bills, "item_excel")).PerformClick());
                 });
 
                 Assert.Equal(new[] { "저장되었습니다.\n위치:" + file }, TestSupport.Messages);
@@ -312,7 +312,7 @@ namespace Tests
         /// </summary>
         static void AddBill(INPUTMOVE bills, int kind, string number, string price, string partner)
         {
-            Dialog<MOVEBILL>(bill =>
+            TestSupport.Dialog<MOVEBILL>(bill =>
             {
                 ((ComboBox)TestSupport.Field(bill, "Combobox_part")).SelectedIndex = kind;
                 ((TextBox)TestSupport.Field(bill, "Textbox_number")).Text = number;
@@ -332,11 +332,11 @@ namespace Tests
         /// <summary>A credit (kind 0) or debt (kind 1) added through the list's 추가 (MOVEINOUT), its group and partner picked in the search dialogs.</summary>
         static void AddDebt(INPUTMOVE debts, int kind, string group, string partner, string price)
         {
-            Dialog<MOVEINOUT>(debt =>
+            TestSupport.Dialog<MOVEINOUT>(debt =>
             {
                 ((ComboBox)TestSupport.Field(debt, "Combobox_part")).SelectedIndex = kind;
-                Dialog<MULTISEARCH>(search => Pick(search, group), () => TestSupport.Click(debt, "button3"));
-                Dialog<MULTISEARCH>(search => Pick(search, partner), () => TestSupport.Click(debt, "button4"));
+                TestSupport.Dialog<MULTISEARCH>(search => Pick(search, group), () => TestSupport.Click(debt, "button3"));
+                TestSupport.Dialog<MULTISEARCH>(search => Pick(search, partner), () => TestSupport.Click(debt, "button4"));
                 ((TextBox)TestSupport.Field(debt, "Textbox_price")).Text = price;
                 ((DateTimePicker)TestSupport.Field(debt, "Date_picker")).Value = opening;
                 TestSupport.Click(debt, "Button_ok");
@@ -396,31 +396,6 @@ namespace Tests
         {
             action(control);
             foreach (Control child in control.Controls) Walk(child, action);
-        }
-
-        /// <summary>
-        /// Runs open, which shows a modal dialog of type T, and hands the dialog to fill once it is
-        /// on screen, as the user filling it in.
-        /// </summary>
-        static void Dialog<T>(Action<T> fill, Action open) where T : Form
-        {
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                foreach (Form form in Application.OpenForms)
-                {
-                    if (form is T && form.Visible && form.Modal && form.GetType().Name != "MessageBoxForm")
-                    {
-                        timer.Stop();
-                        fill((T)form);
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-            try { open(); }
-            finally { timer.Stop(); }
         }
 
         /// <summary>The report opened from the menu and searched over the dates: its rows, first columns joined by "|".</summary>

@@ -112,7 +112,7 @@ namespace Tests
                 TestSupport.Click(io, "Button_slip");
             });
             Assert.True(register.IsDisposed);
-            Form trade = Array.Find(main.MdiChildren, f => f is INPUTTRADE);
+            Form trade = Array.Find(main.OwnedForms, f => f is INPUTTRADE);
             Assert.Equal(2, ((ListView)TestSupport.Field(trade, "Listview")).Items.Count);
             TestSupport.Answering(delegate { TestSupport.Click(trade, "Button_save"); });
 
@@ -149,7 +149,7 @@ namespace Tests
         {
             MAIN main = OpenMain();
             TestSupport.Answering(delegate { main.Menu_click("매입전표"); });
-            Form purchase = Array.Find(main.MdiChildren, f => f is INPUTTRADE);
+            Form purchase = Array.Find(main.OwnedForms, f => f is INPUTTRADE);
             ((INPUTTRADE)purchase).List_add(Product(Db(main), "P001"), "볼트", "M8", "", "매입", "100", "1000", "EA", "P001", "", "");
             TestSupport.Answering(delegate { TestSupport.Click(purchase, "Button_save"); });
 
@@ -192,7 +192,7 @@ namespace Tests
                 string.Join("|", Row(Db(main), "select onames,oserial,supply_price,tax_price,total_price from New_tax where tax_number='" + number + "'")));
 
             TestSupport.Answering(delegate { main.Menu_click("세금계산서발행대장"); });
-            Form report = Array.Find(main.MdiChildren, f => f is DIAGRAM);
+            Form report = Array.Find(main.OwnedForms, f => f is DIAGRAM);
             TestSupport.Answering(delegate { TestSupport.Click(report, "Button_1_search"); });
             Assert.Contains(Today + " | " + number + " | A001 | 가나상사 | 10,000 | 1,000 | 11,000", Rows((ListView)TestSupport.Field(report, "Listview")));
             main.Dispose();
@@ -257,7 +257,7 @@ namespace Tests
         static REGISTER OpenRegister(MAIN main, string menu)
         {
             TestSupport.Answering(delegate { main.Menu_click(menu); });
-            return (REGISTER)Array.Find(main.MdiChildren, f => f is REGISTER);
+            return (REGISTER)Array.Find(main.OwnedForms, f => f is REGISTER);
         }
 
         /// <summary>Runs a REGISTER handler that opens INPUTORDER as a dialog; user fills it and closes it.</summary>

@@ -160,7 +160,7 @@ namespace Tests
         {
             MAIN main = Office();
             main.diagram_show_link("매출명세서", "", "가나상사", "A01,가나상사");
-            DIAGRAM linked = (DIAGRAM)Array.Find(main.MdiChildren, form => form.Text == "매출명세서");
+            DIAGRAM linked = (DIAGRAM)Array.Find(main.OwnedForms, form => form.Text == "매출명세서");
             Assert.Equal("4,950", Cell(linked, "가나상사", "합계"));
             Assert.Null(Row(linked, "다라유통"));
             main.Dispose();
@@ -172,7 +172,7 @@ namespace Tests
             MAIN main = Office();
             DateTime due = DateTime.Today.AddDays(20);
             main.diagram_show_link("어음만기일명세서", due.ToString("yyyy-MM-dd") + ",받을어음", "가나상사", "A01,가나상사");
-            DIAGRAM linked = (DIAGRAM)Array.Find(main.MdiChildren, form => form.Text == "어음만기일명세서");
+            DIAGRAM linked = (DIAGRAM)Array.Find(main.OwnedForms, form => form.Text == "어음만기일명세서");
             Assert.Equal(due, ((DateTimePicker)TestSupport.Field(linked, "Datetime_end")).Value.Date);
             Assert.Equal("500", Cell(linked, "가123", "금액"));
             Assert.Equal(due.ToString("yyyy-MM-dd"), Cell(linked, "가123", "만기일"));

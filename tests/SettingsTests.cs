@@ -73,7 +73,7 @@ namespace Tests
                 TestSupport.Click(config, "Button_ok");
             });
             main.Menu_click("매출전표");
-            INPUTTRADE trade = main.MdiChildren.OfType<INPUTTRADE>().Single();
+            INPUTTRADE trade = main.OwnedForms.OfType<INPUTTRADE>().Single();
             trade.List_add("1", "콜라", "", "", "매출", "3", "1000", "개", "P1", "1", "");
 
             ListView list = (ListView)TestSupport.Field(trade, "Listview");

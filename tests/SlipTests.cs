@@ -169,7 +169,7 @@ namespace Tests
             TestSupport.Answering(delegate
             {
                 Pay(other, "Link_cash", "3,000");
-                Dialog<MULTISEARCH>(search => { searched = true; search.Close(); }, () => TestSupport.Click(other, "Button_save"));
+                TestSupport.Dialog<MULTISEARCH>(search => { searched = true; search.Close(); }, () => TestSupport.Click(other, "Button_save"));
             });
 
             Assert.Equal(new[] { "입출금항목을 선택해야 합니다." }, TestSupport.Messages);
@@ -192,7 +192,7 @@ namespace Tests
             int pages = 0;
             TestSupport.Answering(delegate
             {
-                Dialog<Print_tran>(preview =>
+                TestSupport.Dialog<Print_tran>(preview =>
                 {
                     data = (DataSet)TestSupport.Field(preview, "printData");
                     pages = Pages((PrintDocument)TestSupport.Field(preview, "doc"));
@@ -210,7 +210,7 @@ namespace Tests
             for (int i = 0; i < 99; i++) Exec("insert into Appear(adate,atype) values('2020-01-01'," + (i % 5 + 1) + ")");
             SaveOther("수금전표", "거래처A", "7,000");
             bool limit = false;
-            Dialog<SAIMESSAGE>(notice =>
+            TestSupport.Dialog<SAIMESSAGE>(notice =>
             {
                 limit = ((Label)TestSupport.Field(notice, "Label_text")).Visible;
                 TestSupport.Click(notice, "Btn_left");
@@ -218,7 +218,7 @@ namespace Tests
 
             Assert.Equal(100, db.Db_slip_count());
             Assert.True(limit);
-            Assert.Empty(main.MdiChildren);
+            Assert.Empty(main.OwnedForms);
         }
 
         /// <summary>Opens kind from the menu, picks 거래처A, scans the barcodes (상품A twice and 상품B once unless told), pays the rest in cash and saves.</summary>
@@ -228,14 +228,14 @@ namespace Tests
             INPUTTRADE trade = Child<INPUTTRADE>();
             TestSupport.Answering(delegate
             {
-                Dialog<MULTISEARCH>(search => Pick(search, "거래처A"), () => TestSupport.Click(trade, "Button_search_office"));
+                TestSupport.Dialog<MULTISEARCH>(search => Pick(search, "거래처A"), () => TestSupport.Click(trade, "Button_search_office"));
                 foreach (string barcode in barcodes.Length > 0 ? barcodes : new[] { "8801", "8801", "8802" })
                 {
                     TextBox box = (TextBox)TestSupport.Field(trade, "Textbox_pbacode");
                     box.Text = barcode;
                     Raise(box, "OnKeyUp", new KeyEventArgs(Keys.Return));
                 }
-                Dialog<INPUTAMOUNT>(amount => TestSupport.Click(amount, "Button_ok"), () => TestSupport.Click(trade, "Button_cash"));
+                TestSupport.Dialog<INPUTAMOUNT>(amount => TestSupport.Click(amount, "Button_ok"), () => TestSupport.Click(trade, "Button_cash"));
                 TestSupport.Click(trade, "Button_save");
             }, DialogResult.Yes);
             return trade;
@@ -248,7 +248,7 @@ namespace Tests
             INPUTOTHER other = Child<INPUTOTHER>();
             TestSupport.Answering(delegate
             {
-                Dialog<MULTISEARCH>(search => Pick(search, pick), () => TestSupport.Click(other, "button1"));
+                TestSupport.Dialog<MULTISEARCH>(search => Pick(search, pick), () => TestSupport.Click(other, "button1"));
                 Pay(other, "Link_cash", price);
                 TestSupport.Click(other, "Button_save");
             }, DialogResult.Yes);
@@ -257,7 +257,7 @@ namespace Tests
 
         static void Pay(Form form, string link, string price)
         {
-            Dialog<INPUTAMOUNT>(amount =>
+            TestSupport.Dialog<INPUTAMOUNT>(amount =>
             {
                 ((TextBox)TestSupport.Field(amount, "Textbox_price")).Text = price;
                 TestSupport.Click(amount, "Button_ok");
@@ -270,12 +270,12 @@ namespace Tests
             ListView list = (ListView)TestSupport.Field(main, "Listview_main");
             list.Items[row].Selected = true;
             Raise(list, "OnDoubleClick", EventArgs.Empty);
-            return main.MdiChildren.Last();
+            return main.OwnedForms.Last();
         }
 
         T Child<T>() where T : Form
         {
-            return main.MdiChildren.OfType<T>().Last();
+            return main.OwnedForms.OfType<T>().Last();
         }
 
         /// <summary>The main window's list of the day's slips: kind|partner|employee|amount|memo.</summary>
@@ -297,28 +297,6 @@ namespace Tests
         static void Raise(Control control, string on, EventArgs e)
         {
             typeof(Control).GetMethod(on, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
-        }
-
-        /// <summary>Runs open, which shows a modal T; once T is on screen the user does in it what user says.</summary>
-        static void Dialog<T>(Action<T> user, Action open) where T : Form
-        {
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                foreach (Form form in Application.OpenForms)
-                {
-                    if (form is T && form.Visible)
-                    {
-                        timer.Stop();
-                        user((T)form);
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-            try { open(); }
-            finally { timer.Stop(); }
         }
 
         /// <summary>The pages a print document's PrintPage handler lays out, drawn on A4 bitmaps.</summary>

@@ -73,6 +73,31 @@ namespace Tests
             finally { timer.Stop(); }
         }
 
+        /// <summary>
+        /// Runs open, which shows a modal dialog of type T, and hands the dialog to user once it is on
+        /// screen: what the user does in it.
+        /// </summary>
+        public static void Dialog<T>(Action<T> user, Action open) where T : Form
+        {
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form is T && form.Visible && form.Modal && form.GetType().Name != "MessageBoxForm")
+                    {
+                        timer.Stop();
+                        user((T)form);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            try { open(); }
+            finally { timer.Stop(); }
+        }
+
         /// <summary>Clicks a form's button as a user would.</summary>
         public static void Click(Control form, string button)
         {
