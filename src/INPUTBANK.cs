@@ -408,8 +408,8 @@ namespace selvalin
                     {
                         // form_exit is set before Close so the Closing handler does not warn about
                         // input that was just saved.
-                        this.DialogResult = DialogResult.OK;
                         form_exit = true;
+                        this.DialogResult = DialogResult.OK;
                         this.Close();
                     }
                 }

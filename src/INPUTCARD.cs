@@ -296,10 +296,10 @@ namespace selvalin
 					// sets _num to the code as loaded.
 					if (Dbconn.Db_card_input(Textbox_ba_num.Text, Textbox_baname.Text, value, num, _num))
 					{
-						DialogResult = DialogResult.OK;
 						// Set before Close so the Closing handler does not warn about unsaved
 						// input.
 						form_exit = true;
+						DialogResult = DialogResult.OK;
 						Close();
 					}
 				}

@@ -515,8 +515,8 @@ namespace selvalin
 								, (Combobox_irelative.SelectedIndex+1).ToString(), num, _num))
 							{
 								Load_gname();
-								this.DialogResult=DialogResult.OK;
 								form_exit=true;
+								this.DialogResult=DialogResult.OK;
 								this.Close();
 							}
 							else

@@ -832,8 +832,8 @@ namespace selvalin
 			{
 				if (save())
 				{
-					this.DialogResult = DialogResult.OK;
 					form_exit = true;
+					this.DialogResult = DialogResult.OK;
 					this.Close();
 				}
 			}
@@ -858,8 +858,8 @@ namespace selvalin
 					}
 					else
 					{
-						this.DialogResult = DialogResult.OK;
 						form_exit = true;
+						this.DialogResult = DialogResult.OK;
 						this.Close();
 					}
 				}

@@ -250,10 +250,10 @@ namespace selvalin
 				{
 					if(Dbconn.Db_ppart_input(Textbox_c_num.Text,Textbox_cname.Text,number))
 					{
+						this.form_exit =true;
 						this.DialogResult = DialogResult.OK;
 						this._num=Textbox_c_num.Text;
 						this.name=Textbox_cname.Text;
-						this.form_exit =true;
 						this.Close();
 					}
 					else

@@ -920,8 +920,8 @@ namespace selvalin
 					{			
 						try
 						{
-							DialogResult=DialogResult.OK;
 							form_exit=true;
+							DialogResult=DialogResult.OK;
 							Close();
 						}
 						catch(Exception ee)

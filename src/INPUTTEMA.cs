@@ -356,11 +356,11 @@ namespace selvalin
                 {
                     if (Dbconn.Db_tema_input(Textbox_t_num.Text, Textbox_cname.Text, number))
                     {
+                        form_exit = true;
                         this.DialogResult = DialogResult.OK;
 
                         _num = Textbox_t_num.Text;
                         name = Textbox_cname.Text;
-                        form_exit = true;
                         this.Close();
                     }
                     else

@@ -298,8 +298,8 @@ namespace selvalin
                     {
                         // DialogResult tells the caller the save succeeded. form_exit is set
                         // before Close so the closing prompt is skipped.
-                        DialogResult = DialogResult.OK;
                         form_exit = true;
+                        DialogResult = DialogResult.OK;
                         Close();
                     }
                 }

@@ -353,17 +353,17 @@ namespace selvalin
                     if (type == "상품분류별마진정보")
                     {
                         Dbconn.Db_m_cate_update(number, Textbox_margin.Text, "Margin_cate");
-                        DialogResult = System.Windows.Forms.DialogResult.OK;
                         // Set before Close so the Closing handler skips the discard prompt after a
                         // successful save.
                         form_exit = true;
+                        DialogResult = System.Windows.Forms.DialogResult.OK;
                         this.Close();
                     }
                     else if (type == "테마분류별마진정보")
                     {
                         Dbconn.Db_m_cate_update(number, Textbox_margin.Text, "Margin_tcate");
-                        DialogResult = System.Windows.Forms.DialogResult.OK;
                         form_exit = true;
+                        DialogResult = System.Windows.Forms.DialogResult.OK;
                         this.Close();
                     }
 

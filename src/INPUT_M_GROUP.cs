@@ -366,8 +366,8 @@ namespace selvalin
 				// count check rarely fails on its own.
 				if(Textbox_c_num.Text.Trim()!=""&&Textbox_cname.Text.Trim()!=""&&listb.Items.Count!=0&&Dbconn.Db_m_group_input(Textbox_c_num.Text,Textbox_cname.Text,number))	
 				{ 
-					this.DialogResult=DialogResult.OK;
 					form_exit=true;
+					this.DialogResult=DialogResult.OK;
 					this.Close();
 				}
 			}

@@ -581,6 +581,9 @@ namespace selvalin
 					Dbconn_new.remake_cash();
 				
 					Dbconn_new.input_offices(Textbox_onames.Text);
+					// Set before Close so MOVEOFFICE_Closing does not ask about unsaved input
+					// after a successful create.
+					form_exit=true;
 					if(DialogResult.Yes!=MessageBox.Show("새로운 사업장이 생성되었습니다.\n새로운 사업장으로 바로 연결 하시겠습니까?","정보",MessageBoxButtons.YesNo,MessageBoxIcon.Information))
 					{	//아니오
 						// Re-read from the file so that only select differs from what was just
@@ -594,9 +597,6 @@ namespace selvalin
 					{	//예
 						this.DialogResult=DialogResult.Yes;
 					}	
-					// Set before Close so MOVEOFFICE_Closing does not ask about unsaved input
-					// after a successful create.
-					form_exit=true;
 					this.Close();
 				}
 				else

@@ -175,6 +175,27 @@ namespace Tests
         }
 
         [Fact]
+        public void Saving_in_the_register_s_entry_dialog_closes_it_without_a_question_and_lists_the_entry()
+        {
+            INPUTBASIC departments = Open("부서등록");
+            DialogResult result = DialogResult.None;
+            TestSupport.Answering(delegate
+            {
+                TestSupport.Dialog<INPUTUPART>(part =>
+                {
+                    TestSupport.Type(part, "Textbox_part_num", "P01");
+                    TestSupport.Type(part, "Textbox_partname", "영업부");
+                    TestSupport.Click(part, "Button_input");
+                    result = part.DialogResult;
+                }, () => Press(departments, "Menuitem_insert_Click"));
+            }, DialogResult.No);
+
+            Assert.Empty(TestSupport.Messages);
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Equal(new[] { "P01|영업부" }, Lines((ListView)TestSupport.Field(departments, "Listview_main"), 2, 0));
+        }
+
+        [Fact]
         public void Registers_and_reports_open_as_windows_of_their_own_with_their_own_menus()
         {
             foreach (string menu in new[] { "거래처등록", "매출세금계산서", "매출명세서" })

@@ -116,9 +116,10 @@ namespace Tests
             Drive<MOVEOFFICE>(() => main.Menu_click("새사업장구성"), move =>
             {
                 Set(move, "Textbox_mdbpoint", scratch);
-                Set(move, "Textbox_onames", "지점");
+                TestSupport.Type(move, "Textbox_onames", "지점");
                 TestSupport.Click(move, "Button_insert");
             }, DialogResult.Yes);
+            Assert.Equal(new[] { "새로운 사업장이 생성되었습니다.\n새로운 사업장으로 바로 연결 하시겠습니까?" }, TestSupport.Messages);
             Assert.Equal("판매재고관리 - 지점 (체험판)", main.Text);
             Assert.True(File.Exists(Path.Combine(scratch, "지점", "office.mdb")));
             Assert.Equal("지점", Dbconn(main).Db_load_admin().Rows[0]["company_name"]);

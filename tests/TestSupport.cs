@@ -98,6 +98,15 @@ namespace Tests
             finally { timer.Stop(); }
         }
 
+        /// <summary>Types text into a form's text box as a user does: the box's KeyPress handlers see the last key.</summary>
+        public static void Type(Control form, string box, string text)
+        {
+            Control control = (Control)Field(form, box);
+            control.Text = text;
+            typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(control, new object[] { new KeyPressEventArgs(text[text.Length - 1]) });
+        }
+
         /// <summary>Clicks a form's button as a user would.</summary>
         public static void Click(Control form, string button)
         {
