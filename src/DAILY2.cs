@@ -250,7 +250,9 @@ namespace selvalin
 			this.Toolbar.ButtonClick += new ToolBarButtonClickEventHandler(this.toolBar1_ButtonClick);
 			this.toolBarButton10.Style = ToolBarButtonStyle.Separator;
 			this.toolBarButton11.ImageIndex = 3;
+			this.toolBarButton11.ToolTipText = "인쇄";
 			this.toolBarButton12.ImageIndex = 4;
+			this.toolBarButton12.ToolTipText = "검색";
 			this.panel3.Controls.Add(this.label49);
 			this.panel3.Controls.Add(this.dateTimePicker1);
 			this.panel3.Controls.Add(this.Bottun_ok);

@@ -908,10 +908,12 @@ namespace selvalin
 			// toolBarButton1
 			// 
 			this.toolBarButton1.ImageIndex = 0;
+			this.toolBarButton1.ToolTipText = "인쇄";
 			// 
 			// toolBarButton2
 			// 
 			this.toolBarButton2.ImageIndex = 1;
+			this.toolBarButton2.ToolTipText = "검색";
 			// 
 			// toolBarButton4
 			// 
@@ -1060,6 +1062,7 @@ namespace selvalin
 			// toolBarButton6
 			// 
 			this.toolBarButton6.ImageIndex = 0;
+			this.toolBarButton6.ToolTipText = "상세보기";
 			// 
 			// imageList1
 			// 

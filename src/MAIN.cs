@@ -346,7 +346,22 @@ namespace selvalin
 			forms[name] = form;
 			// 닫힐 때 form_close를 부르지 않는 창도 있으므로 목록에서 여기서도 뺀다.
 			form.FormClosed += delegate { forms.Remove(name); };
+			toolbar_words(form);
 			form.Show(this);
+		}
+
+		/// <summary>
+		/// 그림이 없는 도구 모음(.resx에 이미지 목록이 없다)의 단추는 그림 자리 대신 그 ToolTipText의 글로 보인다.
+		/// </summary>
+		private static void toolbar_words(Control control)
+		{
+			ToolBar toolbar = control as ToolBar;
+			if (toolbar != null && (toolbar.ImageList == null || toolbar.ImageList.Images.Count == 0))
+			{
+				toolbar.ImageList = null;
+				foreach (ToolBarButton button in toolbar.Buttons) button.Text = button.ToolTipText;
+			}
+			foreach (Control child in control.Controls) toolbar_words(child);
 		}
 
 		/// <summary>자식 창이 닫힐 때 부른다. 그 창을 열린 창 목록에서 뺀다.</summary>
@@ -397,6 +412,7 @@ namespace selvalin
 				if (!diagram.can_open()) return;
 				diagram.Text = names.Split(',')[0];
 				diagram.setting_document();
+				toolbar_words(diagram);
 				diagram.Show(this);
 			}
 			catch (Exception ee)

@@ -264,14 +264,17 @@ namespace selvalin
 			// toolBarButton1
 			// 
 			this.toolBarButton1.ImageIndex = 0;
+			this.toolBarButton1.ToolTipText = "등록하기";
 			// 
 			// toolBarButton2
 			// 
 			this.toolBarButton2.ImageIndex = 1;
+			this.toolBarButton2.ToolTipText = "수정하기";
 			// 
 			// toolBarButton3
 			// 
 			this.toolBarButton3.ImageIndex = 2;
+			this.toolBarButton3.ToolTipText = "삭제하기";
 			// 
 			// toolBarButton6
 			// 
@@ -280,10 +283,12 @@ namespace selvalin
 			// toolBarButton4
 			// 
 			this.toolBarButton4.ImageIndex = 3;
+			this.toolBarButton4.ToolTipText = "미리보기";
 			// 
 			// toolBarButton5
 			// 
 			this.toolBarButton5.ImageIndex = 4;
+			this.toolBarButton5.ToolTipText = "새로고침";
 			// 
 			// imageList1
 			// 

@@ -387,7 +387,7 @@ namespace selvalin
                     if (printdialog.ShowDialog() == DialogResult.OK)
                     {
                         doc.PrinterSettings = printdialog.PrinterSettings;
-                        doc.Print();
+                        Print_pages.print(doc);
                     }
                 }
             }

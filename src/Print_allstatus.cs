@@ -325,7 +325,7 @@ namespace selvalin
 					// Copies the dialog's choice of printer and page range back into the document
 					// before printing.
 					doc.PrinterSettings=pmdlg.PrinterSettings;
-					doc.Print();
+					Print_pages.print(doc);
 				}
 			}
 		}

@@ -684,7 +684,7 @@ namespace selvalin
 
                     // The dialog's settings are copied onto the document before printing.
                     doc.PrinterSettings = printdialog.PrinterSettings;
-                    doc.Print();
+                    Print_pages.print(doc);
                 }
 
             }

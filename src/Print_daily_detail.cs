@@ -925,7 +925,7 @@ namespace selvalin
 					// The chosen printer and page range are copied onto the document before it
 					// prints.
 					doc.PrinterSettings = pd.PrinterSettings;
-					doc.Print();
+					Print_pages.print(doc);
 				}
 			}
 		}

@@ -698,7 +698,7 @@ namespace selvalin
 
 				if(ps.ShowDialog() == DialogResult.OK)
 				{
-					doc.Print();
+					Print_pages.print(doc);
 				}
 			}
 			catch{}

@@ -383,7 +383,7 @@ namespace selvalin
 				pmdlg.Document = doc;
 				if(pmdlg.ShowDialog() == DialogResult.OK)
 				{
-					doc.Print();
+					Print_pages.print(doc);
 					return true;
 				}
 			}

@@ -469,7 +469,7 @@ namespace selvalin
 				pmdlg.Document = doc;
 				if(pmdlg.ShowDialog() == DialogResult.OK)
 				{
-					doc.Print();
+					Print_pages.print(doc);
 					return true;
 				}
 			}

@@ -164,10 +164,12 @@ namespace selvalin
 			// toolBarButton11
 			// 
 			this.toolBarButton11.ImageIndex = 3;
+			this.toolBarButton11.ToolTipText = "인쇄";
 			// 
 			// toolBarButton12
 			// 
 			this.toolBarButton12.ImageIndex = 4;
+			this.toolBarButton12.ToolTipText = "검색";
 			// 
 			// imageList1
 			// 

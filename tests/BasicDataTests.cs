@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using selvalin;
@@ -193,6 +194,15 @@ namespace Tests
             Assert.Empty(TestSupport.Messages);
             Assert.Equal(DialogResult.OK, result);
             Assert.Equal(new[] { "P01|영업부" }, Lines((ListView)TestSupport.Field(departments, "Listview_main"), 2, 0));
+        }
+
+        [Fact]
+        public void A_register_s_toolbar_without_its_pictures_shows_each_button_s_words()
+        {
+            INPUTBASIC partners = Open("거래처등록");
+            ToolBar toolbar = (ToolBar)TestSupport.Field(partners, "Toolbar");
+            Assert.Equal(new[] { "", "등록하기", "수정하기", "삭제하기", "구성상품", "", "미리보기", "새로고침" },
+                toolbar.Buttons.Cast<ToolBarButton>().Select(button => button.Text));
         }
 
         [Fact]

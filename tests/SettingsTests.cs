@@ -92,8 +92,6 @@ namespace Tests
             {
                 PRINTSETTING setting = new PRINTSETTING(types[i]);
                 setting.Show();
-                // The default fonts (바탕, 굴림) are not on this machine: the user picks one.
-                ((ComboBox)TestSupport.Field(setting, "Combo_font")).SelectedIndex = 0;
                 ((NumericUpDown)TestSupport.Field(setting, "Textbox_margin_top")).Value = i + 2;
                 ((NumericUpDown)TestSupport.Field(setting, "Textbox_margin_left")).Value = i + 5;
                 TestSupport.Click(setting, "btn_save");

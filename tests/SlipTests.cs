@@ -205,6 +205,26 @@ namespace Tests
         }
 
         [Fact]
+        public void The_statement_preview_s_print_button_sends_its_page_to_the_printer()
+        {
+            SaveTrade("매출전표");
+            INPUTTRADE trade = (INPUTTRADE)Reopen(0);
+            string output = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            int printed = Directory.Exists(output) ? Directory.GetFiles(output).Length : 0;
+            TestSupport.Answering(delegate
+            {
+                TestSupport.Dialog<Print_tran>(preview =>
+                {
+                    TestSupport.Dialog<Form>(print => ((Button)print.AcceptButton).PerformClick(), () => TestSupport.Click(preview, "Button_print"), "DialogForm");
+                    preview.Close();
+                }, () => Raise((Control)TestSupport.Field(trade, "Link_tran1"), "OnClick", EventArgs.Empty));
+            });
+
+            for (int i = 0; i < 60 && (!Directory.Exists(output) || Directory.GetFiles(output).Length == printed); i++) System.Threading.Thread.Sleep(500);
+            Assert.Equal(printed + 1, Directory.GetFiles(output).Length);
+        }
+
+        [Fact]
         public void The_trial_takes_a_hundredth_slip_and_then_refuses_a_new_one_with_the_limit_notice()
         {
             for (int i = 0; i < 99; i++) Exec("insert into Appear(adate,atype) values('2020-01-01'," + (i % 5 + 1) + ")");

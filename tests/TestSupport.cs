@@ -74,10 +74,10 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs open, which shows a modal dialog of type T, and hands the dialog to user once it is on
-        /// screen: what the user does in it.
+        /// Runs open, which shows a modal dialog of type T (and of the type name name, if given), and hands
+        /// the dialog to user once it is on screen: what the user does in it.
         /// </summary>
-        public static void Dialog<T>(Action<T> user, Action open) where T : Form
+        public static void Dialog<T>(Action<T> user, Action open, string name = null) where T : Form
         {
             Timer timer = new Timer();
             timer.Interval = 100;
@@ -85,7 +85,7 @@ namespace Tests
             {
                 foreach (Form form in Application.OpenForms)
                 {
-                    if (form is T && form.Visible && form.Modal && form.GetType().Name != "MessageBoxForm")
+                    if (form is T && form.Visible && form.Modal && form.GetType().Name != "MessageBoxForm" && (name == null || form.GetType().Name == name))
                     {
                         timer.Stop();
                         user((T)form);
