@@ -112,13 +112,12 @@ namespace selvalin
                             tmp_msg = tmp_msg.Replace("#", tb_sms_sender_name[nI].ToString());
                         }
 
-                        // The default DateTime formats as "0001-01-01 00:00:00", never as the
-                        // all-zero string, so this test never picks now() and the formatted time
-                        // is always sent as a quoted literal.
+                        // A send that is not scheduled (schedule_type other than "1") goes at
+                        // now(); a scheduled one at schedule_time, sent as a quoted literal.
                         com.CommandText = string.Format(@"INSERT INTO daou_fax.uds_msg
                                 (MSG_TYPE,      CMID,       REQUEST_TIME,   SEND_TIME,                         DEST_PHONE,     SEND_PHONE,  MSG_BODY) VALUES 
                                 ('0',           ?CMID,      now(),          {0},                               ?DEST_INFO,     ?CALLBACK,   ?SMS_MSG);",
-                                        schedule_time.ToString("yyyy-MM-dd HH:mm:ss") == "0000-00-00 00:00:00" ? "now()" : "'" + schedule_time.ToString("yyyy-MM-dd HH:mm:ss") + "'");
+                                        schedule_type != "1" ? "now()" : "'" + schedule_time.ToString("yyyy-MM-dd HH:mm:ss") + "'");
 
                         com.Parameters.Clear();
                         // The id carries the time down to ten-thousandths of a second, so two
@@ -150,7 +149,7 @@ namespace selvalin
                             com.CommandText = string.Format(@"INSERT INTO daou_fax.uds_msg
                                 (MSG_TYPE,      CMID,       REQUEST_TIME,   SEND_TIME,                         DEST_PHONE,     SEND_PHONE,  MSG_BODY) VALUES 
                                 ('0',           ?CMID,      now(),          {0},                               ?DEST_INFO,     ?CALLBACK,   ?SMS_MSG);",
-                                        schedule_time.ToString("yyyy-MM-dd HH:mm:ss") == "0000-00-00 00:00:00" ? "now()" : "'" + schedule_time.ToString("yyyy-MM-dd HH:mm:ss") + "'");
+                                        schedule_type != "1" ? "now()" : "'" + schedule_time.ToString("yyyy-MM-dd HH:mm:ss") + "'");
 
                             com.Parameters.Clear();
                             com.Parameters.Add("?CMID", "easy_" + strWebid + "_" + DateTime.Now.ToString("yyyyMMddHHmmssffff"));
@@ -228,7 +227,7 @@ namespace selvalin
                     com.CommandText = string.Format(@"INSERT INTO daou_fax.uds_msg
                                 (MSG_TYPE,      CMID,       REQUEST_TIME,   SEND_TIME,   DEST_PHONE,     SEND_PHONE,  MSG_BODY) VALUES 
                                 ('0',           ?CMID,      now(),          {0},         ?DEST_INFO,     ?CALLBACK,   ?SMS_MSG);",
-                                        schedule_time.ToString("yyyy-MM-dd HH:mm:ss") == "0000-00-00 00:00:00" ? "now()" : "'" + schedule_time.ToString("yyyy-MM-dd HH:mm:ss") + "'");
+                                        schedule_type != "1" ? "now()" : "'" + schedule_time.ToString("yyyy-MM-dd HH:mm:ss") + "'");
 
                     com.Parameters.Clear();
                     com.Parameters.Add("?CMID", "easy_" + strWebid + "_" + System.DateTime.Now.ToString("yyyyMMddHHmmssffff"));
@@ -306,7 +305,7 @@ namespace selvalin
                         com.CommandText = string.Format(@"INSERT INTO daou_fax.uds_msg
                                 (MSG_TYPE,      CMID,       REQUEST_TIME,   SEND_TIME,             DEST_PHONE,     SEND_PHONE,  SUBJECT,    MSG_BODY) VALUES 
                                 ('5',           ?CMID,      now(),          {0},                   ?DEST_INFO,     ?CALLBACK,   ?SUBJECT,   ?SMS_MSG);",
-                                        schedule_time.ToString("yyyy-MM-dd HH:mm:ss") == "0000-00-00 00:00:00" ? "now()" : "'" + schedule_time.ToString("yyyy-MM-dd HH:mm:ss") + "'");
+                                        schedule_type != "1" ? "now()" : "'" + schedule_time.ToString("yyyy-MM-dd HH:mm:ss") + "'");
 
                         com.Parameters.Clear();
                         com.Parameters.Add("?CMID", "easy_" + strWebid + "_" + DateTime.Now.ToString("yyyyMMddHHmmssffff"));

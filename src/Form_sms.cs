@@ -730,6 +730,7 @@ namespace selvalin
             this.Listview_customer.Size = new System.Drawing.Size(509, 204);
             this.Listview_customer.TabIndex = 0;
             this.Listview_customer.View = System.Windows.Forms.View.Details;
+            this.Listview_customer.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.Listview_customer_ColumnClick);
             // 
             // columnHeader1
             // 

@@ -298,7 +298,7 @@ namespace selvalin
 				else if(type == "상품분류별마진정보") //상품분류별등록
 				{
 					Label_search.Text = "분류명:";
-					item_edit.MenuItems.RemoveAt(3);
+					item_edit.MenuItems.RemoveAt(2);
 					item_edit.MenuItems.RemoveAt(0);
 					Toolbar.Buttons.RemoveAt(3);
 					Toolbar.Buttons.RemoveAt(1);
@@ -306,7 +306,7 @@ namespace selvalin
 				}
 				else if(type == "테마분류별마진정보") //테마분류별등록
 				{
-					item_edit.MenuItems.RemoveAt(3);
+					item_edit.MenuItems.RemoveAt(2);
 					item_edit.MenuItems.RemoveAt(0);
 					Toolbar.Buttons.RemoveAt(3);
 					Toolbar.Buttons.RemoveAt(1);

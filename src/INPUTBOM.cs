@@ -545,7 +545,7 @@ namespace selvalin
 				// The shared connection reads keyindex from itself, so it must be set before the
 				// delete and rewrite of this voucher's rows.
 				Dbconn.keyindex=keyindex;
-				Dbconn.delete_products_part();
+				Dbconn.delete_products_part_bom();
 				Dbconn.Db_buysell_input_bom(this.dateTimePicker1.Value.ToString("u").Substring(0,10),this.memo,true);
 			}
 			Dbconn.Db_buysell_product_input_bom(this.dateTimePicker1.Value.ToString("u").Substring(0,10),dt);

@@ -199,11 +199,6 @@ namespace selvalin
                 // 결제 내역을 데이터테이블에 저장
                 input_amount(data);
 
-                // 하단 합계 표시
-                fill_money();
-
-
-
                 // The paid total is rebuilt from the whole payment list, not just the new row, so
                 // edits and removals stay consistent.
                 switch (type.Substring(0, 2))
@@ -220,6 +215,9 @@ namespace selvalin
 
                 // 잔액 = 총금액 - 결제금액
                 Textbox_bnright_price.Text = com_clong((Dbconn.ConvertInt64(decom(Textbox_bprice.Text)) - Dbconn.ConvertInt64(decom(Textbox_bright_price.Text))).ToString(), true);
+
+                // 하단 합계 표시
+                fill_money();
             }
             catch (Exception err)
             {

@@ -106,9 +106,24 @@ namespace selvalin
 			Dbconn = new DBCONN(true);
 			Dbconn.ins = ins;
 			Dbconn.Check_config_version();
-			this.Text = "판매재고관리 - " + Dbconn.office_title + (ins <= 0 ? " (체험판)" : "");
+			Dbconn.ChecK_db_version();
+			show_title();
 			start_reflash();
 			bill_alert();
+		}
+
+		/// <summary>주 창의 제목: 선택된 사업장의 이름, 체험판이면 그 표시</summary>
+		private void show_title()
+		{
+			this.Text = "판매재고관리 - " + Dbconn.office_title + (ins <= 0 ? " (체험판)" : "");
+		}
+
+		/// <summary>probe.xml의 print 설정 하나(billalert, exitcheck …)</summary>
+		private static string print_setting(string name)
+		{
+			DataSet probe = new DataSet("probe");
+			probe.ReadXml(Application.StartupPath + "\\probe.xml");
+			return probe.Tables["print"].Rows[0][name].ToString();
 		}
 
 		/// <summary>
@@ -116,9 +131,7 @@ namespace selvalin
 		/// </summary>
 		private void bill_alert()
 		{
-			DataSet probe = new DataSet("probe");
-			probe.ReadXml(Application.StartupPath + "\\probe.xml");
-			if (probe.Tables["print"].Rows[0]["billalert"].ToString() != "True") return;
+			if (print_setting("billalert") != "True") return;
 			BillAlert alert = new BillAlert(this, id, Dbconn);
 			if (alert.count > 0) alert.Show(this);
 			else alert.Dispose();
@@ -291,7 +304,11 @@ namespace selvalin
 							if (config.ShowDialog(this) == DialogResult.OK)
 							{
 								if (config.change_db) office_reopen();
-								else Dbconn.xml_load();
+								else
+								{
+									Dbconn.xml_load();
+									show_title();
+								}
 							}
 						}
 						return;
@@ -307,7 +324,11 @@ namespace selvalin
 						{
 							office.ShowDialog(this);
 							if (office.change_db) office_reopen();
-							else if (office.change_list) Dbconn.xml_load();
+							else if (office.change_list)
+							{
+								Dbconn.xml_load();
+								show_title();
+							}
 						}
 						return;
 					case "종료":
@@ -435,7 +456,8 @@ namespace selvalin
 				Dbconn.keyindex = Dbconn.ConvertInt64(item.Tag.ToString());
 				if (item.Text == "매출" || item.Text == "매입" || item.Text == "조립(생산)")
 				{
-					Dbconn.delete_products_part();
+					if (item.Text == "조립(생산)") Dbconn.delete_products_part_bom();
+					else Dbconn.delete_products_part();
 					Dbconn.delete_buysell();
 				}
 				Dbconn.delete_call_key();
@@ -499,9 +521,10 @@ namespace selvalin
 			start_reflash();
 		}
 
+		/// <summary>설정(probe.xml의 print/exitcheck)이 켜져 있으면 끝내기 전에 묻는다.</summary>
 		private void MAIN_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			if (MessageBox.Show("프로그램을 종료하시겠습니까?", "종료", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+			if (print_setting("exitcheck") == "True" && MessageBox.Show("프로그램을 종료하시겠습니까?", "종료", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
 			{
 				e.Cancel = true;
 			}

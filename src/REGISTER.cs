@@ -1827,10 +1827,8 @@ namespace selvalin
 						{
 							if(this.Context_view.MenuItems[b-1].Checked)
 							{
-								if(b==2 && dt_data.Rows[a][b].ToString().Length>10)
-								{
-									mylist.SubItems.Add(dt_data.Rows[a][b].ToString().Substring(0,10));
-								}else if(b>2){
+								// 상호, 대표자, 사업자번호 뒤의 열(건수, 공급가액, 세액, 합계)만 금액으로 쓴다.
+								if(b>4){
 									mylist.SubItems.Add(com_clong(dt_data.Rows[a][b].ToString(),true));
 								}else{
 									mylist.SubItems.Add(dt_data.Rows[a][b].ToString());

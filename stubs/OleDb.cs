@@ -93,6 +93,14 @@ namespace System.Data.OleDb
                 Run(Regex.Replace(create, @"^CREATE TABLE\s+(""[^""]*""|\[[^\]]*\]|`[^`]*`|\w+)", "CREATE TABLE " + into.Groups[1].Value));
                 return Run("insert into " + into.Groups[1].Value + " select * from " + into.Groups[2].Value);
             }
+            // Jet's "alter table T add a type, b type, ..." adds each column (DBCONN.12.cs); SQLite takes one a statement.
+            Match add = Regex.Match(CommandText, @"^\s*alter\s+table\s+(\w+)\s+add\s+(.*,.*)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            if (add.Success)
+            {
+                foreach (string column in Regex.Split(add.Groups[2].Value, @",(?![^(]*\))")) Run("alter table " + add.Groups[1].Value + " add " + column.Trim());
+                Connection.DateColumns = null;
+                return 0;
+            }
             return Jet.Execute(this, c => { using (c) return c.ExecuteNonQuery(); });
         }
 
@@ -457,7 +465,8 @@ namespace System.Data.OleDb
             public override object Invoke(object[] a) => Null(a[0]) ? DBNull.Value : (object)(long)Convert.ToString(a[0]).Length;
         }
 
-        /// <summary>Left(call_option, 10) (DBCONN2.9.cs).</summary>
+        /// <summary>Left(call_option, 10) between CDate(..) and CDate(..) (DBCONN2.9.cs). Jet compares a
+        /// text that reads as a date with a date as dates: such a text is given in the stored date form.</summary>
         [SqliteFunction(Name = "JetLeft", Arguments = 2, FuncType = FunctionType.Scalar)]
         class Left : SqliteFunction
         {
@@ -465,7 +474,8 @@ namespace System.Data.OleDb
             {
                 if (Null(a[0])) return DBNull.Value;
                 string s = Convert.ToString(a[0]);
-                return s.Substring(0, Math.Min(s.Length, Convert.ToInt32(a[1])));
+                s = s.Substring(0, Math.Min(s.Length, Convert.ToInt32(a[1])));
+                return Regex.IsMatch(s, @"^\d{4}-\d\d-\d\d$") ? s + " 00:00:00" : s;
             }
         }
     }

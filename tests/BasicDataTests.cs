@@ -152,6 +152,30 @@ namespace Tests
             Assert.Equal(new[] { "조립(생산)|(없음)" }, Lines((ListView)TestSupport.Field(main, "Listview_main"), 2, 0));
         }
 
+        [Fact]
+        public void An_assembly_slip_deleted_from_the_day_s_list_gives_its_parts_back_to_their_purchase_lot()
+        {
+            INPUTBASIC products = Open("상품등록");
+            SaveProduct(products, "S001", "라면", "봉", "1000");
+            SaveProduct(products, "S002", "라면세트", "세트", "5000");
+            INPUTPRODUCT_BOM bom = new INPUTPRODUCT_BOM(Db(products), Select(products, "S002"));
+            AddBomLine(bom, "라면", "4");
+            Press(bom, "Button_save_Click");
+            Table(Db(products), "insert into BuySell_products(keyindex,atype,sub_type,list_num,p_num,unit_price,stock_price,unit,remain_unit,bsdate) values(99,1,7,1,1,700,700,20,20,'2020-01-01')");
+
+            main.Menu_click("조립전표");
+            INPUTBOM slip = (INPUTBOM)((Hashtable)TestSupport.Field(main, "forms"))["조립전표"];
+            AddBomLine(slip, "라면세트", "3");
+            TestSupport.Answering(delegate { Press(slip, "Button_save_Click"); }, DialogResult.Yes);
+            Assert.Equal(new[] { "8" }, Table(Db(products), "select remain_unit from BuySell_products where keyindex=99"));
+
+            ListView list = (ListView)TestSupport.Field(main, "Listview_main");
+            list.Items[0].Selected = true;
+            TestSupport.Answering(delegate { Key(main, "Listview_main_KeyUp", Keys.Delete); }, DialogResult.Yes);
+            Assert.Empty(list.Items);
+            Assert.Equal(new[] { "20" }, Table(Db(products), "select remain_unit from BuySell_products"));
+        }
+
         [Theory]
         [InlineData("거래처등록", "Textbox_o_num", "Textbox_onames", "Button_conadd")]
         [InlineData("분류등록", "Textbox_c_num", "Textbox_cname", "Button_addinput")]
@@ -356,6 +380,8 @@ namespace Tests
             INPUTBASIC themeMargins = Open("테마분류별마진정보");
             Assert.Equal(new[] { "도매|식품|0" }, Rows(categoryMargins, 3));
             Assert.Equal(new[] { "도매|여름|0" }, Rows(themeMargins, 3));
+            foreach (INPUTBASIC margins in new[] { categoryMargins, themeMargins })
+                Assert.Equal(new[] { "수정(&R)", "-", "새로고침(F5)" }, ((MenuItem)TestSupport.Field(margins, "item_edit")).MenuItems.Cast<MenuItem>().Select(item => item.Text));
 
             INPUT_M_CATE margin = new INPUT_M_CATE(Db(categoryMargins), "상품분류별마진정보");
             margin.update_setting(Select(categoryMargins, "도매"));

@@ -228,6 +228,19 @@ namespace Tests
             main.Dispose();
         }
 
+        [Fact]
+        public void The_list_of_sales_without_a_tax_invoice_shows_the_partner_whole_and_the_amounts_as_money()
+        {
+            MAIN main = OpenMain();
+            DBCONN db = Db(main);
+            Execute(db, "update Office set onames='가나상사주식회사부산지점', oserial='123-45-67891'");
+            Execute(db, "insert into BuySell(keyindex,adate,o_num,atype,tax_out,supply_price,amount_price) values(1,'" + Today + "',1,2,0,12000,1200)");
+            REGISTER register = OpenRegister(main, "미발행 매출리스트");
+            TestSupport.Click(register, "Button_ok");
+            Assert.Equal(new[] { "A001 | 가나상사주식회사부산지점 | 김대표 | 123-45-67891 | 1 | 12,000 | 1,200 | 13,200" }, Rows((ListView)TestSupport.Field(register, "Listview")));
+            main.Dispose();
+        }
+
         // ---- helpers ----
 
         /// <summary>Starts the program on a new office with one partner (매입·매출처 가나상사) and two products.</summary>

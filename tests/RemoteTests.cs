@@ -59,6 +59,8 @@ namespace Tests
                 AddNumber(sms, "01033334444");
 
                 ((TextBox)TestSupport.Field(sms, "tb_sms_contents")).Text = "안녕하세요";
+                // A time left in the schedule picker does not hold back a message that is not scheduled.
+                ((DateTimePicker)TestSupport.Field(sms, "date_Schedule")).Value = DateTime.Now.AddDays(1);
                 TestSupport.Answering(delegate { TestSupport.Click(sms, "btn_sms_send"); }, DialogResult.Yes);
                 Assert.Equal(new[] { "총 2건(SMS)을 전송하시겠습니까?", "전송하였습니다.\n\n전송성공: 2 건." }, TestSupport.Messages);
                 Assert.Equal("960", ((TextBox)TestSupport.Field(sms, "tb_sms")).Text);
@@ -72,10 +74,10 @@ namespace Tests
                 Assert.Equal("총 2건(LMS)을 전송하시겠습니까?", TestSupport.Messages[0]);
                 Assert.Equal("860", ((TextBox)TestSupport.Field(sms, "tb_sms")).Text);
 
-                DataTable rows = MySql(Gateway, "select MSG_TYPE,DEST_PHONE,SEND_PHONE,SUBJECT,MSG_BODY from uds_msg where CMID like concat('easy_',?id,'_%') order by MSG_TYPE,DEST_PHONE", webId);
+                DataTable rows = MySql(Gateway, "select MSG_TYPE,DEST_PHONE,SEND_PHONE,SUBJECT,MSG_BODY,abs(timestampdiff(SECOND,SEND_TIME,now()))<300 from uds_msg where CMID like concat('easy_',?id,'_%') order by MSG_TYPE,DEST_PHONE", webId);
                 Assert.Equal(new[] {
-                    "0 01011112222 0299998888  안녕하세요", "0 01033334444 0299998888  안녕하세요",
-                    "5 01011112222 0299998888 알림 긴 알림 글", "5 01033334444 0299998888 알림 긴 알림 글" },
+                    "0 01011112222 0299998888  안녕하세요 1", "0 01033334444 0299998888  안녕하세요 1",
+                    "5 01011112222 0299998888 알림 긴 알림 글 1", "5 01033334444 0299998888 알림 긴 알림 글 1" },
                     rows.Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)));
             }
             finally

@@ -180,6 +180,28 @@ namespace Tests
         }
 
         [Fact]
+        public void The_start_s_bill_alert_lists_a_bill_due_today_and_opens_the_maturity_report_with_it()
+        {
+            MAIN main = Office();
+            DBCONN db = (DBCONN)TestSupport.Field(main, "Dbconn");
+            db.Oledbcomm.Parameters.Clear();
+            db.Oledbcomm.CommandText = "update Call set call_option=? where call_type=21";
+            db.Oledbcomm.Parameters.AddWithValue("?", DateTime.Today.ToString("yyyy-MM-dd"));
+            db.Oledbcomm.ExecuteNonQuery();
+
+            BillAlert alert = new BillAlert(main, "", db);
+            Assert.Equal(1, alert.count);
+            alert.Show(main);
+            ListView bills = (ListView)TestSupport.Field(alert, "Listview_bill");
+            bills.Items[0].Selected = true;
+            Call(alert, "Listview_bill_DoubleClick", alert, EventArgs.Empty);
+            DIAGRAM linked = (DIAGRAM)Array.Find(main.OwnedForms, form => form.Text == "어음만기일명세서");
+            Assert.Equal("500", Cell(linked, "가123", "금액"));
+            alert.Dispose();
+            main.Dispose();
+        }
+
+        [Fact]
         public void Unticking_a_subtotal_hides_its_rows_and_stays_hidden_when_the_report_is_opened_again()
         {
             MAIN main = Office();

@@ -48,6 +48,7 @@ namespace Tests
                 Set(config, "Textbox_office_address1", "서울 강남구 역삼동");
                 TestSupport.Click(config, "Button_ok");
             });
+            Assert.Equal("판매재고관리 - 우리상사 (체험판)", main.Text);
             main.Dispose();
 
             MAIN again = Start();
@@ -82,6 +83,27 @@ namespace Tests
             Assert.Equal(2, Dbconn(main).stock);
             Assert.Equal(2, new DBCONN(false).stock);
             main.Dispose();
+        }
+
+        [Fact]
+        public void Closing_the_program_asks_first_only_when_환경설정_says_so()
+        {
+            TestSupport.NewOffice();
+            MAIN main = Start();
+            TestSupport.Answering(() => main.Close(), DialogResult.No);
+            Assert.Empty(TestSupport.Messages);
+            Assert.True(main.IsDisposed);
+
+            MAIN again = Start();
+            Drive<INPUTCONFIG>(() => again.Menu_click("환경설정"), config =>
+            {
+                ((CheckBox)TestSupport.Field(config, "Checkbox_exitcheck")).Checked = true;
+                TestSupport.Click(config, "Button_ok");
+            });
+            TestSupport.Answering(() => again.Close(), DialogResult.No);
+            Assert.Equal(new[] { "프로그램을 종료하시겠습니까?" }, TestSupport.Messages);
+            Assert.False(again.IsDisposed);
+            again.Dispose();
         }
 
         [Fact]

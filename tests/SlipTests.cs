@@ -205,6 +205,31 @@ namespace Tests
         }
 
         [Fact]
+        public void A_part_payment_on_a_sales_slip_shows_the_partner_s_receivable_with_the_rest_at_once()
+        {
+            main.Menu_click("매출전표");
+            INPUTTRADE trade = Child<INPUTTRADE>();
+            TestSupport.Answering(delegate
+            {
+                TestSupport.Dialog<MULTISEARCH>(search => Pick(search, "거래처A"), () => TestSupport.Click(trade, "Button_search_office"));
+                foreach (string barcode in new[] { "8801", "8801", "8802" })
+                {
+                    TextBox box = (TextBox)TestSupport.Field(trade, "Textbox_pbacode");
+                    box.Text = barcode;
+                    Raise(box, "OnKeyUp", new KeyEventArgs(Keys.Return));
+                }
+                TestSupport.Dialog<INPUTAMOUNT>(amount =>
+                {
+                    ((TextBox)TestSupport.Field(amount, "Textbox_price")).Text = "1,500";
+                    TestSupport.Click(amount, "Button_ok");
+                }, () => TestSupport.Click(trade, "Button_cash"));
+            });
+
+            Assert.Equal("4,000원", ((TextBox)TestSupport.Field(trade, "Textbox_adabt")).Text);
+            trade.Dispose();
+        }
+
+        [Fact]
         public void The_statement_preview_s_print_button_sends_its_page_to_the_printer()
         {
             SaveTrade("매출전표");
