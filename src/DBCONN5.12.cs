@@ -338,8 +338,8 @@ namespace selvalin
                         // pname being non-empty serves as the "a row has already been read" flag
                         // for both levels. The standard check runs before the product check so
                         // that a standard subtotal is always written ahead of the product subtotal
-                        // it belongs to.
-                        if ((pname != "") && (pstandard != this.Oledbreader["pstandard"].ToString()))
+                        // it belongs to; a new product closes its last standard too.
+                        if ((pname != "") && (pstandard != this.Oledbreader["pstandard"].ToString() || pname != this.Oledbreader["pname"].ToString()))
                         {
                             row = this.dt.NewRow();
                             // Levels in this report: "1" marks a pstandard subtotal, "11" a

@@ -98,7 +98,8 @@ namespace selvalin
                 {
                     try
                     {
-                        if ((pname != "") && (pstandard != Oledbreader["pstandard"].ToString()))
+                        // A new product closes its last standard too.
+                        if ((pname != "") && (pstandard != Oledbreader["pstandard"].ToString() || pname != Oledbreader["pname"].ToString()))
                         {
                             dr = st.NewRow();
                             dr.RowError = "1";

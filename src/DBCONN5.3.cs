@@ -628,6 +628,7 @@ namespace selvalin
 
 
                             remain = 0;
+                            price = 0;
 
                             u1 = 0;
                             u2 = 0;
@@ -905,8 +906,6 @@ namespace selvalin
                             dr["remain_price"] = unit * stock;
                         }
 
-                        dr["price1"] = price;
-
                         if (Oledbreader["atype"].ToString() == "99")
                         {
                             dr["office"] = "(이월처리)";
@@ -924,7 +923,8 @@ namespace selvalin
                         }
 
                         price += System.Convert.ToDouble(dr["remain_price"].ToString());
-                      
+                        dr["price1"] = price;
+
                         dt.Rows.Add(dr);
 
                         Application.DoEvents();

@@ -160,12 +160,12 @@ namespace selvalin
             {
             // ngive is BuySell atype 1/91 minus Supply atype 4. nright is BuySell atype 2/92 minus
             // Supply atype 3. All four are cumulative up to the end of the given day.
-            select = "SELECT os.ocode,onames,ophone,";
-            select += "(ngiveb - gives) AS ngive, ";
-            select += "(nrightb - rights) AS nright  ";
+            select = "SELECT os.num,os.ocode,onames,ophone,";
+            select += "(IIf(IsNull(ngiveb),0,ngiveb) - IIf(IsNull(gives),0,gives)) AS ngive, ";
+            select += "(IIf(IsNull(nrightb),0,nrightb) - IIf(IsNull(rights),0,rights)) AS nright  ";
             select += "FROM (((Office AS os ";
-            // IIf(IsNull(sum())) turns a partner with no matching rows inside the group into 0. A
-            // partner missing from the group entirely still gets NULL from the LEFT JOIN.
+            // IIf(IsNull(sum())) turns a partner with no matching rows inside the group into 0, and
+            // IIf(IsNull()) above does the same for a partner the LEFT JOIN finds no group for.
             select += "LEFT JOIN (SELECT B3.o_num, IIf(IsNull(sum(nright_price)),0,sum(nright_price)) AS ngiveb FROM BuySell AS B3 ";
             // Format "u" begins with yyyy-MM-dd, and Substring(0, 10) keeps only that part. With
             // adate<=, records up to that date are included.
@@ -202,6 +202,8 @@ namespace selvalin
                     dr["o_code"] = Oledbreader["ocode"];
                     dr["o_name"] = Oledbreader["onames"];
                     dr["o_phone"] = Oledbreader["ophone"];
+                    // The partner's number: the row opens the partner's 거래처원장 (DIAGRAM's linker 5).
+                    dr["hidden"] = Oledbreader["num"];
                     dr["nright1"] = ConvertInt64(Oledbreader["nright"].ToString());
                     dr["ngive1"] = ConvertInt64(Oledbreader["ngive"].ToString());
                     // Positive final1 means more is owed in nright than in ngive. For example,

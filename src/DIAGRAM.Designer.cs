@@ -1106,7 +1106,7 @@ namespace selvalin
                         }
                         break;
                     case "미수미지급집계표":
-                        this.linker = 0;
+                        this.linker = 5;
                         this.group = "수금/지급";
                         this.Fill_listview();
                         this.where_name = new string[]
@@ -1264,6 +1264,7 @@ namespace selvalin
                             "",
                             ""
                         };
+                        this.event_01();
                         this.event_11();
                         this.Setting_where("11000");
                         this.icon = "205";
@@ -1306,6 +1307,7 @@ namespace selvalin
                             "",
                             ""
                         };
+                        this.event_01();
                         this.event_11();
                         this.Setting_where("11000");
                         this.icon = "205";

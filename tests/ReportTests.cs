@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -202,6 +203,47 @@ namespace Tests
         }
 
         [Fact]
+        public void The_outstanding_summary_counts_a_side_without_slips_as_nothing_and_a_row_opens_the_partner_s_ledger()
+        {
+            MAIN main = Office();
+            DIAGRAM summary = Report(main, "미수미지급집계표", DateTime.Today, DateTime.Today);
+            Assert.Equal(new[] { "1,450|0|1,450", "4,400|11,000|-6,600" },
+                new[] { "가나상사", "다라유통" }.Select(partner => Cell(summary, partner, "미수액") + "|" + Cell(summary, partner, "미지급액") + "|" + Cell(summary, partner, "상계액")));
+
+            ListView list = (ListView)TestSupport.Field(summary, "Listview");
+            list.Items[1].Selected = true;
+            Call(summary, "Listview_DoubleClick", summary, EventArgs.Empty);
+            DIAGRAM ledger = (DIAGRAM)Array.Find(main.OwnedForms, form => form.Text == "거래처원장");
+            Assert.Equal("다라유통", ((TextBox)TestSupport.Field(ledger, "Textbox_11")).Text);
+            main.Dispose();
+        }
+
+        [Fact]
+        public void The_item_stock_statement_and_the_detailed_sales_summary_total_each_product_apart()
+        {
+            MAIN main = Office();
+            DBCONN db = (DBCONN)TestSupport.Field(main, "Dbconn");
+            Assert.True(db.Db_product_input(new string[] { "P002", "공책", "0", "", "", "EA", "2000", "2500", "0", "0", "", "1", DateTime.Today.ToString("yyyy-MM-dd"), "", "0", "0", "0", "0", "1", "0", "P002" }, -1));
+            Trade(main, day1, "매입전표", "B01", "5", "2000", null, "2", "공책", "P002");
+            Trade(main, day2, "매출전표", "A01", "2", "2500", null, "2", "공책", "P002");
+
+            // 볼펜: 10 in at 1,000, then 3 and 2 out; 공책: 5 in at 2,000, then 2 out.
+            Assert.Equal(new[] { "10,000", "7,000", "5,000", "10,000", "6,000" },
+                Lines(Report(main, "품목별입출고명세서", day1, DateTime.Today), "일자", "재고금액").Where(line => !line.StartsWith("|")).Select(line => line.Split('|')[1]));
+            Assert.Equal(new[] { "(규격합계:)|9,350", "(규격합계:)|5,500" },
+                Lines(Report(main, "상품별매출집계표_상세", day1, DateTime.Today), "거래처명", "매출합계").Where(line => line.StartsWith("(규격합계")));
+            main.Dispose();
+        }
+
+        /// <summary>The report's rows, the cells under the titles joined by '|'.</summary>
+        static string[] Lines(DIAGRAM report, params string[] titles)
+        {
+            ListView list = (ListView)TestSupport.Field(report, "Listview");
+            int[] at = titles.Select(title => list.Columns.Cast<ColumnHeader>().First(header => header.Text == title).Index).ToArray();
+            return list.Items.Cast<ListViewItem>().Select(item => string.Join("|", at.Select(i => item.SubItems[i].Text))).ToArray();
+        }
+
+        [Fact]
         public void Unticking_a_subtotal_hides_its_rows_and_stays_hidden_when_the_report_is_opened_again()
         {
             MAIN main = Office();
@@ -356,8 +398,8 @@ namespace Tests
             return main;
         }
 
-        /// <summary>A sale or purchase slip of 볼펜 on date: the partner read from its barcode, paid in cash if given.</summary>
-        static void Trade(MAIN main, DateTime date, string kind, string partner, string quantity, string price, string cash)
+        /// <summary>A sale or purchase slip of 볼펜 (or of product number pnum) on date: the partner read from its barcode, paid in cash if given.</summary>
+        static void Trade(MAIN main, DateTime date, string kind, string partner, string quantity, string price, string cash, string pnum = "1", string pname = "볼펜", string pcode = "P001")
         {
             DBCONN db = (DBCONN)TestSupport.Field(main, "Dbconn");
             main.Datetimepicker.Value = date;
@@ -366,7 +408,7 @@ namespace Tests
             ((TextBox)TestSupport.Field(slip, "Textbox_obacode")).Text = partner;
             Call(slip, "Textbox_obacode_KeyUp", slip, new KeyEventArgs(Keys.Return));
             // 볼펜 is product number 1 of the new office.
-            slip.List_add("1", "볼펜", "", "", kind.Substring(0, 2), quantity, price, "EA", "P001", "1", "");
+            slip.List_add(pnum, pname, "", "", kind.Substring(0, 2), quantity, price, "EA", pcode, "1", "");
             if (cash != null)
             {
                 INPUTAMOUNT amount = Amount(main, "cash", kind.Substring(0, 2), cash);
