@@ -134,20 +134,9 @@ namespace Tests
         [Fact]
         public void An_assembly_slip_takes_the_BOM_parts_out_for_the_assembled_product_and_closes_without_a_discard_warning()
         {
-            INPUTBASIC products = Open("상품등록");
-            SaveProduct(products, "S001", "라면", "봉", "1000");
-            SaveProduct(products, "S002", "라면세트", "세트", "5000");
-            INPUTPRODUCT_BOM bom = new INPUTPRODUCT_BOM(Db(products), Select(products, "S002"));
-            AddBomLine(bom, "라면", "4");
-            Press(bom, "Button_save_Click");
+            DBCONN db = SaveAssemblyOfThreeSets();
 
-            main.Menu_click("조립전표");
-            INPUTBOM slip = (INPUTBOM)((Hashtable)TestSupport.Field(main, "forms"))["조립전표"];
-            AddBomLine(slip, "라면세트", "3");
-            TestSupport.Answering(delegate { Press(slip, "Button_save_Click"); }, DialogResult.Yes);
-
-            Assert.Equal(new[] { "6|20|1|12", "7|21|2|3" }, Table(Db(products),
-                "select atype,sub_type,p_num,unit from BuySell_products order by atype"));
+            Assert.Equal(new[] { "6|20|1|12", "7|21|2|3" }, Table(db, "select atype,sub_type,p_num,unit from BuySell_products order by atype"));
             Assert.Empty(TestSupport.Messages);
             Assert.Equal(new[] { "조립(생산)|(없음)" }, Lines((ListView)TestSupport.Field(main, "Listview_main"), 2, 0));
         }
@@ -155,25 +144,35 @@ namespace Tests
         [Fact]
         public void An_assembly_slip_deleted_from_the_day_s_list_gives_its_parts_back_to_their_purchase_lot()
         {
+            DBCONN db = SaveAssemblyOfThreeSets("insert into BuySell_products(keyindex,atype,sub_type,list_num,p_num,unit_price,stock_price,unit,remain_unit,bsdate) values(99,1,7,1,1,700,700,20,20,'2020-01-01')");
+            Assert.Equal(new[] { "8" }, Table(db, "select remain_unit from BuySell_products where keyindex=99"));
+
+            ListView list = (ListView)TestSupport.Field(main, "Listview_main");
+            list.Items[0].Selected = true;
+            TestSupport.Answering(delegate { Key(main, "Listview_main_KeyUp", Keys.Delete); }, DialogResult.Yes);
+            Assert.Empty(list.Items);
+            Assert.Equal(new[] { "20" }, Table(db, "select remain_unit from BuySell_products"));
+        }
+
+        /// <summary>
+        /// Registers 라면 and 라면세트 (a set of 4 라면), runs sql (a purchase lot) if given, then saves an assembly slip of 3
+        /// sets from the 조립전표 menu with its own buttons. Returns the office's connection.
+        /// </summary>
+        DBCONN SaveAssemblyOfThreeSets(string sql = null)
+        {
             INPUTBASIC products = Open("상품등록");
             SaveProduct(products, "S001", "라면", "봉", "1000");
             SaveProduct(products, "S002", "라면세트", "세트", "5000");
             INPUTPRODUCT_BOM bom = new INPUTPRODUCT_BOM(Db(products), Select(products, "S002"));
             AddBomLine(bom, "라면", "4");
             Press(bom, "Button_save_Click");
-            Table(Db(products), "insert into BuySell_products(keyindex,atype,sub_type,list_num,p_num,unit_price,stock_price,unit,remain_unit,bsdate) values(99,1,7,1,1,700,700,20,20,'2020-01-01')");
+            if (sql != null) Table(Db(products), sql);
 
             main.Menu_click("조립전표");
             INPUTBOM slip = (INPUTBOM)((Hashtable)TestSupport.Field(main, "forms"))["조립전표"];
             AddBomLine(slip, "라면세트", "3");
             TestSupport.Answering(delegate { Press(slip, "Button_save_Click"); }, DialogResult.Yes);
-            Assert.Equal(new[] { "8" }, Table(Db(products), "select remain_unit from BuySell_products where keyindex=99"));
-
-            ListView list = (ListView)TestSupport.Field(main, "Listview_main");
-            list.Items[0].Selected = true;
-            TestSupport.Answering(delegate { Key(main, "Listview_main_KeyUp", Keys.Delete); }, DialogResult.Yes);
-            Assert.Empty(list.Items);
-            Assert.Equal(new[] { "20" }, Table(Db(products), "select remain_unit from BuySell_products"));
+            return Db(products);
         }
 
         [Theory]
