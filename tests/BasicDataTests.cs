@@ -24,12 +24,7 @@ namespace Tests
         {
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config.xml"), Path.Combine(Application.StartupPath, "config.xml"), true);
             TestSupport.NewOffice();
-            main = new MAIN();
-            TestSupport.Answering(delegate
-            {
-                main.Show();
-                Application.DoEvents();
-            });
+            main = TestSupport.Start();
         }
 
         public void Dispose()

@@ -30,12 +30,7 @@ namespace Tests
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(Application.StartupPath, file), true);
             }
             TestSupport.NewOffice();
-            main = new MAIN();
-            TestSupport.Answering(delegate
-            {
-                main.Show();
-                Application.DoEvents();
-            });
+            main = TestSupport.Start();
             db = (DBCONN)TestSupport.Field(main, "Dbconn");
             Assert.True(db.Db_product_input(new string[] { "P001", "볼펜", "0", "", "", "EA", "1000", "1500", "0", "0", "", "1", DateTime.Today.ToString("yyyy-MM-dd"), "", "0", "0", "0", "0", "1", "0", "P001" }, -1));
             Assert.True(db.Db_product_input(new string[] { "P002", "연필", "0", "", "", "EA", "300", "500", "0", "0", "", "1", DateTime.Today.ToString("yyyy-MM-dd"), "", "0", "0", "0", "0", "1", "0", "P002" }, -1));

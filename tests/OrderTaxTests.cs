@@ -247,8 +247,7 @@ namespace Tests
         static MAIN OpenMain()
         {
             TestSupport.NewOffice();
-            MAIN main = new MAIN();
-            TestSupport.Answering(delegate { main.Show(); Application.DoEvents(); });
+            MAIN main = TestSupport.Start();
             DBCONN db = Db(main);
             Execute(db, "insert into Office(ocode,otype,onames,oname,oserial,oaddress1,ooption1,ooption2) values('A001',3,'가나상사','김대표','222-33-44444','부산','제조','부품')");
             Execute(db, "insert into Products(pname,pstandard,pdstandard,punit,pcode) values('볼트','M8','','EA','P001')");

@@ -49,7 +49,7 @@ namespace Tests
             SetCompany(dbconn, webId);
             SetCredits(dbconn, webId, 1000);
             MySql(Gateway, "insert into uds_sender values(?id,'0299998888')", webId);
-            MAIN main = Start();
+            MAIN main = TestSupport.Start();
             try
             {
                 Form_sms sms = OpenSms(main);
@@ -95,7 +95,7 @@ namespace Tests
             SetCompany(dbconn, webId);
             SetCredits(dbconn, webId, 1000);
             MySql(Gateway, "insert into uds_sender values(?id,'0299998888')", webId);
-            MAIN main = Start();
+            MAIN main = TestSupport.Start();
             try
             {
                 Form_sms sms = OpenSms(main);
@@ -129,7 +129,7 @@ namespace Tests
             dbconn.Oledbcomm.CommandText = "insert into New_tax(atype,pdate,tax_number,pay_type,oserial,onames,oname,tax_option,tax_option_sub,company_state,supply_price,tax_price,total_price,month_0,day_0,product_0,unit_0,price_0,supply_0,tax_0,monames,moname,moserial) "
                 + "values(2,'" + today + "','T1','1','220-81-62517','거래처','김',1,0,0,10000,1000,11000,'1','1','사과','1','10000','10000','1000','테스트상사','홍길동','124-81-00998')";
             dbconn.Oledbcomm.ExecuteNonQuery();
-            MAIN main = Start();
+            MAIN main = TestSupport.Start();
             try
             {
                 TestSupport.Answering(delegate { main.Menu_click("매출세금계산서"); });
@@ -164,7 +164,7 @@ namespace Tests
                 Assert.True(syscheck.regi_insert(new[] { "7A3F-0B21-C9D4-E805-11AA", "IBSC5D-20240101-0001" }));
                 Assert.Equal(0, syscheck.check_version());
                 TestSupport.NewOffice();
-                MAIN main = Start();
+                MAIN main = TestSupport.Start();
                 Assert.Equal(0, main.check_ins());
                 Assert.Contains("체험판", main.Text);
                 main.Dispose();
@@ -235,18 +235,6 @@ namespace Tests
             object command = TestSupport.Field(TestSupport.Field(bill, "Webcash"), "com");
             command.GetType().GetProperty("CommandText").SetValue(command, "insert into etax_pay_info(id,etax_type,etax_end_date,last_send_num) values('" + webId + "','1',''," + points + ")");
             command.GetType().GetMethod("ExecuteNonQuery").Invoke(command, null);
-        }
-
-        /// <summary>The program as it starts, past the trial notice.</summary>
-        static MAIN Start()
-        {
-            MAIN main = new MAIN();
-            TestSupport.Answering(delegate
-            {
-                main.Show();
-                Application.DoEvents();
-            });
-            return main;
         }
 
         /// <summary>Form_sms as the menu 부가서비스 - 문자발송 opens it.</summary>

@@ -375,8 +375,7 @@ namespace Tests
         static MAIN Office()
         {
             TestSupport.NewOffice();
-            MAIN main = new MAIN();
-            TestSupport.Answering(delegate { main.Show(); Application.DoEvents(); });
+            MAIN main = TestSupport.Start();
             DBCONN db = (DBCONN)TestSupport.Field(main, "Dbconn");
             Assert.True(db.Db_office_input("A01", "3", "", "", "", "", "", "", "", "가나상사", "가나상사", "", "0", "0", -1, "", "", "", "", "", "", "", "", "", "A01", "", "", ""));
             Assert.True(db.Db_office_input("B01", "3", "", "", "", "", "", "", "", "다라유통", "다라유통", "", "0", "0", -1, "", "", "", "", "", "", "", "", "", "B01", "", "", ""));

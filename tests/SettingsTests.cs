@@ -39,7 +39,7 @@ namespace Tests
         public void Company_information_saved_in_자사정보등록_is_shown_again_after_a_restart()
         {
             TestSupport.NewOffice();
-            MAIN main = Start();
+            MAIN main = TestSupport.Start();
             Drive<INPUTCONFIG>(() => main.Menu_click("자사정보등록"), config =>
             {
                 Set(config, "Textbox_office_names", "우리상사");
@@ -51,7 +51,7 @@ namespace Tests
             Assert.Equal("판매재고관리 - 우리상사 (체험판)", main.Text);
             main.Dispose();
 
-            MAIN again = Start();
+            MAIN again = TestSupport.Start();
             INPUTCONFIG shown = new INPUTCONFIG(1, again, Dbconn(again));
             Assert.Equal("판매재고관리 - 우리상사 (체험판)", again.Text);
             Assert.Equal("우리상사", Get(shown, "Textbox_office_names"));
@@ -66,7 +66,7 @@ namespace Tests
         public void Digits_and_stock_price_chosen_in_환경설정_change_a_new_sales_slip()
         {
             TestSupport.NewOffice();
-            MAIN main = Start();
+            MAIN main = TestSupport.Start();
             Drive<INPUTCONFIG>(() => main.Menu_click("환경설정"), config =>
             {
                 ((ComboBox)TestSupport.Field(config, "Combobox_basic_num_unit")).SelectedIndex = 2;
@@ -89,12 +89,12 @@ namespace Tests
         public void Closing_the_program_asks_first_only_when_환경설정_says_so()
         {
             TestSupport.NewOffice();
-            MAIN main = Start();
+            MAIN main = TestSupport.Start();
             TestSupport.Answering(() => main.Close(), DialogResult.No);
             Assert.Empty(TestSupport.Messages);
             Assert.True(main.IsDisposed);
 
-            MAIN again = Start();
+            MAIN again = TestSupport.Start();
             Drive<INPUTCONFIG>(() => again.Menu_click("환경설정"), config =>
             {
                 ((CheckBox)TestSupport.Field(config, "Checkbox_exitcheck")).Checked = true;
@@ -132,7 +132,7 @@ namespace Tests
         public void A_second_site_is_added_connected_to_and_switched_back()
         {
             TestSupport.NewOffice();
-            MAIN main = Start();
+            MAIN main = TestSupport.Start();
             Drive<MOVEOFFICE>(() => main.Menu_click("새사업장구성"), move =>
             {
                 Set(move, "Textbox_mdbpoint", scratch);
@@ -160,7 +160,7 @@ namespace Tests
         public void The_site_database_is_backed_up_from_환경설정()
         {
             TestSupport.NewOffice();
-            MAIN main = Start();
+            MAIN main = TestSupport.Start();
             Drive<INPUTCONFIG>(() => main.Menu_click("환경설정"), config =>
             {
                 Set(config, "Textbox_basic_backup", scratch);
@@ -228,7 +228,7 @@ namespace Tests
             DBCONN dbconn = TestSupport.NewOffice();
             Assert.True(dbconn.Db_ppart_input("A1", "음료", 0));
             Assert.True(dbconn.Db_card_input("C1", "국민카드", 0, -1, ""));
-            MAIN main = Start();
+            MAIN main = TestSupport.Start();
             Drive<MOVEOFFICE>(() => main.Menu_click("새사업장구성"), move =>
             {
                 Set(move, "Textbox_mdbpoint", scratch);
@@ -246,7 +246,7 @@ namespace Tests
         public void A_new_site_is_refused_without_a_name_or_with_a_name_in_use_and_not_connected_when_declined()
         {
             TestSupport.NewOffice();
-            MAIN main = Start();
+            MAIN main = TestSupport.Start();
             Drive<MOVEOFFICE>(() => main.Menu_click("새사업장구성"), move =>
             {
                 Set(move, "Textbox_mdbpoint", scratch);
@@ -273,7 +273,7 @@ namespace Tests
         public void The_site_in_use_cannot_be_deleted_in_사업장구성관리()
         {
             TestSupport.NewOffice();
-            MAIN main = Start();
+            MAIN main = TestSupport.Start();
             Drive<OFFICE>(() => main.Menu_click("사업장구성관리"), office =>
             {
                 ((ListView)TestSupport.Field(office, "Listview_list")).Items[0].Selected = true;
@@ -289,7 +289,7 @@ namespace Tests
         public void A_backup_to_a_missing_folder_fails_and_settings_are_not_saved_without_a_database_location_or_an_SMS_sender()
         {
             TestSupport.NewOffice();
-            MAIN main = Start();
+            MAIN main = TestSupport.Start();
             string before = File.ReadAllText(Path.Combine(home, "probe.xml"));
             bool open = false;
             Drive<INPUTCONFIG>(() => main.Menu_click("환경설정"), config =>
@@ -314,18 +314,6 @@ namespace Tests
         }
 
         // ---- helpers ----
-
-        /// <summary>Starts the program as a user would: the main window, answering the trial notice.</summary>
-        static MAIN Start()
-        {
-            MAIN main = new MAIN();
-            TestSupport.Answering(delegate
-            {
-                main.Show();
-                Application.DoEvents();
-            });
-            return main;
-        }
 
         /// <summary>
         /// Runs open, which shows a modal dialog of type T, and hands that dialog to step once it is on

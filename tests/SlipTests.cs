@@ -29,12 +29,7 @@ namespace Tests
             Exec("insert into Products(pcode,pname,punit,pstock_price,psale_price,pretail_price,pbacode) values('P1','상품A','EA',1000,1500,2000,'8801')");
             Exec("insert into Products(pcode,pname,punit,pstock_price,psale_price,pretail_price,pbacode) values('P2','상품B','EA',3000,4500,6000,'8802')");
             Exec("insert into Item(icode,igname,iuname,itype,iuact,irelative) values('I1','비용','잡비',1,1,1)");
-            main = new MAIN();
-            TestSupport.Answering(delegate
-            {
-                main.Show();
-                Application.DoEvents();
-            });
+            main = TestSupport.Start();
         }
 
         public void Dispose()

@@ -13,12 +13,7 @@ namespace Tests
             string mdb = Path.Combine(Application.StartupPath, "office.mdb");
             TestSupport.NewOffice();
             File.Delete(mdb);
-            MAIN main = new MAIN();
-            TestSupport.Answering(delegate
-            {
-                main.Show();
-                Application.DoEvents();
-            });
+            MAIN main = TestSupport.Start();
             Assert.True(File.Exists(mdb));
             Assert.Contains("체험판", main.Text);
             Assert.Equal(0, main.check_ins());
@@ -35,8 +30,7 @@ namespace Tests
             Execute(old, "update Check_db set ver=10031");
             old.Oledbconn.Close();
 
-            MAIN main = new MAIN();
-            TestSupport.Answering(delegate { main.Show(); Application.DoEvents(); });
+            MAIN main = TestSupport.Start();
             DBCONN db = (DBCONN)TestSupport.Field(main, "Dbconn");
             db.Oledbcomm.CommandText = "select ver from Check_db";
             Assert.Equal("10032", db.Oledbcomm.ExecuteScalar().ToString());

@@ -34,6 +34,18 @@ namespace Tests
             return new DBCONN(true);
         }
 
+        /// <summary>Starts the program as a user does: the main window, past the trial notice.</summary>
+        public static MAIN Start()
+        {
+            MAIN main = new MAIN();
+            Answering(delegate
+            {
+                main.Show();
+                Application.DoEvents();
+            });
+            return main;
+        }
+
         /// <summary>
         /// Runs action while a timer answers the trial notice SAIMESSAGE with "continue with the trial"
         /// and every message box with answer (what the user clicks: Yes, No, OK …). The texts of the
