@@ -12,7 +12,17 @@ namespace selvalin
 		{
 			PreviewPrintController pages = new PreviewPrintController();
 			doc.PrintController = pages;
-			doc.Print();
+			// 미리보기 컨트롤러는 쪽마다 만든 그래픽을 닫지 않는다: 문서가 그 쪽을 다 그린 뒤 닫는다.
+			PrintPageEventHandler drawn = delegate(object sender, PrintPageEventArgs e) { e.Graphics.Dispose(); };
+			doc.PrintPage += drawn;
+			try
+			{
+				doc.Print();
+			}
+			finally
+			{
+				doc.PrintPage -= drawn;
+			}
 			PreviewPageInfo[] images = pages.GetPreviewPageInfo();
 			int page = 0;
 			using (PrintDocument printer = new PrintDocument())
@@ -29,6 +39,7 @@ namespace selvalin
 				};
 				printer.Print();
 			}
+			foreach (PreviewPageInfo image in images) image.Image.Dispose();
 		}
 	}
 }
