@@ -180,8 +180,8 @@ namespace selvalin
 		{
 			try
 			{
-				// A true result from Dbconn.can_open means the user lacks permission. Only in that
-				// case does this show the message and return false.
+				// A true result from Dbconn.can_open means the user lacks permission: the message is
+				// shown and false returned. A failed lookup also returns false.
 				if(Dbconn.can_open(id,group,type))
 				{
 					System.Windows.Forms.MessageBox.Show("사용 권한이 없습니다. \n관리자에게 문의해주십시요.","사용권한 제한",MessageBoxButtons.OK,MessageBoxIcon.Information);
@@ -191,6 +191,7 @@ namespace selvalin
 			catch(Exception ee)
 			{
 				exception(ee.ToString());
+				return false;
 			}
 			return true;
 		}
@@ -700,9 +701,8 @@ namespace selvalin
 			#region set_table
 			try
 			{
-				// New table instances are created on every run. Tables already placed in
-				// FinalDataset by an earlier print are left as they were. Only the new instances
-				// receive data from later fills.
+				// New table instances are created on every run; print_run clears FinalDataset and
+				// adds the current ones before each print.
 				dt_day=new DataTable("day");
 				dt_day.Columns.Add("day_title");
 				dt_day.Columns.Add("last_week");
@@ -1635,12 +1635,11 @@ namespace selvalin
 				show_wait();
 				using(Print_allstatus ps=new Print_allstatus())
 				{
-					// The dataset is built only on the first print, so print_set never runs twice
-					// on the same tables. A second run would throw: the *_num columns would
-					// already exist, and a DataTable cannot be added to a second DataSet. Every
-					// later print reuses the table instances captured that first time, along with
-					// the preview flag read then.
-					if(FinalDataset.Tables.Count==0)print_set();
+					// The dataset is rebuilt on every print from the current tables. Clearing it
+					// first releases the tables so they can be added again, and print_set adds
+					// each *_num column only once. The preview flag is read again each time.
+					FinalDataset.Tables.Clear();
+					print_set();
 					ps.setting_basic("기간별통계분석",FinalDataset);
 					// preview comes from probe.xml through print_set, not from which menu item was
 					// used. Both the preview and print items end up here.
@@ -1676,11 +1675,11 @@ namespace selvalin
 				// The *_num columns tag each table's rows with their period (1 day through 5
 				// years) for the report layout. A tab that was never opened still gets its column
 				// and table, but with zero rows.
-				dt_day.Columns.Add("day_num");
-				dt_week.Columns.Add("week_num");
-				dt_month.Columns.Add("month_num");
-				dt_quater.Columns.Add("quater_num");
-				dt_years.Columns.Add("years_num");
+				if(!dt_day.Columns.Contains("day_num"))dt_day.Columns.Add("day_num");
+				if(!dt_week.Columns.Contains("week_num"))dt_week.Columns.Add("week_num");
+				if(!dt_month.Columns.Contains("month_num"))dt_month.Columns.Add("month_num");
+				if(!dt_quater.Columns.Contains("quater_num"))dt_quater.Columns.Add("quater_num");
+				if(!dt_years.Columns.Contains("years_num"))dt_years.Columns.Add("years_num");
 				//---------------------------------------------------
 				for(int i=0;i<dt_day.Rows.Count;i++)
 				{
