@@ -91,8 +91,8 @@ namespace selvalin
 			this.dateTimePicker1.Focus();
 			// dataset_run must come first. It reads probe.xml (business_sum_visible, preview, the
 			// five sign names) and creates the tables, including the single dt_today row that
-			// daily_run fills at index 0. dataset_fill must come last because dt_bank is only
-			// assigned inside bank_fill_run.
+			// daily_run fills at index 0. dataset_fill must come last because dt_bank is filled
+			// with the query result inside bank_fill_run.
 			this.dataset_run();
 			this.daily_run();
 			this.dataset_fill();
@@ -117,7 +117,7 @@ namespace selvalin
 			try
 			{
 				// A true result from Dbconn.can_open means access is refused. If the check throws,
-				// the error is logged and the method still returns true.
+				// the error is logged and the method returns false.
 				if (this.Dbconn.can_open(this.id, this.group, this.type))
 				{
 					MessageBox.Show("사용 권한이 없습니다. \n관리자에게 문의해주십시요.", "사용권한 제한", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -127,6 +127,7 @@ namespace selvalin
 			catch (Exception ex)
 			{
 				this.exception(ex.ToString());
+				return false;
 			}
 			return true;
 		}
@@ -810,6 +811,7 @@ namespace selvalin
 			{
 				this.ds_daily = new DataSet();
 				this.ds_daily.Clear();
+				this.dt_bank = new DataTable("bank");
 				this.dt_property = new DataTable("property");
 				this.dt_property.Clear();
 				this.dt_property.Columns.Add("td_cash");
