@@ -115,6 +115,8 @@ namespace selvalin
             com.Parameters.Add("@SCOMP_EMP_ID",dr["sweb_id"].ToString());
             com.Parameters.Add("@RCOMP_EMP_ID",dr["oemail"].ToString());
             com.Parameters.Add("@COMP_VENDERNO",dr["snumber"].ToString().Replace("-",""));
+            rollback();
+            com.Transaction = conn.BeginTransaction();
             try
             {
                 // REVERSE_YN, DEL_YN and NOW_STAT are fixed literals. NOW_STAT '5' matches the
@@ -126,6 +128,7 @@ namespace selvalin
             catch (System.Exception Ka)
             {
                 exception("bill_master 전송 error\n" + Ka.ToString());
+                rollback();
                 dr.RowError = "세금계산서 전송에 실패하였습니다. 잠시후 다시 시도해 주십시요.";
                 return dr.RowError;
             }
@@ -138,6 +141,7 @@ namespace selvalin
             // string, which this check catches.
             if (SBILL_SEQ =="")
             {
+                rollback();
                 dr.RowError = "세금계산서 전송에 실패하였습니다. 잠시후 다시 시도해 주십시요.";
                 return dr.RowError;
             }
@@ -169,6 +173,7 @@ namespace selvalin
             catch (System.Exception Ka)
             {
                 exception("bill_DETAIL 전송 error\n" + Ka.ToString());
+                rollback();
                 dr.RowError = "세금계산서 전송에 실패하였습니다. 잠시후 다시 시도해 주십시요.";
                 return dr.RowError;
             }
@@ -227,6 +232,7 @@ namespace selvalin
                 catch (System.Exception ee)
                 {
                     exception("bill_ITEM" + i.ToString() + " 전송 error\n" + ee.ToString());
+                    rollback();
                     dr.RowError = "세금계산서 전송에 실패하였습니다. 잠시후 다시 시도해 주십시요.";
                     return dr.RowError;
                 }
@@ -248,9 +254,11 @@ namespace selvalin
             catch(System.Exception kiki)
             {
                 exception("bill_STAT_HISTORY 전송 error\n" + kiki.ToString());
+                rollback();
                 dr.RowError = "세금계산서 전송에 실패하였습니다. 잠시후 다시 시도해 주십시요.";
                 return dr.RowError;
             }
+            com.Transaction.Commit();
             // A failure here is only added to the message, and the rows already inserted remain.
             // The returned text then starts with a newline and is not empty.
             if (dbconn.save_sbill_seq(SBILL_SEQ, tax_num) == false)
@@ -260,6 +268,17 @@ namespace selvalin
             // An empty string means every step succeeded. Any other text is the message to show
             // the user.
             return dr.RowError;
+        }
+        private void rollback()
+        {
+            try
+            {
+                if (com.Transaction != null && com.Transaction.Connection != null) com.Transaction.Rollback();
+            }
+            catch (System.Exception e)
+            {
+                exception(e.ToString());
+            }
         }
         /// <summary>
         /// Appends one timestamped entry to err.log in the startup folder, reading and rewriting

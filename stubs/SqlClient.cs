@@ -66,12 +66,14 @@ namespace System.Data.SqlClient
 
     public sealed class SqlTransaction
     {
-        readonly SqlConnection connection;
+        SqlConnection connection;
         internal SqlTransaction(SqlConnection connection) { this.connection = connection; }
+        public SqlConnection Connection => connection;
 
         void End(string sql)
         {
             using (SqliteCommand c = new SqliteCommand(sql, connection.Db)) c.ExecuteNonQuery();
+            connection = null;
         }
 
         public void Commit() { End("COMMIT"); }
