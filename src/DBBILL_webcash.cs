@@ -280,6 +280,8 @@ namespace selvalin
             // unit.
             System.Data.SqlClient.SqlTransaction sta = conn.BeginTransaction();
             com.Transaction = sta;
+            try
+            {
 
 
             string WRITE_SEQNO = "a26";
@@ -598,6 +600,12 @@ namespace selvalin
             }
             // The result is empty when every step succeeded and holds the message text otherwise.
             return r.RowError;
+            }
+            catch
+            {
+                if (sta.Connection != null) sta.Rollback();
+                throw;
+            }
         }
 
         /// <summary>
