@@ -872,6 +872,7 @@ namespace selvalin
                                 // appended when the product was found in remain, and sub_type is
                                 // fixed at 7.
                                 Oledbcomm.CommandText += ",7," + (Convert.ToDouble(remain.Rows[j]["remain"].ToString()) + Convert.ToDouble(dt_product.Rows[i]["조정수량"].ToString()));
+                                break;
                             }
                         }
 
