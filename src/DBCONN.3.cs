@@ -142,7 +142,7 @@ namespace selvalin
 				}
 				else
 				{
-					Oledbcomm.CommandText="select num from BuySell_products where num=(select max(bsdate) from BuySell_products where sub_type in (7,8,9,10,11,12,21) and p_num="+_num+")";
+					Oledbcomm.CommandText="select num from BuySell_products where sub_type in (7,8,9,10,11,12,21) and p_num="+_num+" and bsdate=(select max(bsdate) from BuySell_products where sub_type in (7,8,9,10,11,12,21) and p_num="+_num+")";
 					Oledbreader=Oledbcomm.ExecuteReader();
 					while(Oledbreader.Read())
 					{
@@ -161,8 +161,11 @@ namespace selvalin
 					Oledbreader.Close();
 					if(list!=0)
 					{
-						Oledbcomm.CommandText="update BuySell_products set remain_unit="+(-1*unit)+" where num="+list+"";
-						Oledbcomm.ExecuteNonQuery();
+						if(run==true)
+						{
+							Oledbcomm.CommandText="update BuySell_products set remain_unit="+(-1*unit)+" where num="+list+"";
+							Oledbcomm.ExecuteNonQuery();
+						}
 						Oledbcomm.CommandText="select last_price from Products where num="+_num;
 						return Convert.ToDouble(Oledbcomm.ExecuteScalar().ToString());
 					}
