@@ -325,6 +325,8 @@ namespace selvalin
                             if (Oledbcomm.ExecuteNonQuery() == 1) return true;
                             break;
                         case "은행":
+                            if (inout_call[8] == "") inout_call[8] = "0";
+                            if (inout_call[10] == "") inout_call[10] = "0";
                             if (inout_call[17] == "") inout_call[17] = "0";
 
                             Oledbcomm.Parameters.Clear();
@@ -587,9 +589,9 @@ namespace selvalin
                             count = 0;
                             for (count = 0; count < dt1.Rows.Count; count++)
                             {
-                                if (Convert.ToDouble(dt1.Rows[count]["remain_unit"]) < 0) continue;
-
                                 if (dt1.Rows[count]["remain_unit"].ToString() == "") dt1.Rows[count]["remain_unit"] = "0";
+
+                                if (Convert.ToDouble(dt1.Rows[count]["remain_unit"]) < 0) continue;
 
                                 sub_rest_unit = Convert.ToDouble(dt1.Rows[count]["unit"]) - Convert.ToDouble(dt1.Rows[count]["remain_unit"]);
                                 if (rest_unit == 0) break;
