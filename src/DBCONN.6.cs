@@ -1058,7 +1058,7 @@ namespace selvalin
         } else {
             // This is added last because @where_p_num is the last placeholder in the update text.
             Oledbcomm.Parameters.Add("@where_p_num", data[1]);
-            mysql = "update BuySell_products set bsdate=@bsdate,p_num=@p_num,unit=@unit,unit_price=@unit_price,stock_price=@stock_price where (bsdate between cdate('" + cur + "') and cdate('" + end + "')) and p_num=@where_p_num";
+            mysql = "update BuySell_products set bsdate=@bsdate,p_num=@p_num,unit=@unit,unit_price=@unit_price,stock_price=@stock_price where (bsdate between cdate('" + cur + "') and cdate('" + end + "')) and p_num=@where_p_num and atype=93";
         }
 
         Oledbcomm.CommandText = mysql;
