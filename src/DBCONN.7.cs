@@ -84,7 +84,7 @@ namespace selvalin
                     // sets "0".
                     Oledbcomm.CommandText = "select sum(IIF((call_type in (1,12)),call_price,(call_price*-1))) AS call_price FROM Call where call_type in (1,2,11,12) and cdate<=cdate(@end_date)";
                     car_price = Oledbcomm.ExecuteScalar().ToString();
-                } catch { car_price ="0"; }
+                } catch (NullReferenceException) { car_price ="0"; }
                 Oledbcomm.Parameters.Clear();
 
                 //계좌잔고
@@ -251,7 +251,7 @@ namespace selvalin
                         }
                     }
                 }
-                catch { }
+                catch { throw; }
                 Oledbcomm.Parameters.Clear();
 
                 //받을어음정보
