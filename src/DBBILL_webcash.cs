@@ -253,8 +253,7 @@ namespace selvalin
             // Cleared at the start of every call.
             SBILL_SEQ = "";
             dt_tax = dbconn.tax_load_data(tax_num);
-            // Assumes tax_load_data returns at least one row. An empty table throws here, outside
-            // any try block.
+            // tax_load_data always returns a row; a missing invoice comes back with RowError set.
             DataRow r = dt_tax.Rows[0];
 
             // Returns any error that tax_load_data already put on the row, before the transaction

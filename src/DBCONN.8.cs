@@ -460,8 +460,11 @@ namespace selvalin
 			}
 			else
 			{
-				// With zero rows Rows[0] does not exist, so this line throws instead of setting
-				// the error.
+				// With zero rows an empty row is added so the error can be set on Rows[0].
+				if( dt.Rows.Count == 0 )
+				{
+					dt.Rows.Add( dt.NewRow( ) );
+				}
 				dt.Rows[ 0 ].RowError = "세금계산서 정보를 가져오지 못했습니다.";
 				return dt;
 			}
@@ -585,7 +588,7 @@ namespace selvalin
 				Oledbreader.Close( );
 
 				// d_type 3 and 7 take the partner from Office, 2 and 6 from the per-slip
-				// Tax_office copy; for other types the previous command text is run again.
+				// Tax_office copy; other types have no partner data to load.
 				if( ( tax_option == 3) || ( tax_option == 7 ) )
 				{
 					Oledbcomm.CommandText = "select onames,oname,oserial,oaddress1,oaddress2,ooption1,ooption2 from Office where num=" + off_num;
@@ -593,6 +596,10 @@ namespace selvalin
 				else if ( ( tax_option == 2) || ( tax_option == 6 ) )
 				{
 					Oledbcomm.CommandText = "select c_name,p_name,serial,address1,address2,cate1,cate2 from Tax_office where t_num=" + num;
+				}
+				else
+				{
+					return data;
 				}
 
 				Oledbreader = Oledbcomm.ExecuteReader( );
@@ -1141,7 +1148,7 @@ namespace selvalin
 					str1 = str1 + ",amount_option=?";
 					str1 = str1 + ",amount=?";
 					str1 = str1 + ",t_date=?";
-					str1 = str1 + " where num=" + tax_num;
+					str1 = str1 + " where num=" + this.ConvertInt64( tax_num.Split( '-' )[ tax_num.Split( '-' ).Length - 1 ] );
 					Oledbcomm.Parameters.Clear( );
 					Oledbcomm.CommandText = str1;
 					// The update skips d_type and b_num, so data[3]..data[7] fill o_num through
