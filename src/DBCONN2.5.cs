@@ -531,7 +531,7 @@ namespace selvalin
                             dr["note"] = Oledbreader["cd.baname"];
                         }
 
-                        if (atype == "2")
+                        if (atype == "1")
                         {
                             dr["memo"] = Oledbreader["bs.addinfo"].ToString().Replace('\n', ' ').Replace('\r', ' ');
                         }
