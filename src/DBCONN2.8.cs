@@ -139,7 +139,7 @@ namespace selvalin
 
                 	try{
                     Oledbcomm.Parameters.Clear();
-                    Oledbcomm.Parameters.Add("@date1", date_start);
+                    Oledbcomm.Parameters.Add("@date1", make_start(past, "day"));
                     Oledbcomm.CommandText = "select SUM(IIF((in_num='"+ bank_num +"'),call_price,0))-SUM(IIF((out_num='"+ bank_num +"'),call_price+charge,0)) from Call where (in_num='"+ bank_num +"' or out_num='"+ bank_num +"')" +
                                         " AND call_type in (11,12,13,14,15) AND cdate < cdate(@date1)";
                     string balgi_remain2 = Oledbcomm.ExecuteScalar().ToString();
@@ -515,7 +515,7 @@ namespace selvalin
                     a_price = 0;
                     a_price2 = 0;
                     //입금내역중 은행번호와 일치하는것 데이터테이블 만들기
-                    Oledbcomm.CommandText = "select sum(call_price+charge) from Call where ";
+                    Oledbcomm.CommandText = "select sum(call_price) from Call where ";
                     Oledbcomm.CommandText += "call_type>10 and call_type<20 and ";
                     if (date_start =="")
                         date_start = DateTime.Now.ToString("u").Substring(0, 10);
