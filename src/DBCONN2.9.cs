@@ -496,9 +496,9 @@ namespace selvalin
                 for (int i = 0; i < column_name.Length; i++)
                 {
                     // The "and " is put in only when an earlier pair was already handled and this
-                    // pair has a start value. A pair with an empty start and a non-empty end still
-                    // adds a clause, with no "and " in front of it.
-                    if (ok != 0 && where[i * 2] != "") result = result + "and ";
+                    // pair has a start or an end value, so a pair with an empty start and a
+                    // non-empty end also gets "and " in front of its clause.
+                    if (ok != 0 && (where[i * 2] != "" || where[(i * 2) + 1] != "")) result = result + "and ";
                     if (where[i * 2] == where[(i * 2) + 1] && where[i * 2] != "")
                     {
                         // Only the first pair (the date range) becomes a between on whole days;
@@ -517,7 +517,7 @@ namespace selvalin
                     else
                     {
                         result = result + "";
-                        ok = 1;
+                        if (result != "") ok = 1;
                     }
                 }
             }
@@ -544,7 +544,7 @@ namespace selvalin
                     // Same joining rule as Diagram_where. Because the caller appends "order by"
                     // straight after, the returned text must end in a space or a closing
                     // parenthesis; the date clause ends in "))" with no trailing space.
-                    if (ok != 0 && where[i * 2] != "") result = result + "and ";
+                    if (ok != 0 && (where[i * 2] != "" || where[(i * 2) + 1] != "")) result = result + "and ";
                     if (where[i * 2] == where[(i * 2) + 1] && where[i * 2] != "")
                     {
                         if (i == 0 && day_check != false) result = result + "(" + column_name[i] + " between cdate('" + (make_start(Convert.ToDateTime(where[i * 2]), "day")).ToString("u").Substring(0, 10) + "') and cdate('" + (make_end(Convert.ToDateTime(where[i * 2+1]), "day")).ToString("u").Substring(0, 10) + "'))";
@@ -576,7 +576,7 @@ namespace selvalin
                     else
                     {
                         result = result + "";
-                        ok = 1;
+                        if (result != "") ok = 1;
                     }
                 }
             }
