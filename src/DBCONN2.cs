@@ -443,9 +443,9 @@ namespace selvalin
 						olddate = da_row["bsdate"].ToString();
 						oldmonth = da_row["bsdate"].ToString().Substring(0,7);
 						oldkeyindex = da_row["keyindex"].ToString();
-						amount_tax = Oledbreader["sale_price"].ToString();
-						sale_price = Oledbreader["etc_price"].ToString();
-						card_price = Oledbreader["card_price"].ToString();
+						amount_tax = Oledbreader["sale_price"] == DBNull.Value ? "0" : Oledbreader["sale_price"].ToString();
+						sale_price = Oledbreader["etc_price"] == DBNull.Value ? "0" : Oledbreader["etc_price"].ToString();
+						card_price = Oledbreader["card_price"] == DBNull.Value ? "0" : Oledbreader["card_price"].ToString();
 						
 						dt.Rows.Add(da_row);
 
