@@ -353,6 +353,8 @@ namespace selvalin
                                     Oledbreader.Close();
                                 }
 
+                                if (dt_2.Rows[j]["call_num"].ToString() != "")
+                                {
                                 Oledbcomm.CommandText = "select o_num,call_option from Call where num=" + dt_2.Rows[j]["call_num"].ToString();
                                 Oledbreader = Oledbcomm.ExecuteReader();
 
@@ -397,6 +399,7 @@ namespace selvalin
                                 }
 
                                 Oledbreader.Close();
+                                }
                                 dr["total_price"] = dt_2.Rows[j]["price"];
                                 dr["com_price"] = temp_price;
 
@@ -884,7 +887,7 @@ namespace selvalin
                 // This gives one row per item and group pair, ordered by group, so items of the
                 // same group sit together for the subtotals.
                 query = "select distinct i_num,igname from Inout where iuact=" + iuact + " and " + temp_where;
-                query += "(adate between cdate('" + make_start(Convert.ToDateTime(date_start), "day").ToString("u").Substring(0, 10) + "') and cdate('" + make_end(Convert.ToDateTime(date_end), "day").ToString("u").Substring(0, 10) + "')) ";
+                query += "(adate between cdate('" + make_start(Convert.ToDateTime(date_start), "day").ToString("u").Substring(0, 10) + "') and cdate('" + make_end(Convert.ToDateTime(date_end), "day").ToString("u").Substring(0, 19) + "')) ";
                 query += "Order by igname";
 
                 Oledbcomm.CommandText = query;
@@ -913,7 +916,7 @@ namespace selvalin
                 // The sums are grouped by item only. Each sum goes to the first row with a
                 // matching i_num, and the break stops the search there.
                 query = "select i_num,sum(total_price) as total_price from Inout where iuact=" + iuact + " and " + temp_where;
-                query += "(adate between cdate('" + make_start(Convert.ToDateTime(date_start), "day").ToString("u").Substring(0, 10) + "') and cdate('" + make_end(Convert.ToDateTime(date_end), "day").ToString("u").Substring(0, 10) + "')) ";
+                query += "(adate between cdate('" + make_start(Convert.ToDateTime(date_start), "day").ToString("u").Substring(0, 10) + "') and cdate('" + make_end(Convert.ToDateTime(date_end), "day").ToString("u").Substring(0, 19) + "')) ";
                 query += "Group by i_num";
 
                 Oledbcomm.CommandText = query;
