@@ -167,7 +167,8 @@ namespace selvalin
 						dt.Rows.Add(dr2);
 						
 						pre_date = Convert.ToDateTime(dt2.Rows[i]["date"].ToString()).Day.ToString();
-						pre_pre_date = Convert.ToDateTime(dt2.Rows[i]["date"].ToString()).ToString("u").Substring(0,10);
+						if(date == Convert.ToDateTime(dt2.Rows[i]["date"].ToString()).Month.ToString())
+							pre_pre_date = Convert.ToDateTime(dt2.Rows[i]["date"].ToString()).ToString("u").Substring(0,10);
 						price = 0;
 					}
 					if(date != Convert.ToDateTime(dt2.Rows[i]["date"].ToString()).Month.ToString())
