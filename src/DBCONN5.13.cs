@@ -260,7 +260,7 @@ namespace selvalin
                 Oledbcomm.CommandText += "lp.o_num=" + office;
                 // A product appears only if a single row holds both its latest adate and its
                 // highest keyindex for this customer.
-                Oledbcomm.CommandText += "and lp.p_num=p.num and adate=(SELECT MAX(adate) FROM Last_price where o_num=" + office + " and p_num=lp.p_num ";
+                Oledbcomm.CommandText += " and lp.p_num=p.num and adate=(SELECT MAX(adate) FROM Last_price where o_num=" + office + " and p_num=lp.p_num ";
                 Oledbcomm.CommandText += ") and keyindex=(SELECT MAX(keyindex) FROM Last_price WHERE o_num=" + office + " and p_num=lp.p_num)";
                 Oledbreader = Oledbcomm.ExecuteReader();
 
