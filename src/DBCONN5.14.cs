@@ -266,9 +266,10 @@ namespace selvalin
                         //외상이월
                         if (temp1[0] != "")
                         {
-                            // The carry-over is inserted only when its date is after the start of
-                            // the range. An earlier carry-over is already in the opening balance.
-                            if (Convert.ToDateTime(temp1[0]) > make_start(n_date1, "day"))
+                            // The carry-over is inserted only when its date is on or after the
+                            // start of the range. An earlier carry-over is already in the opening
+                            // balance.
+                            if (Convert.ToDateTime(temp1[0]) >= make_start(n_date1, "day"))
                             {
 
                                 // The carry-over row goes in just before the first transaction on
@@ -543,7 +544,7 @@ namespace selvalin
                 {
                     if (temp1[0] != "")
                     {
-                        if (Convert.ToDateTime(temp1[0]) > make_start(n_date1, "day"))
+                        if (Convert.ToDateTime(temp1[0]) >= make_start(n_date1, "day"))
                         {
                             nright = Convert.ToDouble(temp1[3]) + nright;
                             ngive = Convert.ToDouble(temp1[4]) + ngive;
@@ -739,9 +740,9 @@ namespace selvalin
             command_text = command_text + "LEFT JOIN (SELECT S4.o_num, SUM(S4.total_price) AS s_total, SUM(S4.sale_price) AS s_sale FROM  Supply AS S4 ";
             command_text = command_text + "WHERE atype=3 " + sdate[1] + " GROUP BY o_num) AS S4 ON os.num = S4.o_num ";
 
-            // office1 is never empty here because of the fallbacks above, so the filter always
-            // applies and the summary covers a single partner number.
-            if (office1 != "")
+            // office1 is "0" here when no partner was selected or matched; the filter is then
+            // skipped and the summary covers every partner.
+            if (office1 != "" && office1 != "0")
             {
                 command_text = command_text + "where os.num=" + office1;
             }
