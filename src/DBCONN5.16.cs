@@ -25,9 +25,9 @@ namespace selvalin
                 for (int i = 0; i < column_name.Length; i++)
                 {
 
-                    // "and " is added only after an earlier column has already set chk and this
-                    // column's low bound is non-empty.
-                    if (chk != 0 && where[i * 2] != "")
+                    // "and " is added only after an earlier column has already written a condition
+                    // and this column has a non-empty bound.
+                    if (result != "" && (where[i * 2] != "" || where[i * 2 + 1] != ""))
                     {
                         result += "and ";
                     }
@@ -338,10 +338,10 @@ namespace selvalin
         {
             try
             {
-                double tt = Convert.ToDouble(value);
+                decimal tt = Convert.ToDecimal(Convert.ToDouble(value));
                 int sign = Math.Sign(tt);
-                double pow = Math.Pow(10, digits);
-                double dPartialResult = Math.Floor(Math.Abs(tt) * pow + 0.5);
+                decimal pow = Convert.ToDecimal(Math.Pow(10, digits));
+                decimal dPartialResult = Math.Floor(Math.Abs(tt) * pow + 0.5m);
 
                 return (((sign * dPartialResult) / pow)).ToString();
             }
