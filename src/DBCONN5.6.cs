@@ -221,7 +221,7 @@ namespace selvalin
                     this.Oledbcomm.Parameters.Clear();
                     this.Oledbcomm.Parameters.Add("@off1", office1);
                     this.Oledbcomm.Parameters.Add("@off2", office2);
-                    str = str + " and (oc.ocode+','+oc.onames between @off1 and @off2 or oc1.ocode+','+oc1.onames between @off1 and @off2)";
+                    str = str + " and (bs.ocode+','+bs.onames between @off1 and @off2 or su.ocode+','+su.onames between @off1 and @off2)";
                 }
                 // One row per Appear entry below type 5. Types 1 and 2 take partner data from
                 // BuySell and types 3 and 4 from Supply. price1 is the type-2 total and price2 is
@@ -405,7 +405,7 @@ namespace selvalin
                     this.Oledbcomm.Parameters.Clear();
                     this.Oledbcomm.Parameters.Add("@off1", office1);
                     this.Oledbcomm.Parameters.Add("@off2", office2);
-                    str = str + " and (oc.ocode+','+oc.onames between @off1 and @off2 or oc1.ocode+','+oc1.onames between @off1 and @off2)";
+                    str = str + " and (bs.ocode+','+bs.onames between @off1 and @off2 or su.ocode+','+su.onames between @off1 and @off2)";
                 }
                 // Same query as the daily report but unsorted by partner. The result is filled
                 // into a separate table and re-sorted in memory by partner.
