@@ -79,7 +79,7 @@ namespace selvalin
                // For quarters the end has already been moved back to its quarter start. For
                // example, 2020-02-10 to 2020-05-20 becomes 2020-01 to 2020-04, giving two steps:
                // Q1 and Q2.
-               while (make_start(tempdate_start,"month") <= make_start(tempdate_end,"month")) 
+               while ((choice == "0" || choice == "1" || choice == "2") && make_start(tempdate_start,"month") <= make_start(tempdate_end,"month")) 
                {
                     date_row = date_array.NewRow();
                     if (choice == "0") 
