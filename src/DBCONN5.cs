@@ -46,7 +46,8 @@ namespace selvalin
         /// <summary>
         /// Reloads the settings file and replaces the command and adapter, so each report starts
         /// with an empty parameter list. Any failure, including a missing file, is passed to
-        /// exception() and the fields keep their earlier values.
+        /// exception(); the settings keep their earlier values, and the command and adapter are
+        /// still replaced.
         /// </summary>
         public void xml_load()
         {
@@ -105,17 +106,18 @@ namespace selvalin
                     }
                 }
                 rd.Close();
-
-
+            }
+            catch (Exception ex)
+            {
+                exception(ex.ToString());
+            }
+            finally
+            {
                 // Recreated after the settings are read. Reports depend on this to drop parameters
                 // left by an earlier call.
                 Oledbcomm = new OleDbCommand();
                 Oledbadapter = new OleDbDataAdapter();
                 Oledbcomm.Connection = Oledbconn;
-            }
-            catch (Exception ex)
-            {
-                exception(ex.ToString());
             }
         }
 
@@ -167,15 +169,15 @@ namespace selvalin
             // IIf(IsNull(sum())) turns a partner with no matching rows inside the group into 0, and
             // IIf(IsNull()) above does the same for a partner the LEFT JOIN finds no group for.
             select += "LEFT JOIN (SELECT B3.o_num, IIf(IsNull(sum(nright_price)),0,sum(nright_price)) AS ngiveb FROM BuySell AS B3 ";
-            // Format "u" begins with yyyy-MM-dd, and Substring(0, 10) keeps only that part. With
-            // adate<=, records up to that date are included.
-            select += "WHERE atype in (1,91) and (adate<=cdate('" + make_end(date, "day").ToString("u").Substring(0, 10) + "')) GROUP BY o_num) AS B3 ON os.num = B3.o_num)  ";
+            // Format "u" begins with yyyy-MM-dd HH:mm:ss, and Substring(0, 19) keeps that part. With
+            // adate<=, records up to the end of that date are included.
+            select += "WHERE atype in (1,91) and (adate<=cdate('" + make_end(date, "day").ToString("u").Substring(0, 19) + "')) GROUP BY o_num) AS B3 ON os.num = B3.o_num)  ";
             select += "LEFT JOIN (SELECT S3.o_num, IIf(IsNull(sum(total_price+sale_price)),0,sum(total_price+sale_price)) AS gives FROM  Supply AS S3 ";
-            select += "WHERE atype=4 and (adate<=cdate('" + make_end(date, "day").ToString("u").Substring(0, 10) + "')) GROUP BY o_num) AS S3 ON os.num = S3.o_num) ";
+            select += "WHERE atype=4 and (adate<=cdate('" + make_end(date, "day").ToString("u").Substring(0, 19) + "')) GROUP BY o_num) AS S3 ON os.num = S3.o_num) ";
             select += "LEFT JOIN (SELECT B4.o_num, IIf(IsNull(sum(nright_price)),0,sum(nright_price)) AS nrightb FROM BuySell AS B4 ";
-            select += "WHERE  atype in (2,92) and (adate<=cdate('" + make_end(date, "day").ToString("u").Substring(0, 10) + "')) GROUP BY o_num) AS B4 ON os.num = B4.o_num) ";
+            select += "WHERE  atype in (2,92) and (adate<=cdate('" + make_end(date, "day").ToString("u").Substring(0, 19) + "')) GROUP BY o_num) AS B4 ON os.num = B4.o_num) ";
             select += "LEFT JOIN (SELECT S4.o_num, IIf(IsNull(sum(total_price+sale_price)),0,sum(total_price+sale_price)) AS rights FROM  Supply AS S4 ";
-            select += "WHERE atype=3 and (adate<=cdate('" + make_end(date, "day").ToString("u").Substring(0, 10) + "')) GROUP BY o_num) AS S4 ON os.num = S4.o_num ";
+            select += "WHERE atype=3 and (adate<=cdate('" + make_end(date, "day").ToString("u").Substring(0, 19) + "')) GROUP BY o_num) AS S4 ON os.num = S4.o_num ";
 
 
             // Filtering only applies when office1 is non-empty. The range is compared against the
@@ -293,7 +295,14 @@ namespace selvalin
                 dt.Rows.Add(dr);
             }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                if (Oledbreader != null && !Oledbreader.IsClosed)
+                {
+                    Oledbreader.Close();
+                }
+                exception(ex.ToString());
+            }
 
             // Helper columns are removed after all totals are computed. Callers only see the
             // formatted string columns.
