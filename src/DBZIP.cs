@@ -123,13 +123,18 @@ namespace selvalin
             try
             {
                 dt.Rows.Clear();
+                if (Sqlconn.State != ConnectionState.Open)
+                {
+                    Sqlconn.Close();
+                    Sqlconn.Open();
+                }
+                Sqlcom.Connection = Sqlconn;
                 string query = "SELECT zipcode, si, gu, nm_doro, bldg1, bldg2 ,dong_bub, nm_bldg FROM zipcode WHERE nm_doro Like @doro + '%'";
                 Sqlcom.CommandText = query;
                 Sqlcom.Parameters.Clear();
                 Sqlcom.Parameters.AddWithValue("@doro", doro ?? "");
                 // The reader must be closed before the shared command runs again; on an exception
-                // the whole connection is closed instead, so later searches fail until a new DBZIP
-                // is made.
+                // the whole connection is closed instead, and the next search reopens it.
                 Sqlreader = Sqlcom.ExecuteReader();
 
                 while (Sqlreader.Read())
@@ -161,8 +166,9 @@ namespace selvalin
 
                 Sqlreader.Close();
             }
-            catch
+            catch (Exception ex)
             {
+                exception(ex.ToString());
                 if (Sqlconn.State.ToString() == "Open")
                 {
                     Sqlconn.Close();
@@ -177,6 +183,11 @@ namespace selvalin
             try
             {
                 dt.Rows.Clear();
+                if (conn.State != ConnectionState.Open)
+                {
+                    conn.Close();
+                    conn.Open();
+                }
 
                 com = new OleDbCommand();
                 com.Connection = conn;
@@ -209,9 +220,10 @@ namespace selvalin
 
                 reader.Close();
             }
-            catch
+            catch (Exception ex)
             {
-                // On any error the local connection is closed and is not reopened by later calls.
+                exception(ex.ToString());
+                // On any error the local connection is closed and is reopened by the next call.
                 if (conn.State.ToString() == "Open")
                 {
                     conn.Close();
