@@ -214,6 +214,7 @@ namespace selvalin
             // quick_code from being indexed with -1.
             if (Listbox_21.Items.Count != 0 && Listbox_21.SelectedItems.Count != 0)
             {
+                bool end_empty = data1[5] == "";
                 // For the expense/revenue group, the stored value is the first-column name from
                 // quick_name with no code prefix. Other categories store "code,displayed text".
                 if (where_name[2] == "비용수익그룹")
@@ -235,7 +236,7 @@ namespace selvalin
                     }
                 }
                 Textbox_21.Text = Listbox_21.SelectedItem.ToString();
-                if (data1[5] == "")
+                if (end_empty)
                 {
                     Textbox_22.Text = Listbox_21.SelectedItem.ToString();
                     
@@ -274,6 +275,7 @@ namespace selvalin
                 {
                     if (this.Listbox_21.SelectedItems.Count != 0)
                     {
+                        bool end_empty = data1[5] == "";
                         if (where_name[2] == "비용수익그룹")
                         {
                             data1[4] = quick_name[Listbox_21.SelectedIndex].ToString();
@@ -291,7 +293,7 @@ namespace selvalin
                             }
                         }
                         Textbox_21.Text = Listbox_21.SelectedItem.ToString();
-                        if (data1[5] == "")
+                        if (end_empty)
                         {
                             Textbox_22.Text = Listbox_21.SelectedItem.ToString();
                         }
@@ -479,13 +481,14 @@ namespace selvalin
         {
             if (Listbox_31.Items.Count != 0 && Listbox_31.SelectedItems.Count != 0)
             {
+                bool end_empty = data1[7] == "";
                 data1[6] = quick_code[Listbox_31.SelectedIndex] + "," + Listbox_31.SelectedItem.ToString();
                 if (data1[7] == "")
                 {
                     data1[7] = quick_code[Listbox_31.SelectedIndex] + "," + Listbox_31.SelectedItem.ToString();
                 }
                 Textbox_31.Text = Listbox_31.SelectedItem.ToString();
-                if (data1[7] == "")
+                if (end_empty)
                 {
                     Textbox_32.Text = Listbox_31.SelectedItem.ToString();
 
@@ -514,13 +517,14 @@ namespace selvalin
                 {
                     if (this.Listbox_31.SelectedItems.Count != 0)
                     {
+                        bool end_empty = data1[7] == "";
                         data1[6] = quick_code[Listbox_31.SelectedIndex] + "," + Listbox_31.SelectedItem.ToString();
                         if (data1[7] == "")
                         {
                             data1[7] = quick_code[Listbox_31.SelectedIndex] + "," + Listbox_31.SelectedItem.ToString();
                         }
                         Textbox_31.Text = Listbox_31.SelectedItem.ToString();
-                        if (data1[7] == "")
+                        if (end_empty)
                         {
                             Textbox_32.Text = Listbox_31.SelectedItem.ToString();
                         }
@@ -687,13 +691,14 @@ namespace selvalin
         {
             if (Listbox_41.Items.Count != 0 && Listbox_41.SelectedItems.Count != 0)
             {
+                bool end_empty = data1[9] == "";
                 data1[8] = quick_code[Listbox_41.SelectedIndex] + "," + Listbox_41.SelectedItem.ToString();
                 if (data1[9] == "")
                 {
                     data1[9] = quick_code[Listbox_41.SelectedIndex] + "," + Listbox_41.SelectedItem.ToString();
                 }
                 Textbox_41.Text = Listbox_41.SelectedItem.ToString();
-                if (data1[9] == "")
+                if (end_empty)
                 {
                     Textbox_42.Text = Listbox_41.SelectedItem.ToString();
 
@@ -722,13 +727,14 @@ namespace selvalin
                 {
                     if (this.Listbox_41.SelectedItems.Count != 0)
                     {
+                        bool end_empty = data1[9] == "";
                         data1[8] = quick_code[Listbox_41.SelectedIndex] + "," + Listbox_41.SelectedItem.ToString();
                         if (data1[9] == "")
                         {
                             data1[9] = quick_code[Listbox_41.SelectedIndex] + "," + Listbox_41.SelectedItem.ToString();
                         }
                         Textbox_41.Text = Listbox_41.SelectedItem.ToString();
-                        if (data1[9] == "")
+                        if (end_empty)
                         {
                             Textbox_42.Text = Listbox_41.SelectedItem.ToString();
                         }
