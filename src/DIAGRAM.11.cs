@@ -25,9 +25,9 @@ namespace selvalin
             {
                 // This row only offers a lookup list when its condition is a product, staff member
                 // or business partner. For any other condition, Enter opens the button dialog
-                // instead. Substring(0, 3) throws on a condition shorter than three characters,
-                // and the outer catch reports that.
-                if (where_name[0] == "상품" || where_name[0] == "사원" || where_name[0].Substring(0, 3) == "거래처")
+                // instead. A condition shorter than three characters counts as any other
+                // condition.
+                if (where_name[0] == "상품" || where_name[0] == "사원" || where_name[0].StartsWith("거래처", StringComparison.Ordinal))
                 {
                     // Up moves focus into an open list and selects its first entry. When the list
                     // is hidden, Up does nothing.
@@ -597,9 +597,8 @@ namespace selvalin
         {
             if (Listbox_22.SelectedIndex != -1)
             {
-                // The key is compared by its enum name, which matches the Keys.Enter check used in
-                // the other handlers.
-                if (e.KeyCode.ToString() == "Enter")
+                // The key is compared with Keys.Enter, as in the other handlers.
+                if (e.KeyCode == System.Windows.Forms.Keys.Enter)
                 {
                     if (Listbox_22.SelectedItems.Count != 0)
                     {
@@ -856,7 +855,7 @@ namespace selvalin
         {
             if (Listbox_32.SelectedIndex != -1)
             {
-                if (e.KeyCode.ToString() == "Enter")
+                if (e.KeyCode == System.Windows.Forms.Keys.Enter)
                 {
                     if (Listbox_32.SelectedItems.Count != 0)
                     {
@@ -918,7 +917,7 @@ namespace selvalin
             try
             {
                 // Row 3 supports product, staff and partner lookups only.
-                if (where_name[3] == "상품" || where_name[3] == "사원" || where_name[3].Substring(0, 3) == "거래처")
+                if (where_name[3] == "상품" || where_name[3] == "사원" || where_name[3].StartsWith("거래처", StringComparison.Ordinal))
                 {
                     if (e.KeyCode == System.Windows.Forms.Keys.Up)
                     {
