@@ -669,6 +669,7 @@ namespace selvalin
       {
         if (this.Listbox_11.Items.Count == 0 || this.Listbox_11.SelectedItems.Count == 0)
           return;
+        bool fill_to = this.data1[3] == "";
         // Bond/debt groups are stored by name alone, without a code, taken from quick_name.
         if (this.where_name[1] == "채권채무그룹")
         {
@@ -685,7 +686,7 @@ namespace selvalin
             this.data1[3] = quick_code[Listbox_11.SelectedIndex] + "," + Listbox_11.SelectedItem.ToString();
         }
         this.Textbox_11.Text = this.Listbox_11.SelectedItem.ToString();
-        if (this.data1[3] == "")
+        if (fill_to)
           this.Textbox_12.Text = this.Listbox_11.SelectedItem.ToString();
         if (this.Listbox_11.Visible)
           this.Listbox_11.Visible = false;
@@ -728,6 +729,7 @@ namespace selvalin
           {
             if (this.Listbox_11.SelectedItems.Count == 0)
               return;
+            bool fill_to = this.data1[3] == "";
             if (this.where_name[1] == "채권채무그룹")
             {
               data1[2] = quick_name[Listbox_11.SelectedIndex].ToString();
@@ -741,7 +743,7 @@ namespace selvalin
                 this.data1[3] = quick_code[Listbox_11.SelectedIndex] + "," + Listbox_11.SelectedItem.ToString();
             }
             this.Textbox_11.Text = this.Listbox_11.SelectedItem.ToString();
-            if (this.data1[3] == "")
+            if (fill_to)
               this.Textbox_12.Text = this.Listbox_11.SelectedItem.ToString();
             this.Listbox_11.Visible = false;
             this.Textbox_12.Focus();
