@@ -3142,8 +3142,15 @@ namespace selvalin
 			INPUTPRODUCT s = new INPUTPRODUCT(Dbconn, lang);
 			if(Listview_main.SelectedItems.Count != 0)
 			{
-				s.same_item(dt.Rows[Listview_main.SelectedItems[0].Index]["pcode"].ToString(),
-					dt.Rows[Listview_main.SelectedItems[0].Index]["pname"].ToString());
+				for(int i = 0; i < dt.Rows.Count; i++)
+				{
+					if(dt.Rows[i][0].ToString() == Listview_main.SelectedItems[0].Tag.ToString())
+					{
+						s.same_item(dt.Rows[i]["pcode"].ToString(),
+							dt.Rows[i]["pname"].ToString());
+						break;
+					}
+				}
 			}
 			s.ShowDialog(this);
 			if(s.DialogResult == DialogResult.OK)
