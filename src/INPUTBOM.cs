@@ -34,14 +34,19 @@ namespace selvalin
 				{
 					// Rows with this background colour always report as greater, which keeps them
 					// at the end whatever the column values are.
-					if(((ListViewItem)x).BackColor==Color.FromArgb(247,247,247)) return 1;
+					if(((ListViewItem)x).BackColor==Color.FromArgb(247,247,247)) return ((ListViewItem)y).BackColor==Color.FromArgb(247,247,247)?0:1;
+					if(((ListViewItem)y).BackColor==Color.FromArgb(247,247,247)) return -1;
 
-					if(Convert.ToInt32(this.decom(((ListViewItem)x).SubItems[col].Text)) > Convert.ToInt32(this.decom(((ListViewItem)y).SubItems[col].Text))) return 1;
-					else return -1;
+					int xv=Convert.ToInt32(this.decom(((ListViewItem)x).SubItems[col].Text));
+					int yv=Convert.ToInt32(this.decom(((ListViewItem)y).SubItems[col].Text));
+					if(xv > yv) return 1;
+					else if(xv < yv) return -1;
+					else return 0;
 				}
 				else
 				{
-					if(((ListViewItem)x).BackColor==Color.FromArgb(247,247,247)) return 1;
+					if(((ListViewItem)x).BackColor==Color.FromArgb(247,247,247)) return ((ListViewItem)y).BackColor==Color.FromArgb(247,247,247)?0:1;
+					if(((ListViewItem)y).BackColor==Color.FromArgb(247,247,247)) return -1;
 					return String.Compare(((ListViewItem)x).SubItems[col].Text,((ListViewItem)y).SubItems[col].Text);
 				}
 			}
@@ -50,7 +55,8 @@ namespace selvalin
 			// Once any cell fails to parse as an integer, this comparer stays in text mode for
 			// every later call, so one non-numeric value switches the whole sort to string order.
 			notint=true;
-			if(((ListViewItem)x).BackColor==Color.FromArgb(247,247,247)) return 1;
+			if(((ListViewItem)x).BackColor==Color.FromArgb(247,247,247)) return ((ListViewItem)y).BackColor==Color.FromArgb(247,247,247)?0:1;
+			if(((ListViewItem)y).BackColor==Color.FromArgb(247,247,247)) return -1;
 			return  String.Compare(((ListViewItem)x).SubItems[col].Text,((ListViewItem)y).SubItems[col].Text);
 
 		}
@@ -77,17 +83,21 @@ namespace selvalin
 			{
 				if(!notint)
 				{
-					if(((ListViewItem)x).BackColor==Color.FromArgb(247,247,247)) return 1;
+					if(((ListViewItem)x).BackColor==Color.FromArgb(247,247,247)) return ((ListViewItem)y).BackColor==Color.FromArgb(247,247,247)?0:1;
+					if(((ListViewItem)y).BackColor==Color.FromArgb(247,247,247)) return -1;
 
-					if(Convert.ToInt32(this.decom(((ListViewItem)x).SubItems[col].Text)) < Convert.ToInt32(this.decom(((ListViewItem)y).SubItems[col].Text))) return 1;
-					else return -1;
+					int xv=Convert.ToInt32(this.decom(((ListViewItem)x).SubItems[col].Text));
+					int yv=Convert.ToInt32(this.decom(((ListViewItem)y).SubItems[col].Text));
+					if(xv < yv) return 1;
+					else if(xv > yv) return -1;
+					else return 0;
 				}
 				else
 				{
-					if(((ListViewItem)x).BackColor==Color.FromArgb(247,247,247)) return 1;
+					if(((ListViewItem)x).BackColor==Color.FromArgb(247,247,247)) return ((ListViewItem)y).BackColor==Color.FromArgb(247,247,247)?0:1;
+					if(((ListViewItem)y).BackColor==Color.FromArgb(247,247,247)) return -1;
 					// Inverts String.Compare so that larger text sorts first.
-					if(String.Compare(((ListViewItem)x).SubItems[col].Text,((ListViewItem)y).SubItems[col].Text)==1) return -1;
-					else return 1;
+					return String.Compare(((ListViewItem)y).SubItems[col].Text,((ListViewItem)x).SubItems[col].Text);
 				}
 			}
 			catch
@@ -95,9 +105,9 @@ namespace selvalin
 				// Same sticky fallback as the ascending comparer: after one failed parse, text
 				// order is used from then on.
 				notint=true;
-				if(((ListViewItem)x).BackColor==Color.FromArgb(247,247,247)) return 1;
-				if(String.Compare(((ListViewItem)x).SubItems[col].Text,((ListViewItem)y).SubItems[col].Text)==1) return -1;
-				else return 1;
+				if(((ListViewItem)x).BackColor==Color.FromArgb(247,247,247)) return ((ListViewItem)y).BackColor==Color.FromArgb(247,247,247)?0:1;
+				if(((ListViewItem)y).BackColor==Color.FromArgb(247,247,247)) return -1;
+				return String.Compare(((ListViewItem)y).SubItems[col].Text,((ListViewItem)x).SubItems[col].Text);
 			}
 		}
 	}
