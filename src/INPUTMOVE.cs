@@ -664,17 +664,16 @@ namespace selvalin
 					{
 						if(type == "어음이월")
 						{
-							// The selected item's Index is used as a row index into dt, so list
-							// items must stay in the same order as dt's rows. Bill rows are
-							// deleted by the value in column 0.
-							Dbconn.Db_move_bill_delete( Dbconn.ConvertInt64(dt.Rows[Listview_main.SelectedItems[0].Index][0].ToString()));
+							// The selected item's Tag holds its dt row, so the list order does
+							// not matter. Bill rows are deleted by the value in column 0.
+							Dbconn.Db_move_bill_delete( Dbconn.ConvertInt64(((DataRow)Listview_main.SelectedItems[0].Tag)[0].ToString()));
 							fill_bill();
 						}
 						if(type == "채권채무이월")
 						{
 							// Receivable and payable rows are deleted by the value in column 6,
 							// which the list does not show.
-							Dbconn.Db_move_inout_delete( Dbconn.ConvertInt64(dt.Rows[Listview_main.SelectedItems[0].Index][6].ToString()));
+							Dbconn.Db_move_inout_delete( Dbconn.ConvertInt64(((DataRow)Listview_main.SelectedItems[0].Tag)[6].ToString()));
 							fill_inout();
 						}
 					}
@@ -711,9 +710,9 @@ namespace selvalin
 				for(int i=0;i<dt.Rows.Count ; i++)
 				{
 					System.Windows.Forms.ListViewItem item = new System.Windows.Forms.ListViewItem(dt.Rows[i][1].ToString());
-					// Column 0 goes into Tag and is not shown. Column 1 becomes the first visible
-					// column.
-					item.Tag = dt.Rows[i][0].ToString();
+					// The dt row goes into Tag, and column 0 is not shown. Column 1 becomes the
+					// first visible column.
+					item.Tag = dt.Rows[i];
 					
 					// Columns 2 to 6 fill the five remaining headers. Column 3 is the face value
 					// and is shown rounded, with commas.
@@ -749,11 +748,11 @@ namespace selvalin
 				{
 					if(i == 3)
 					{
-						input[i] = decom((dt.Rows[Listview_main.SelectedItems[0].Index][i].ToString()));
+						input[i] = decom((((DataRow)Listview_main.SelectedItems[0].Tag)[i].ToString()));
 					}
 					else
 					{
-						input[i] = dt.Rows[Listview_main.SelectedItems[0].Index][i].ToString();
+						input[i] = ((DataRow)Listview_main.SelectedItems[0].Tag)[i].ToString();
 					}
 				}
 				MOVEBILL MOVEBILL = new MOVEBILL(input,Dbconn,this);
@@ -790,6 +789,7 @@ namespace selvalin
 				for(int i=0;i<dt.Rows.Count ; i++)
 				{
 					System.Windows.Forms.ListViewItem item = new System.Windows.Forms.ListViewItem(dt.Rows[i][0].ToString());
+					item.Tag = dt.Rows[i];
 
 					// Columns 1 to 5 fill the remaining headers. Column 4 is the carried amount
 					// and is shown rounded, with commas. Columns from 6 onward stay in dt only.
@@ -824,7 +824,7 @@ namespace selvalin
 				string[] input = new string[dt.Columns.Count];
 				for(int i = 0 ; i<9 ; i++)
 				{
-					input[i] = dt.Rows[Listview_main.SelectedItems[0].Index][i].ToString();
+					input[i] = ((DataRow)Listview_main.SelectedItems[0].Tag)[i].ToString();
 				}
 				MOVEINOUT MOVEINOUT = new MOVEINOUT(input,Dbconn);
 				MOVEINOUT.ShowDialog(this);
