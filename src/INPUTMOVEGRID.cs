@@ -1742,10 +1742,22 @@ namespace selvalin
 					if(dt.Rows.Count != 0)
 					{
 						// Escape takes the tracked row's current values as the new baseline, so
-						// they are not saved unless edited again. Only product columns are read
-						// here.
-						save_count = dt.Rows[save_num]["이월수량"].ToString();
-						save_price = dt.Rows[save_num]["이월단가"].ToString();
+						// they are not saved unless edited again. The columns read depend on the
+						// mode.
+						if(type == "상품재고이월")
+						{
+							save_count = dt.Rows[save_num]["이월수량"].ToString();
+							save_price = dt.Rows[save_num]["이월단가"].ToString();
+						}
+						else if(type == "미수미지급금이월")
+						{
+							save_price = dt.Rows[save_num]["미수금"].ToString();
+							save_price2 = dt.Rows[save_num]["미지급금"].ToString();
+						}
+						else if(type == "은행잔고이월")
+						{
+							save_price = dt.Rows[save_num]["이월계좌잔고"].ToString();
+						}
 						save_date = dt.Rows[save_num]["이월일자"].ToString();
 					}
 				}
