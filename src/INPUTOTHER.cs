@@ -2853,6 +2853,7 @@ namespace selvalin
 			catch (System.Exception ex)
 			{
 				exception(ex.ToString());
+				throw;
 			}
 		}
 		
@@ -2906,6 +2907,7 @@ namespace selvalin
 			catch (System.Exception ex)
 			{
 				exception(ex.ToString());
+				throw;
 			}
 		}
 		/// <summary>
@@ -2987,6 +2989,7 @@ namespace selvalin
 			catch (System.Exception ex)
 			{
 				exception(ex.ToString());
+				throw;
 			}
 		}
 		private bool num_check(System.String str)
@@ -3788,7 +3791,12 @@ namespace selvalin
 				catch (System.Exception ex)
 				{
 					exception(ex.ToString());
+					return ;
 				}
+			}
+			else
+			{
+				return ;
 			}
 			
 			// Called with the saved key before keyindex is reset.
@@ -4683,7 +4691,7 @@ namespace selvalin
 								quickname = Dbconn.quick_search_user(Textbox_second.Text);
 								relative = true;
 							}
-							else if (into.Split(',')[0] == "카드")
+							else if (into.Split(',')[0] == "신용카드")
 							{
 								quickname = Dbconn.quick_search_card(Textbox_second.Text);
 								relative = true;
