@@ -1130,7 +1130,7 @@ namespace selvalin
 		private void listb_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			// Row 0 is the status message and not a code, so choosing it only moves focus back.
-			if(listb.SelectedIndex!=0)
+			if(listb.SelectedIndex>0)
 			{
 				Textbox_p_num.Text=listb.SelectedItem.ToString();
 				Textbox_p_num.Focus();
@@ -1821,7 +1821,7 @@ namespace selvalin
 
 		private void listb_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			if(listb.SelectedIndex!=0)
+			if(listb.SelectedIndex>0)
 			{
 				Textbox_p_num.Text=listb.SelectedItem.ToString();
 				listb.Visible=false;
