@@ -344,6 +344,7 @@ namespace selvalin
             this.ShowInTaskbar = false;
             this.Text = "조립상품 정보";
             this.Closing += new System.ComponentModel.CancelEventHandler(this.INPUTPRODUCT_BOM_Closing);
+            this.KeyPreview = true;
             this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.INPUTPRODUCT_BOM_KeyUp);
             this.Activated += new System.EventHandler(this.INPUTPRODUCT_BOM_Activated);
             this.groupBox1.ResumeLayout(false);
