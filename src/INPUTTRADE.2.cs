@@ -905,12 +905,12 @@ namespace selvalin
 					{
 						Buysell_product_input();
 						Call_input();
+						Main.start_reflash();
+						Button_save.Enabled = true;
+						Button_savego.Enabled = true;
+						form_exit = true;
+						return true;
 					}
-					Main.start_reflash();
-					Button_save.Enabled = true;
-					Button_savego.Enabled = true;
-					form_exit = true;
-					return true;
 				}
 				catch(Exception ee)
 				{
@@ -979,6 +979,7 @@ namespace selvalin
 			catch(Exception e)
 			{
 				exception(e.ToString());
+				throw;
 			} 
 		}
 		/// <summary>
@@ -1027,6 +1028,7 @@ namespace selvalin
 			catch(Exception e)
 			{
 				exception(e.ToString());
+				throw;
 			} 
 		}
 	}
