@@ -166,7 +166,8 @@ namespace selvalin
                         strArray[index] = "(없음)";
                 }
 
-                // If there is no credit limit, none of the client fields are refreshed and the
+                // When the partner's row is not found (strArray[0] is "(없음)"), the cached balances
+                // and limit are cleared, but the other client fields are not refreshed and their
                 // previous values stay on screen. The balance recalculation below still runs.
                 if (strArray[0] != "(없음)")
                 {
@@ -201,6 +202,12 @@ namespace selvalin
                         this.Textbox_ogive.Text = this.com_clong(strArray[5], true) + "원";
                     else
                         this.Textbox_ogive.Text = "0원";
+                }
+                else
+                {
+                    office_price_in = 0;
+                    office_price_out = 0;
+                    this.olimit_price = 0;
                 }
                 // This runs even when no limit was found, so the shown balances always include the
                 // amount of the trade being entered.
