@@ -16,6 +16,7 @@ namespace selvalin
 			if (Listbox_user.SelectedItem != null)
 			{
 				user_num = quick_num[Listbox_user.SelectedIndex].ToString();
+				Textbox_user.Text = (username = Listbox_user.SelectedItem.ToString());
 				if (Listbox_user.Visible)
 				{
 					Listbox_user.Visible = false;
