@@ -407,24 +407,24 @@ namespace selvalin {
                             }
                             else {
                                 if (Listview.Items[cnt_1].SubItems[1].Text == "반품입" || Listview.Items[cnt_1].SubItems[1].Text == "반품출") {
-                                    total_supply = total_supply - Dbconn.ConvertInt64(dr["supply" + cnt_1].ToString());
-                                    total_tax = total_tax - Dbconn.ConvertInt64(dr["tax" + cnt_1].ToString());
+                                    total_supply = total_supply - Dbconn.ConvertInt64(decom(Listview.Items[cnt_1].SubItems[8].Text));
+                                    total_tax = total_tax - Dbconn.ConvertInt64(decom(Listview.Items[cnt_1].SubItems[9].Text));
                                 }
                                 else {
-                                    total_supply = total_supply + Dbconn.ConvertInt64(dr["supply" + cnt_1].ToString());
-                                    total_tax = total_tax + Dbconn.ConvertInt64(dr["tax" + cnt_1].ToString());
+                                    total_supply = total_supply + Dbconn.ConvertInt64(decom(Listview.Items[cnt_1].SubItems[8].Text));
+                                    total_tax = total_tax + Dbconn.ConvertInt64(decom(Listview.Items[cnt_1].SubItems[9].Text));
                                 }
                             }
                         }
                         // t equals the item count, so the "others" label appears only when there
                         // are more than three items.
+                        // Row 3 takes the slip totals minus rows 0 to 2, so the
+                        // printed rows add up to the slip totals.
                         if (t > 3) {
                             dr["product_3"] = "외 " + (Listview.Items.Count - 3) + " 품목";
+                            dr["supply_3"] = Dbconn.ConvertInt64(decom(Textbox_bsupply_price.Text)) - Dbconn.ConvertInt64(dr["supply_0"].ToString()) - Dbconn.ConvertInt64(dr["supply_1"].ToString()) - Dbconn.ConvertInt64(dr["supply_2"].ToString());
+                            dr["tax_3"] = Dbconn.ConvertInt64(decom(Textbox_amount.Text)) - Dbconn.ConvertInt64(dr["tax_0"].ToString()) - Dbconn.ConvertInt64(dr["tax_1"].ToString()) - Dbconn.ConvertInt64(dr["tax_2"].ToString());
                         }
-                        // Row 3 takes the slip totals minus total_supply and total_tax, so the
-                        // printed rows add up to the slip totals.
-                        dr["supply_3"] = Dbconn.ConvertInt64(decom(Textbox_bsupply_price.Text)) - total_supply;
-                        dr["tax_3"] = Dbconn.ConvertInt64(decom(Textbox_amount.Text)) - total_tax;
                     }
                     // The header totals always come from the slip totals, not from the item rows.
                     dr["supply_price"] = decom(Textbox_bsupply_price.Text);
