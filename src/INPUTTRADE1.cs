@@ -917,13 +917,14 @@ namespace selvalin
 		private void INPUTTRADE_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			
-			// The save_form() and cleanup steps below still run when the user cancels closing.
+			// The save_form() and cleanup steps below are skipped when the user cancels closing.
 			if(!Dbconn.message)
 				if(!form_exit)
 					if(MessageBox.Show("입력하신 정보는 저장되지 않습니다.\n\n 그래도 닫으시겠습니까?", "정보", 
 						MessageBoxButtons.YesNo , MessageBoxIcon.Warning) != DialogResult.Yes)
 					{						
 						e.Cancel = true;
+						return;
 					}
 			save_form();
 			Main.form_close(this.Handle);
