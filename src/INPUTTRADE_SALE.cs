@@ -204,7 +204,7 @@ namespace selvalin
 		{
 			try{
 				sales = Convert.ToDouble(Textbox_sales.Text);
-			}catch{Close();}
+			}catch{Close();return;}
 			DialogResult = DialogResult.OK;
 			Close();
 		}
@@ -213,7 +213,7 @@ namespace selvalin
 		{
 			try{
 				sales = Convert.ToDouble(Textbox_sales.Text);
-			}catch{Close();}
+			}catch{Close();return;}
             // Only the full-apply button sets this flag. Together with sales, the caller reads it
             // after DialogResult.OK.
             all = true;
