@@ -1669,7 +1669,7 @@ namespace selvalin
 
 		private void Listbox__num_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			if(Listbox__num.SelectedIndex != 0)
+			if(Listbox__num.SelectedIndex > 0)
 			{
 				this.Textbox_u_num.Text = Listbox__num.SelectedItem.ToString();
 				Listbox__num.Visible = false;
