@@ -444,9 +444,8 @@ namespace selvalin
 		{
 			try
 			{
-				if(Textbox_c_num.Text.Trim()!=""&&Textbox_cname.Text.Trim()!=""&&listb.Items.Count!=0)
+				if(Textbox_c_num.Text.Trim()!=""&&Textbox_cname.Text.Trim()!=""&&listb.Items.Count!=0&&Dbconn.Db_m_group_input(Textbox_c_num.Text,Textbox_cname.Text,number))
 				{
-					Dbconn.Db_m_group_input(Textbox_c_num.Text,Textbox_cname.Text,number);
 					// Inside INPUTBASIC the owner's list is refreshed and the dialog clears for
 					// the next entry; otherwise it closes without setting DialogResult. A null
 					// Owner throws here and is logged.
