@@ -1049,15 +1049,14 @@ namespace selvalin
 
 					if(Textbox_betc_price.Text != "" && num_check(Textbox_betc_price.Text))
 					{
-						// Total = goods total + card fees + other charges. Convert.ToInt32 limits
-						// the goods and other amounts to the int range, and freight is not added
-						// here.
-						Textbox_bprice.Text = com_clong(((Convert.ToInt32(decom(Textbox_bproduct_price.Text)) + card_price+ Convert.ToInt32(Textbox_betc_price.Text)).ToString()),true); 
+						// Total = goods total + card fees + other charges. Other charges with a
+						// decimal part are rounded, and freight is not added here.
+						Textbox_bprice.Text = com_clong(((Convert.ToInt64(decom(Textbox_bproduct_price.Text)) + card_price+ Convert.ToInt64(Convert.ToDouble(Textbox_betc_price.Text))).ToString()),true); 
 					}
 					else
 					{
 						Textbox_betc_price.Text = "0";
-						Textbox_bprice.Text = com_clong(((Convert.ToInt32(decom(Textbox_bproduct_price.Text)) + card_price).ToString()),true); //총금액
+						Textbox_bprice.Text = com_clong(((Convert.ToInt64(decom(Textbox_bproduct_price.Text)) + card_price).ToString()),true); //총금액
 					}
 					
 					Textbox_bnright_price.Text = com_clong((Dbconn.ConvertInt64(decom(Textbox_bprice.Text)) - Dbconn.ConvertInt64(decom(Textbox_bright_price.Text))).ToString(),true);
