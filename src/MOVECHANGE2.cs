@@ -738,10 +738,14 @@ namespace selvalin
 				if(Dbconn.Move_product_save(dt_product,dt_data,pc_num,update))
 					MessageBox.Show(count + "개 상품 재고조정되었습니다.\n" +
 						"정확한 원가산출을 위해, 조정이 된 상품은 상품원가재계산을 실행하기를 권장합니다.");
+				else
+					throw new Exception("재고조정 자료를 기록하지 못했습니다.");
 			}
 			catch(Exception e)
 			{
 				exception(e.ToString());
+				MessageBox.Show("저장하지 못했습니다.\n" + e.Message);
+				throw;
 			}
 		}
 		/// <summary>
@@ -754,7 +758,7 @@ namespace selvalin
 			try{
 			for(int i=0 ; i<str.Length ; i++)
 			{
-				if(!char.IsNumber(str,i) && str.Substring(0,1) != "-")
+				if(!char.IsNumber(str,i) && !(i == 0 && str.Substring(0,1) == "-"))
 				{
 					if(str.Substring(i,1) == ".")
 					{
@@ -779,8 +783,7 @@ namespace selvalin
 		{
 			try{
 			save_product();
-			// Close runs even when save_product only logged a failure, so entered changes are then
-			// discarded.
+			// Close is skipped when save_product throws, so entered changes stay on the form.
 			Close();
 			}catch(Exception ee){exception(ee.ToString());}
 		}
