@@ -365,8 +365,8 @@ namespace selvalin
 		public bool can_oepn()
 		{
 			try{
-				// A true result from Dbconn.can_open means access is refused. Any exception falls
-				// through and returns true.
+				// A true result from Dbconn.can_open means access is refused. Any exception also
+				// refuses access.
 				if(Dbconn.can_open(this.id,"초기이월정보","재고조정"))
 				{
 					System.Windows.Forms.MessageBox.Show("사용 권한이 없습니다. \n관리자에게 문의해주십시요.","사용권한 제한",MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
@@ -374,6 +374,7 @@ namespace selvalin
 				}
 			}catch(Exception e){
 				exception(e.ToString());
+				return false;
 			}
 			return true;
 		}
