@@ -395,6 +395,7 @@ namespace selvalin
 					// A new group invalidates the related item picked under the old one, so its
 					// name is cleared before the new group is stored.
 					data[1] = "";
+					data[2] = "0";
 					data[3] = "";
 					Textbox_iname.Text = "";
 
@@ -521,7 +522,7 @@ namespace selvalin
 				data[5] = Date_picker.Value.ToString("u").Substring(0,10);
 				// num_check returns true for an empty string, so the Trim test is what rejects a
 				// blank amount.
-				if((data[7] != "") && num_check(Textbox_price.Text) && (Textbox_price.Text.Trim() != ""))
+				if((data[7] != "") && (data[7] != "0") && num_check(Textbox_price.Text) && (Textbox_price.Text.Trim() != ""))
 				{
 					data[1] = Textbox_gname.Text;
 					// Decimal input is parsed as a double, then turned into a whole number by
@@ -707,6 +708,7 @@ namespace selvalin
 					if(m.select_num != "")
 					{
 						data[1] = "";
+						data[2] = "0";
 						data[3] = "";
 						Textbox_iname.Text = "";
 
