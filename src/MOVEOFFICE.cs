@@ -147,6 +147,7 @@ namespace selvalin
 			catch(Exception ee)
 			{
 				exception(ee.ToString());
+				return false;
 			}
 			return true;
 		}
@@ -477,6 +478,7 @@ namespace selvalin
 			catch(Exception ee)
 			{
 				exception(ee.ToString());
+				return false;
 			}
 			return true;		
 		}
@@ -607,6 +609,18 @@ namespace selvalin
 			catch(Exception ee)
 			{
 				exception(ee.ToString());
+				try
+				{
+					DataSet probe=new DataSet("probe");
+					probe.ReadXml(Application.StartupPath.ToString()+"\\probe.xml");
+					probe.Tables["basic"].Rows[0]["select"]=Dbconn.num;
+					probe.WriteXml(Application.StartupPath.ToString()+"\\probe.xml");
+				}
+				catch(Exception ex)
+				{
+					exception(ex.ToString());
+				}
+				MessageBox.Show("새로운 사업장을 구성하지 못했습니다");
 			}
 		}
 		/// <summary>
