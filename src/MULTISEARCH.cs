@@ -486,9 +486,12 @@ namespace selvalin
                 }
                 ds.Tables["basic"].Rows[0]["search_dstandard"] = Checkbox_dstandard.Checked.ToString();
 
-                // Rewrites probe.xml whole on every close, in every mode, even when the checkboxes
-                // were hidden.
-                ds.WriteXml(Application.StartupPath.ToString() + "\\probe.xml");
+                // Rewrites probe.xml whole on close, only in 상품 mode, where the saved options were
+                // loaded into the checkboxes.
+                if (setting == 5)
+                {
+                    ds.WriteXml(Application.StartupPath.ToString() + "\\probe.xml");
+                }
 
             }
             catch (Exception e)
@@ -1233,13 +1236,16 @@ namespace selvalin
                             fill_bank(strt);
                             break;
                         case 4:
-                            fill_inout(strt, cause.Substring(2, 2));
+                            fill_inout(strt, cause.Length == 2 ? "" : cause.Substring(2, 2));
                             break;
                         case 5:
                             fill_product(strt);
                             break;
                         case 6:
                             fill_bill(strt);
+                            break;
+                        case 7:
+                            fill_inout(strt, cause.Substring(2, 2));
                             break;
                         case 8:
                             fill_expense(strt, cause.Substring(4, 2));
@@ -1508,7 +1514,11 @@ namespace selvalin
                 }
                 else
                 {
-                    if (Listview_result.SelectedItems.Count == 0)
+                    if (Listview_result.Items.Count == 0)
+                    {
+                        Context_show("매출처원장_A", "", "", "");
+                    }
+                    else if (Listview_result.SelectedItems.Count == 0)
                     {
                         // With nothing selected, the first row of the list is used.
                         Context_show("매출처원장_A", "", Listview_result.Items[0].SubItems[1].Text, Listview_result.Items[0].SubItems[0].Text + ',' + Listview_result.Items[0].SubItems[1].Text);
@@ -1535,7 +1545,11 @@ namespace selvalin
             }
             else
             {
-                if (Listview_result.SelectedItems.Count == 0)
+                if (Listview_result.Items.Count == 0)
+                {
+                    Context_show("매입처원장", "", "", "");
+                }
+                else if (Listview_result.SelectedItems.Count == 0)
                 {
                     Context_show("매입처원장", "", Listview_result.Items[0].SubItems[1].Text, Listview_result.Items[0].SubItems[0].Text + ',' + Listview_result.Items[0].SubItems[1].Text);
                 }
@@ -1787,7 +1801,7 @@ namespace selvalin
 
         private void MULTISEARCH_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // Settings are saved on every close, whichever way the dialog is closed.
+            // Called on every close; xml_save writes probe.xml only in 상품 mode.
             xml_save();
         }
 
