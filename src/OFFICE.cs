@@ -448,15 +448,17 @@ namespace selvalin
                 SYSCHECK sc1 = new SYSCHECK();
                 string dataconn = "195 160 195 135 195 189 41 195 187 195 138 195 140 80 80 195 150 194 172 194 159 127 9 1 194 150 126 27";
                 string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Jet OLEDB:Database Password=" + sc1.zion_runner(dataconn) + ";Data Source=" + s1 + "\\office.mdb";
-                System.Data.OleDb.OleDbConnection DBconn1 = new OleDbConnection(connectionString);
-                OleDbCommand cmd1 = new OleDbCommand();
+                using (System.Data.OleDb.OleDbConnection DBconn1 = new OleDbConnection(connectionString))
+                {
+                    OleDbCommand cmd1 = new OleDbCommand();
 
-                cmd1.Connection = DBconn1;
+                    cmd1.Connection = DBconn1;
 
-                DBconn1.Open();
-                cmd1.CommandText = "select company_name from Admin";
-                // The new site's display name is taken from the database's own company_name.
-                s2 = cmd1.ExecuteScalar().ToString();
+                    DBconn1.Open();
+                    cmd1.CommandText = "select company_name from Admin";
+                    // The new site's display name is taken from the database's own company_name.
+                    s2 = cmd1.ExecuteScalar().ToString();
+                }
             }
             catch
             {
