@@ -1462,9 +1462,9 @@ namespace selvalin
             {
                 try
                 {
-                    // When no font is selected, SelectedItem is null. The throw is logged and the
-                    // margins below are not stored.
-                    ds_probe.Tables["tran"].Rows[0]["taxfont"] = Combo_font.SelectedItem.ToString();
+                    // When no font is selected, SelectedItem is null. The stored font is then kept
+                    // and the margins below are still stored.
+                    if (Combo_font.SelectedItem != null) ds_probe.Tables["tran"].Rows[0]["taxfont"] = Combo_font.SelectedItem.ToString();
                     ds_probe.Tables["print"].Rows[0]["tax_margin_left"] = Textbox_margin_left.Text;
                     ds_probe.Tables["print"].Rows[0]["tax_margin_top"] = Textbox_margin_top.Text;
                 }
@@ -1477,7 +1477,7 @@ namespace selvalin
             {
                 try
                 {
-                    ds_probe.Tables["tran"].Rows[0]["tranfont"] = Combo_font.SelectedItem.ToString();
+                    if (Combo_font.SelectedItem != null) ds_probe.Tables["tran"].Rows[0]["tranfont"] = Combo_font.SelectedItem.ToString();
                     ds_probe.Tables["tran"].Rows[0]["p_code"] = num_1.Value;
                     ds_probe.Tables["tran"].Rows[0]["p_name"] = num_2.Value;
                     ds_probe.Tables["tran"].Rows[0]["p_stan"] = num_3.Value;
@@ -1513,7 +1513,7 @@ namespace selvalin
             {
                 try
                 {
-                    ds_probe.Tables["tran"].Rows[0]["alllistfont"] = Combo_font.SelectedItem.ToString();
+                    if (Combo_font.SelectedItem != null) ds_probe.Tables["tran"].Rows[0]["alllistfont"] = Combo_font.SelectedItem.ToString();
                     ds_probe.Tables["tran"].Rows[0]["alllistfontsize"] = Combo_fontsize.SelectedItem.ToString();
                     ds_probe.Tables["print"].Rows[0]["top"] = Textbox_print_top.Text;
                     ds_probe.Tables["print"].Rows[0]["left"] = Textbox_print_left.Text;
