@@ -513,7 +513,7 @@ namespace selvalin
 
                     // After the last row there is a two-row gap. unit_now is reset and the memo
                     // part follows on the same page if it fits.
-                    if (unit_now >= this.printData.Tables["bank"].Rows.Count && unit_now != 0)
+                    if (unit_now >= this.printData.Tables["bank"].Rows.Count)
                     {
                         now_height += unit_height * 2;
                         unit_now = 0;
