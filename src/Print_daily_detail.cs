@@ -341,10 +341,10 @@ namespace selvalin
 					}
 
 					//2.거래처 합계
-					if(unit_now>=printData.Tables["sale"].Rows.Count && unit_now!= 0)
+					if(unit_now>=printData.Tables["sale"].Rows.Count)
 					{
-						// This runs only after every row has been drawn. The unit_now != 0 test
-						// keeps it from firing in a section where no rows were drawn.
+						// This runs only after every row has been drawn. An empty section still
+						// gets its total row, so part_now moves on to the next section.
 						dr = null;
 						dr = printData.Tables["all_result"].Rows[0];
 						g.DrawRectangle(pn, mar_l+5, now_height, 39, 5);
@@ -423,7 +423,7 @@ namespace selvalin
 					}
 
 					//2.거래처 합계
-					if(unit_now>=printData.Tables["right"].Rows.Count && unit_now!= 0)
+					if(unit_now>=printData.Tables["right"].Rows.Count)
 					{
 						dr = null;
 						dr = printData.Tables["all_result"].Rows[0];
@@ -496,7 +496,7 @@ namespace selvalin
 					}
 
 					//2.거래처 합계
-					if(unit_now>=printData.Tables["buy"].Rows.Count && unit_now!= 0)
+					if(unit_now>=printData.Tables["buy"].Rows.Count)
 					{
 						dr = null;
 						dr = printData.Tables["all_result"].Rows[0];
@@ -566,7 +566,7 @@ namespace selvalin
 					}
 
 					//2.거래처 합계
-					if(unit_now>=printData.Tables["give"].Rows.Count && unit_now!= 0)
+					if(unit_now>=printData.Tables["give"].Rows.Count)
 					{
 						dr = null;
 						dr = printData.Tables["all_result"].Rows[0];
@@ -630,7 +630,7 @@ namespace selvalin
 					}
 
 					//2.거래처 합계
-					if(unit_now>=printData.Tables["inout_in"].Rows.Count && unit_now!= 0)
+					if(unit_now>=printData.Tables["inout_in"].Rows.Count)
 					{
 						dr = null;
 						dr = printData.Tables["all_result"].Rows[0];
@@ -694,7 +694,7 @@ namespace selvalin
 					}
 
 					//2.거래처 합계
-					if(unit_now>=printData.Tables["inout_out"].Rows.Count && unit_now!= 0)
+					if(unit_now>=printData.Tables["inout_out"].Rows.Count)
 					{
 						dr = null;
 						dr = printData.Tables["all_result"].Rows[0];
@@ -764,7 +764,7 @@ namespace selvalin
 					}
 
 					//2.계좌 합계
-					if(unit_now>=printData.Tables["bank"].Rows.Count && unit_now!= 0)
+					if(unit_now>=printData.Tables["bank"].Rows.Count)
 					{
 						dr = null;
 						dr = printData.Tables["all_result"].Rows[0];
