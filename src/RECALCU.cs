@@ -91,6 +91,7 @@ namespace selvalin
 			catch(Exception ee)
 			{
 				exception(ee.ToString());
+				return false;
 			}	
 			return true;
 		}
@@ -488,9 +489,17 @@ namespace selvalin
 				}
 			}
 
-			catch
+			catch(Exception ee)
 			{
 				timer1.Stop();
+				exception(ee.ToString());
+				Listbox.Items.Add("원가 재계산 중 오류가 발생했습니다.");
+				Button_go.Text="원가 재계산 시작(&S)";
+				Button_go.Enabled=true;
+				Button_search1.Enabled=true;
+				Button_search2.Enabled=true;
+				Textbox_start.Enabled=true;
+				Textbox_end.Enabled=true;
 			}
 		}
 
@@ -507,7 +516,7 @@ namespace selvalin
 			}
 			// This check is separate from the F1/Escape chain, and Ctrl+S reaches the handler
 			// through KeyPreview.
-			if(e.Control==true && e.KeyCode == System.Windows.Forms.Keys.S)
+			if(e.Control==true && e.KeyCode == System.Windows.Forms.Keys.S && Button_go.Enabled)
 			{
 				Button_go_Click(sender, e);
 			}
