@@ -3992,7 +3992,7 @@ namespace selvalin
 				case "매출세금계산서":
                     strColumnName = "tax_number";
                     break;
-				case "거래명세서관리":
+				case "거래명세표관리":
 					strColumnName = "num";
 					break;
             }
