@@ -44,8 +44,8 @@ namespace selvalin
 			//
 			InitializeComponent();
 			style(this);
-			// Starting at OK means closing with Enter, Escape or a double-click counts as a
-			// confirmed pick; only the cancel buttons set Cancel.
+			// ShowDialog resets DialogResult, so a plain close reports Cancel; Enter in the result
+			// list and the OK buttons set OK themselves.
 			this.DialogResult = DialogResult.OK;
 
 			zip = new DBZIP();
@@ -436,9 +436,12 @@ namespace selvalin
 
 		private void Combobox_result_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			// Enter in the result list closes with the preset OK result.
+			// Enter in the result list closes with an OK result.
 			if (e.KeyChar == '\r')
+			{
+				this.DialogResult = DialogResult.OK;
 				this.Close();
+			}
 		}
 
 		private void ZIP_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
