@@ -412,6 +412,7 @@ namespace selvalin
 				}
 			} catch(Exception e) {
 				exception(e.ToString());
+				return false;
 			}
 			return true;
 		}
@@ -443,6 +444,7 @@ namespace selvalin
 				dt_result.Columns.Add("ar_bankoutprice");
 				dt_result.Columns.Add("ar_bankresultprice");
 
+				StreamWriter swHTM = null;
 				try {
 					DataRow dr = dt_result.NewRow();
 					for (int a = 0; a < dt_result.Columns.Count; a ++) {
@@ -456,7 +458,7 @@ namespace selvalin
 					Stream strmHTM = File.Create(System.Windows.Forms.Application.StartupPath + "\\daily.htm");
 					// Encoding.Default is the system ANSI code page. The page declares euc-kr, so
 					// the two agree only where that code page is the Korean one.
-					StreamWriter swHTM = new StreamWriter(strmHTM, System.Text.Encoding.Default);
+					swHTM = new StreamWriter(strmHTM, System.Text.Encoding.Default);
 
 					swHTM.WriteLine("<html>");
 					swHTM.WriteLine("<head>");
@@ -898,6 +900,9 @@ namespace selvalin
 					this.dataset_fill();
 				} catch (Exception ee) {
 					exception(ee.ToString());
+					if (swHTM != null) {
+						swHTM.Close();
+					}
 				}
 
 				// Navigate sits outside the inner try, so the browser reloads daily.htm even when
