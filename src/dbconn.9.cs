@@ -494,8 +494,9 @@ namespace selvalin
                 }
                 total3 = total1 - total2;
             }
-            catch
+            catch (Exception e)
             {
+                exception(e.ToString());
                 return total3;
             }
             return total3;
