@@ -393,11 +393,25 @@ namespace selvalin
                         dt.Rows.Add(Dr);
                     }
 
-                    // Only the opening row exists, meaning no transaction followed the
-                    // carried-forward entry. The carried-forward line is added here so it is not
-                    // lost.
-                    if (dt.Rows.Count == 1 && preadate != "")
+                    // preadate is still set, meaning no transaction followed the carried-forward
+                    // entry. The carried-forward line is added here so it is not lost, after
+                    // closing any day and month totals still open for nextadate.
+                    if (preadate != "")
                     {
+                        if (nextadate != "" && preadate != nextadate)
+                        {
+                            diagram_office_statement(nextadate, giveposttotamt, totalprofitamt, "일계");
+                            giveposttotamt2 += giveposttotamt;
+                            totalprofitamt2 += totalprofitamt;
+                            giveposttotamt = totalprofitamt = 0;
+                        }
+                        if (nextadate != "" && preadate.Substring(0, 7) != nextadate.Substring(0, 7))
+                        {
+                            diagram_office_statement(nextadate.Substring(0, 7), giveposttotamt2, totalprofitamt2, "월계");
+                            giveposttotamt3 += giveposttotamt2;
+                            totalprofitamt3 += totalprofitamt2;
+                            giveposttotamt2 = totalprofitamt2 = 0;
+                        }
                         Dr = dt.NewRow();
                         Dr["bsdate"] = preadate;
                         if (type == 1)
