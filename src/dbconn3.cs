@@ -331,7 +331,7 @@ namespace selvalin
                         Oledbcomm.Parameters.Clear();
                         Oledbcomm.Parameters.Add("@off1", office1);
                         Oledbcomm.Parameters.Add("@off2", office2);
-                        Oledbcomm.CommandText += "where os.code+','+onames between @off1 and @off2";
+                        sqlstr += "where os.ocode+','+os.onames between @off1 and @off2";
                     }
 
 
