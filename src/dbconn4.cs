@@ -307,7 +307,7 @@ namespace selvalin						//classlibrary이름
                 }
                 else
                 {
-                    make_start(st_end, group);
+                    st_start = make_start(st_end, group);
                     st_end = make_end(st_end, group);
                 }
 
@@ -1065,7 +1065,7 @@ namespace selvalin						//classlibrary이름
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
 
-                    rblist = "select call_price from Call where (call_type=1 or call_type=13 or call_type=21 or call_type=31) and keyindex=" + ConvertInt64(dt.Rows[i]["keyindex"].ToString());
+                    rblist = "select call_price from Call where atype=2 and (call_type=1 or call_type=13 or call_type=21 or call_type=31) and keyindex=" + ConvertInt64(dt.Rows[i]["keyindex"].ToString());
                     Oledbcomm.CommandText = rblist;
                     
                     Oledbreader = Oledbcomm.ExecuteReader();
@@ -1081,7 +1081,7 @@ namespace selvalin						//classlibrary이름
                         }
                     }
                     Oledbreader.Close();
-                    rblist = "select call_price from Call where (call_type=2 or call_type=14 or call_type=22 or call_type=23 or call_type=32) and keyindex=" + ConvertInt64(dt.Rows[i]["keyindex"].ToString());
+                    rblist = "select call_price from Call where atype=2 and (call_type=2 or call_type=14 or call_type=22 or call_type=23 or call_type=32) and keyindex=" + ConvertInt64(dt.Rows[i]["keyindex"].ToString());
                     Oledbcomm.CommandText = rblist;
                     
                     Oledbreader = Oledbcomm.ExecuteReader();
