@@ -28,6 +28,8 @@ namespace selvalin
         {
             int a;
             String text = "";
+            bool ds_read = false;
+            bool dsss_read = false;
             try
             {
 
@@ -42,8 +44,10 @@ namespace selvalin
                 // If this read fails, the catch below skips the position update and the column
                 // step still runs on whatever ds now holds.
                 ds.ReadXml(Application.StartupPath + "\\config.xml");
+                ds_read = true;
 
                 dsss.ReadXml(Application.StartupPath + "\\config_sum.xml");
+                dsss_read = true;
 
 
 
@@ -122,9 +126,12 @@ namespace selvalin
                         }
                     }
                 }
-                // config.xml is written here even if the geometry step above failed, as long as ds
-                // still holds the table.
-                ds.WriteXml(Application.StartupPath + "\\config.xml");
+                // config.xml is written here even if the geometry step above failed, as long as
+                // config.xml was read back into ds.
+                if (ds_read)
+                {
+                    ds.WriteXml(Application.StartupPath + "\\config.xml");
+                }
             }
             catch (Exception ex)
             {
@@ -132,9 +139,9 @@ namespace selvalin
             }
             try
             {
-                // config_sum.xml is rewritten only when it has a table for this window. Otherwise
-                // the summary options are not saved.
-                if (this.dsss.Tables.Contains(this.type_sub))
+                // config_sum.xml is rewritten only when it was read back and has a table for this
+                // window. Otherwise the summary options are not saved.
+                if (dsss_read && this.dsss.Tables.Contains(this.type_sub))
                 {
                     // Column Information
                     for (int i = 0; i < this.dsss.Tables[this.type_sub].Rows.Count; i++)
