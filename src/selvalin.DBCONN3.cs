@@ -95,6 +95,7 @@ namespace selvalin
                         DataRow dr = dt.NewRow();
                         // Column 1 is adate, the second field in the SELECT list.
                         dr["date"] = Oledbreader.GetDateTime(1).ToString("u").Substring(0, 10);
+                        iuact = 0;
                         // A keyindex of "-1" marks an opening-balance entry. Such a row gets the
                         // marker text in memo, and no keyindex is stored for it.
                         if (Oledbreader["keyindex"].ToString() != "")
@@ -199,6 +200,7 @@ namespace selvalin
                         // column in place of the row's own price2.
                         if (iuact == 2 && Oledbreader["igname"].ToString() == "카드채권")
                         {
+                            iprice2 = 0;
                             Oledbcomm2.CommandText = "select baamount from Card where num=" + Oledbreader["ref_num"].ToString();
                             Oledbreader2 = Oledbcomm2.ExecuteReader();
                             while (Oledbreader2.Read())
@@ -207,7 +209,7 @@ namespace selvalin
                                 {
                                     // The card fee is baamount percent of the received amount. For
                                     // example, 50000 at baamount 2.5 gives 1250. A baamount of "0"
-                                    // leaves iprice2 holding its value from the previous row.
+                                    // leaves iprice2 at zero.
                                     iprice2 = ConvertInt64(iprice1*(Convert.ToDouble(Oledbreader2["baamount"].ToString())*0.01));
                                 }
                             }
@@ -392,7 +394,7 @@ namespace selvalin
             string call_num_tmp="";
             long price1 = 0, price2 = 0, price3 = 0, price4 = 0;
             long total_bond = 0, total_debt = 0, total_remain = 0;
-            long baamount_price = 0;
+            double baamount_price = 0;
             long baprice = 0;
             try
             {
@@ -412,7 +414,7 @@ namespace selvalin
 
                 // Grouping by igname and ref_num gives each party exactly once per group. The
                 // ordering of groups is left to the database.
-                Scmd = "select igname,ref_num from Inout where iuact in (2,3,4,5) and adate between cdate('" + make_start(start, "day") + "') and cdate('" + make_start(end, "day") + "')";
+                Scmd = "select igname,ref_num from Inout where iuact in (2,3,4,5) and adate between cdate('" + make_start(start, "day") + "') and cdate('" + make_end(end, "day") + "')";
                 if (group1 != "")
                 {
                     Oledbcomm.Parameters.Clear();
@@ -474,8 +476,7 @@ namespace selvalin
                         {
                             try
                             {
-                                // baamount is converted to whole units before it is used.
-                                baamount_price = ConvertInt64(Convert.ToDouble(Oledbreader["baamount"].ToString()));
+                                baamount_price = Convert.ToDouble(Oledbreader["baamount"].ToString());
                             }
                             catch (Exception e)
                             {
@@ -483,6 +484,7 @@ namespace selvalin
                             }
                         }
                         Oledbreader.Close();
+                        Oledbcomm.CommandText = "select sum(total_price) from Inout where igname=@igname and iuact=2 and ref_num=" + middle.Rows[i]["ref_num"].ToString();
                         Oledbreader = Oledbcomm.ExecuteReader();
                         while (Oledbreader.Read())
                         {
@@ -498,7 +500,9 @@ namespace selvalin
                         }
                         Oledbreader.Close();
                         if (baamount_price != 0)
-                            baprice /=  baamount_price;
+                            baprice = ConvertInt64(baprice * (baamount_price * 0.01));
+                        else
+                            baprice = 0;
                     }
                     sRow = dt.NewRow();
                     sRow["gname"] = middle.Rows[i]["igname"];
@@ -508,7 +512,7 @@ namespace selvalin
                         sRow["debt_up"] = price3 + price2 + baprice;
                     else
                         sRow["debt_up"] = price3 + price2;
-                    sRow["remain"] = total_remain + (price1 + price4) - (price3 + price2);
+                    sRow["remain"] = total_remain + (price1 + price4) - (price3 + price2 + baprice);
                     dt.Rows.Add(sRow);
                     // The group sums are held as raw numbers so that group_total and the
                     // grand-total pass can add them. Formatting is done only in the last loop.
