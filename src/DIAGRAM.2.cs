@@ -534,9 +534,9 @@ namespace selvalin
 		}
 
 		/// <summary>
-		/// Returns false only when Dbconn.can_open returns true for this user, group and report
+		/// Returns false when Dbconn.can_open returns true for this user, group and report
 		/// name. In that case the no-permission message has already been shown. If the check
-		/// throws, the error is reported and the method still returns true.
+		/// throws, the error is reported and the method returns false.
 		/// </summary>
 		public bool can_open()
 		{
@@ -564,6 +564,7 @@ namespace selvalin
 			catch (Exception ex)
 			{
 				exception(ex.ToString());
+				return false;
 			}
 			return true;
 		}

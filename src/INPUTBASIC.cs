@@ -372,6 +372,7 @@ namespace selvalin
 			catch(Exception e)
 			{
 				exception(e.ToString());
+				return false;
 			}
 			return true;
 		}

@@ -207,6 +207,7 @@ namespace selvalin
 			catch(Exception e)
 			{
 				this.exception(e.ToString());
+				return false;
 			}
 			return true;
 		}

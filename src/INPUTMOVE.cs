@@ -158,6 +158,7 @@ namespace selvalin
 			catch (Exception ee)
 			{
 				exception(ee.ToString());
+				return false;
 			}
 			return true;
 		}

@@ -194,6 +194,7 @@ namespace selvalin
 			catch(Exception ee)
 			{
 				exception(ee.ToString());
+				return false;
 			}
 			return true;
 		}

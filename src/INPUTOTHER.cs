@@ -335,7 +335,7 @@ namespace selvalin
 		}
 		/// <summary>
 		/// Dbconn.can_open returns true when access is denied, hence the message and the false
-		/// result. If the check throws, the form is allowed to open.
+		/// result. If the check throws, the form does not open either.
 		/// </summary>
 		public bool can_open()
 		{
@@ -350,6 +350,7 @@ namespace selvalin
 			catch (System.Exception ex)
 			{
 				exception(ex.ToString());
+				return false;
 			}
 			return true;
 		}

@@ -215,6 +215,7 @@ namespace selvalin
 			catch (Exception e)
 			{
 				exception(e.ToString());
+				return false;
 			}
 			return true;
 		}

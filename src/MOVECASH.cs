@@ -70,7 +70,7 @@ namespace selvalin
 			try
 			{
 				// A true result from Dbconn.can_open means access is denied. If the check throws,
-				// the error is logged and the dialog is still allowed.
+				// the error is logged and the dialog is refused too.
 				if(Dbconn.can_open(id, "초기이월정보","현금잔고이월")==true)
 				{
 					MessageBox.Show("사용 권한이 없습니다. \n관리자에게 문의해주십시요.","사용권한 제한",MessageBoxButtons.OK,MessageBoxIcon.Information);
@@ -78,7 +78,7 @@ namespace selvalin
 				}
  
 			}
-			catch(Exception ee) { exception(ee.ToString()) ; }
+			catch(Exception ee) { exception(ee.ToString()) ; return false; }
 			return true ;		
 		}
 

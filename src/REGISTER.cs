@@ -1348,7 +1348,7 @@ namespace selvalin
 					MessageBox.Show("사용 권한이 없습니다. \n관리자에게 문의해주십시요.","사용권한 제한",MessageBoxButtons.OK,MessageBoxIcon.Information);
 					return false;
 				}
-			}catch(Exception E){ exception(E.ToString());}
+			}catch(Exception E){ exception(E.ToString()); return false;}
 			return true;
 		}
 		/// <summary>
