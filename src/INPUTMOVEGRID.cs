@@ -1312,7 +1312,7 @@ namespace selvalin
 			{
 				for(int i = 0 ; i < str.Length;i++)
 				{
-					if(!Char.IsNumber(str,i) && str.Substring(0,1) != "-")
+					if(!Char.IsNumber(str,i) && !(i == 0 && str.Substring(0,1) == "-"))
 					{
 						if(str.Substring(i,1) == ".")
 						{

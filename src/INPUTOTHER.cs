@@ -3000,7 +3000,7 @@ namespace selvalin
 			{
 				for (int i_count = 0; i_count < str.Length; i_count++)
 				{
-					if (!(System.Char.IsNumber(str, i_count) || str.Substring(0, 1) == "-"))
+					if (!(System.Char.IsNumber(str, i_count) || (i_count == 0 && str.Substring(0, 1) == "-")))
 					{
 						if (str.Substring(i_count, 1) == ".")
 						{

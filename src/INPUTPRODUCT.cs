@@ -1093,8 +1093,8 @@ namespace selvalin
 		}
 
 		/// <summary>
-		/// Accepts digits with at most a couple of dots. If the string starts with "-", every
-		/// character passes, so "-abc" is accepted. An empty string also returns true.
+		/// Accepts digits with at most a couple of dots and a leading "-". An empty string also
+		/// returns true.
 		/// </summary>
 		private bool Check_int(string str)
 		{
@@ -1104,7 +1104,7 @@ namespace selvalin
 			{
 				for(int i=0;i<str.Length;i++)
 				{
-					if(Char.IsNumber(str,i)==false && str.Substring(0,1)!="-")
+					if(Char.IsNumber(str,i)==false && !(i==0 && str.Substring(0,1)=="-"))
 					{
 						if(str.Substring(i,1)==".")
 						{

@@ -1098,8 +1098,7 @@ namespace selvalin
 		// 수를 체크함 함수 ( 소수 허용 )
 		private bool num_check(string str)
 		{
-			// Any string that starts with "-" passes every character check, and an empty string
-			// returns true.
+			// A leading "-" passes the character check, and an empty string returns true.
 			int num = 0;
 
 			try
@@ -1109,7 +1108,7 @@ namespace selvalin
 				{
 					if(!Char.IsNumber(str,i))
 					{
-						if(!(str.Substring(0,1)=="-"))
+						if(!(i==0 && str.Substring(0,1)=="-"))
 						{
 							if(str.Substring(i,1) == ".")
 							{

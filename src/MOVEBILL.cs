@@ -533,7 +533,7 @@ namespace selvalin
 				{
 					// An empty string skips the loop and returns true. That is why Button_ok_Click
 					// also tests for blank text.
-					if(Char.IsNumber(str,i)==false && str.Substring(0,1)!="-")
+					if(Char.IsNumber(str,i)==false && !(i==0 && str.Substring(0,1)=="-"))
 					{
 						if(str.Substring(i,1)==".")
 						{

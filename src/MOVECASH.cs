@@ -273,7 +273,7 @@ namespace selvalin
 				// At most one '.' is allowed, and an empty string returns true.
 				for(int i = 0 ; i < str.Length ; i++)
 				{
-					if(char.IsNumber(str,i) != true && (str.Substring(0,1) != "-") )
+					if(char.IsNumber(str,i) != true && !(i == 0 && str.Substring(0,1) == "-") )
 					{
 						if(str.Substring(i,1) == ".")
 						{

@@ -556,8 +556,8 @@ namespace selvalin
 		}
 
 		/// <summary>
-		/// Accepts digits and at most one '.'. A second '.' returns false. If the text starts with
-		/// '-', other non-digits are let through.
+		/// Accepts digits and at most one '.'. A second '.' returns false. A leading '-' is let
+		/// through.
 		/// </summary>
 		private bool num_check(string str)
 		{
@@ -568,7 +568,7 @@ namespace selvalin
 				{
 					if(!(Char.IsNumber(str,i)))
 					{
-						if(str.Substring(0,1) == "-")
+						if(i == 0 && str.Substring(0,1) == "-")
 						{
 							continue;
 						}
