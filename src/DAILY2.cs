@@ -404,6 +404,7 @@ namespace selvalin
 			catch (Exception ex)
 			{
 				this.exception(ex.ToString());
+				if (this.sw != null) this.sw.Close();
 			}
 		}
 
@@ -485,6 +486,7 @@ namespace selvalin
 			catch (Exception ex2)
 			{
 				this.exception(ex2.ToString());
+				if (this.sw != null) this.sw.Close();
 			}
 		}
 
