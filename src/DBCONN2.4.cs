@@ -478,10 +478,31 @@ namespace selvalin
                         row["total_price"] = com_clong(num26.ToString(), true);
                         this.dt.Rows.Add(row);
                     }
-                    // A count of 1 means only the opening-balance row exists: no transactions fell
-                    // in the range. The carry-over row is still added here so it is not lost.
-                    if (this.dt.Rows.Count == 1)
+                    // str4 is still set: no transaction came after the carry-over entry. The
+                    // carry-over row is added here so it is not lost, after closing any day and
+                    // month totals still open for str5.
+                    if (str4 != "")
                     {
+                        if ((str5 != "") && (str4 != str5))
+                        {
+                            this.diagram_office_statement_b(str5, num7, num8, num17, num18, num19, "일계");
+                            num9 += num7;
+                            num10 += num8;
+                            num20 += num17;
+                            num21 += num18;
+                            num22 += num19;
+                            num19 = num18 = num17 = num8 = num7 = 0L;
+                        }
+                        if ((str5 != "") && (str4.Substring(0, 7) != str5.Substring(0, 7)))
+                        {
+                            this.diagram_office_statement_b(str5.Substring(0, 7), num9, num10, num20, num21, num22, "월계");
+                            num11 += num9;
+                            num12 += num10;
+                            num13 += num20;
+                            num14 += num21;
+                            num15 += num22;
+                            num22 = num21 = num20 = num10 = num9 = 0L;
+                        }
                         row = this.dt.NewRow();
                         row["bsdate"] = str4;
                         if (type == 1)
