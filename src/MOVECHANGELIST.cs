@@ -715,11 +715,13 @@ namespace selvalin
 		//폼상태값 저장하기
 		private void save_form(){
 			//pos 저장
+			bool ds_read=false;
 			try{
 				// config.xml is read again on close, so changes written by other screens since
 				// this one opened are kept. Only this screen's rows are overwritten.
 				ds.Clear();
 				ds.ReadXml(Application.StartupPath+"\\config.xml");
+				ds_read=true;
 				for(int i=0;i<ds.Tables["form"].Rows.Count;i++){
 					if(ds.Tables["form"].Rows[i]["name"].ToString()=="재고조정"){
 						ds.Tables["form"].Rows[i]["width"]=this.Width.ToString();
@@ -732,7 +734,8 @@ namespace selvalin
 			}catch(Exception e1){
 				exception(e1.ToString());
 			}
-			// This runs even if the position step failed, so column widths can still be written.
+			// This runs even if the position step failed, so column widths can still be written;
+			// config.xml is written only when it was read back.
 			try{
 				string name="재고조정";
 				for(int i=0;i<Listview_main.Columns.Count;i++){
@@ -747,7 +750,7 @@ namespace selvalin
 						}
 					}
 				}
-				ds.WriteXml(Application.StartupPath+"\\config.xml");
+				if(ds_read)ds.WriteXml(Application.StartupPath+"\\config.xml");
 			}catch(Exception e){
 				exception(e.ToString());
 			}

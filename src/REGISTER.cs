@@ -3215,11 +3215,13 @@ namespace selvalin
 		private void save_form()
 		{
 			// config.xml is read again before writing, so settings saved by other forms since this
-			// one opened are not lost.
+			// one opened are not lost. It is written back only when it was read.
+			bool ds_read=false;
 			try
 			{
 				ds.Clear();
 				ds.ReadXml(Application.StartupPath+"\\config.xml");
+				ds_read=true;
 				for(int a=0; a<ds.Tables["form"].Rows.Count;a++)
 				{
 					if(ds.Tables["form"].Rows[a]["name"].ToString()==this.xml_type)
@@ -3266,7 +3268,7 @@ namespace selvalin
 					}
 
 				}
-				ds.WriteXml(Application.StartupPath+"\\config.xml");
+				if(ds_read)ds.WriteXml(Application.StartupPath+"\\config.xml");
 			}catch(Exception ex){exception(ex.ToString());}
 		}
 		
