@@ -161,7 +161,7 @@ namespace selvalin
 
                     
                 }
-                catch (Exception e) { exception(e.ToString()); }
+                catch { throw; }
                
                 //받을돈 줄돈
                 Oledbcomm.CommandText = "select num as o_num from Office";
