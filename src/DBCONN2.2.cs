@@ -269,9 +269,9 @@ namespace selvalin
                         query_time_top = new_row["bsdate"].ToString();
                         query_month_top = new_row["bsdate"].ToString().Substring(0, 7);
                         query_time_before = new_row["keyindex"].ToString();
-                        ndis = Oledbreader["sale_price"].ToString();
-                        ncar = Oledbreader["card_price"].ToString();
-                        nput = Oledbreader["etc_price"].ToString();
+                        ndis = Oledbreader["sale_price"] == DBNull.Value ? "0" : Oledbreader["sale_price"].ToString();
+                        ncar = Oledbreader["card_price"] == DBNull.Value ? "0" : Oledbreader["card_price"].ToString();
+                        nput = Oledbreader["etc_price"] == DBNull.Value ? "0" : Oledbreader["etc_price"].ToString();
 
                         dt.Rows.Add(new_row);
 
