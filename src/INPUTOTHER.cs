@@ -3685,6 +3685,7 @@ namespace selvalin
 				if (System.Windows.Forms.MessageBox.Show("입력하신 정보는 저장되지 않습니다.\n\n " + "그래도 닫으시겠습니까?", "정보", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation) != System.Windows.Forms.DialogResult.Yes)
 				{
 					e.Cancel = true;
+					return;
 				}
 			}
 			Main.form_close(this.Handle);

@@ -353,6 +353,7 @@ namespace selvalin
 				if(MessageBox.Show("입력하신 정보는 저장되지 않습니다.\n\n 그래도 닫으시겠습니까?","정보",MessageBoxButtons.YesNo,MessageBoxIcon.Warning) != DialogResult.Yes)
 				{
 					e.Cancel = true ;
+					return ;
 				}
 			}
 			Main.form_close(this.Handle) ;
