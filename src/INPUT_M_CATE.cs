@@ -352,7 +352,7 @@ namespace selvalin
                 {
                     if (type == "상품분류별마진정보")
                     {
-                        Dbconn.Db_m_cate_update(number, Textbox_margin.Text, "Margin_cate");
+                        if (!Dbconn.Db_m_cate_update(number, Textbox_margin.Text, "Margin_cate")) return;
                         // Set before Close so the Closing handler skips the discard prompt after a
                         // successful save.
                         form_exit = true;
@@ -361,7 +361,7 @@ namespace selvalin
                     }
                     else if (type == "테마분류별마진정보")
                     {
-                        Dbconn.Db_m_cate_update(number, Textbox_margin.Text, "Margin_tcate");
+                        if (!Dbconn.Db_m_cate_update(number, Textbox_margin.Text, "Margin_tcate")) return;
                         form_exit = true;
                         DialogResult = System.Windows.Forms.DialogResult.OK;
                         this.Close();
@@ -442,11 +442,11 @@ namespace selvalin
                 {
                     if (type == "상품분류별마진정보")
                     {
-                        Dbconn.Db_m_cate_update(number, Textbox_margin.Text, "Margin_cate");
+                        if (!Dbconn.Db_m_cate_update(number, Textbox_margin.Text, "Margin_cate")) return;
                     }
                     else if (type == "테마분류별마진정보")
                     {
-                        Dbconn.Db_m_cate_update(number, Textbox_margin.Text, "Margin_tcate");
+                        if (!Dbconn.Db_m_cate_update(number, Textbox_margin.Text, "Margin_tcate")) return;
                     }
                     // An INPUTBASIC owner has its list refreshed and the dialog stays open for the
                     // next entry. Any other owner closes the dialog.
