@@ -174,6 +174,7 @@ namespace selvalin
             {
                 if (Listbox_12.Items.Count != 0 && Listbox_12.SelectedItems.Count != 0)
                 {
+                    bool start_empty = data1[2] == "";
                     // Group conditions store the group value from quick_name alone. Other
                     // conditions store "code,display text".
                     if (where_name[1] == "채권채무그룹")
@@ -199,7 +200,7 @@ namespace selvalin
                         }
                     }
                     Textbox_12.Text = Listbox_12.SelectedItem.ToString();
-                    if (data1[2] == "")
+                    if (start_empty)
                     {
                         Textbox_11.Text = Listbox_12.SelectedItem.ToString();
                     }
@@ -255,6 +256,7 @@ namespace selvalin
                     {
                         if (Listbox_12.SelectedItems.Count != 0)
                         {
+                            bool start_empty = data1[2] == "";
                             if (where_name[1] == "채권채무그룹")
                             {
                                 data1[3] = quick_name[Listbox_12.SelectedIndex].ToString();
@@ -272,7 +274,7 @@ namespace selvalin
                                 }
                             }
                             Textbox_12.Text = Listbox_12.SelectedItem.ToString();
-                            if (data1[2] == "")
+                            if (start_empty)
                             {
                                 Textbox_11.Text = Listbox_12.SelectedItem.ToString();
                             }
@@ -547,6 +549,7 @@ namespace selvalin
             // this.exception.
             if (Listbox_22.Items.Count != 0 && Listbox_22.SelectedItems.Count != 0)
             {
+                bool start_empty = data1[4] == "";
                 // Row 2 stores its start at index 4 and its end at index 5. Expense/income groups
                 // store the quick_name value alone.
                 if (where_name[2] == "비용수익그룹")
@@ -569,7 +572,7 @@ namespace selvalin
                     }
                 }
                 Textbox_22.Text = Listbox_22.SelectedItem.ToString();
-                if (data1[4] == "")
+                if (start_empty)
                 {
                     Textbox_21.Text = Listbox_22.SelectedItem.ToString();
                 }
@@ -602,6 +605,7 @@ namespace selvalin
                 {
                     if (Listbox_22.SelectedItems.Count != 0)
                     {
+                        bool start_empty = data1[4] == "";
                         if (where_name[2] == "비용수익그룹")
                         {
                             data1[5] = quick_name[Listbox_22.SelectedIndex].ToString();
@@ -619,7 +623,7 @@ namespace selvalin
                             }
                         }
                         Textbox_22.Text = Listbox_22.SelectedItem.ToString();
-                        if (data1[4] == "")
+                        if (start_empty)
                         {
                             Textbox_21.Text = Listbox_22.SelectedItem.ToString();
                         }
@@ -815,6 +819,7 @@ namespace selvalin
             // "code,display text" form.
             if (Listbox_32.Items.Count != 0 && Listbox_32.SelectedItems.Count != 0)
             {
+                bool start_empty = data1[6] == "";
                 // quick_code must come from the most recent row 3 query. Another row typing in
                 // between replaces the shared arrays.
                 data1[7] = quick_code[Listbox_32.SelectedIndex] + "," + Listbox_32.SelectedItem;
@@ -823,7 +828,7 @@ namespace selvalin
                     data1[6] = quick_code[Listbox_32.SelectedIndex] + "," + Listbox_32.SelectedItem;
                 }
                 Textbox_32.Text = Listbox_32.SelectedItem.ToString();
-                if (data1[6] == "")
+                if (start_empty)
                 {
                     Textbox_31.Text = Listbox_32.SelectedItem.ToString();
                 }
@@ -859,13 +864,14 @@ namespace selvalin
                 {
                     if (Listbox_32.SelectedItems.Count != 0)
                     {
+                        bool start_empty = data1[6] == "";
                         data1[7] = quick_code[Listbox_32.SelectedIndex] + "," + Listbox_32.SelectedItem;
                         if (data1[6] == "")
                         {
                             data1[6] = quick_code[Listbox_32.SelectedIndex] + "," + Listbox_32.SelectedItem;
                         }
                         Textbox_32.Text = Listbox_32.SelectedItem.ToString();
-                        if (data1[6] == "")
+                        if (start_empty)
                         {
                             Textbox_31.Text = Listbox_32.SelectedItem.ToString();
                         }
@@ -1046,6 +1052,7 @@ namespace selvalin
         {
             if (Listbox_42.Items.Count != 0 && Listbox_42.SelectedItems.Count != 0)
             {
+                bool start_empty = data1[8] == "";
                 // The selected index must still match the quick_code array built by row 4's last
                 // query.
                 data1[9] = quick_code[Listbox_42.SelectedIndex] + "," + Listbox_42.SelectedItem;
@@ -1054,7 +1061,7 @@ namespace selvalin
                     data1[8] = quick_code[Listbox_42.SelectedIndex] + "," + Listbox_42.SelectedItem;
                 }
                 Textbox_42.Text = Listbox_42.SelectedItem.ToString();
-                if (data1[8] == "")
+                if (start_empty)
                 {
                     Textbox_41.Text = Listbox_42.SelectedItem.ToString();
                 }

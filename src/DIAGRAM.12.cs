@@ -80,13 +80,14 @@ namespace selvalin
                 {
                     if (Listbox_42.SelectedItems.Count != 0)
                     {
+                        bool start_empty = data1[8] == "";
                         data1[9] = quick_code[Listbox_42.SelectedIndex] + "," + Listbox_42.SelectedItem;
                         if (data1[8] == "")
                         {
                             data1[8] = quick_code[Listbox_42.SelectedIndex] + "," + Listbox_42.SelectedItem;
                         }
                         Textbox_42.Text = Listbox_42.SelectedItem.ToString();
-                        if (data1[8] == "")
+                        if (start_empty)
                         {
                             Textbox_41.Text = Listbox_42.SelectedItem.ToString();
                         }
