@@ -1268,13 +1268,13 @@ namespace selvalin
 			string result;
 			try
 			{
-				double num = Convert.ToDouble(value);
+				decimal num = Convert.ToDecimal(Convert.ToDouble(value));
 				int num2 = Math.Sign(num);
-				double num3 = Math.Pow(10.0, (double)digits);
+				decimal num3 = Convert.ToDecimal(Math.Pow(10.0, (double)digits));
 				// Half away from zero: the sign is taken off, the magnitude is rounded, then the
 				// sign is restored. With 0 digits, 2.5 gives 3, -2.5 gives -3 and 2.4 gives 2.
-				double num4 = Math.Floor(Math.Abs(num) * num3 + 0.5);
-				result = ((double)num2 * num4 / num3).ToString();
+				decimal num4 = Math.Floor(Math.Abs(num) * num3 + 0.5m);
+				result = (num2 * num4 / num3).ToString();
 			}
 			catch
 			{

@@ -987,13 +987,13 @@ namespace selvalin
             String numstr;
             try
             {
-                Double number = Convert.ToDouble(value);
+                Decimal number = Convert.ToDecimal(Convert.ToDouble(value));
                 Int32 sign = System.Math.Sign(number);
-                Double pow = Math.Pow(10, digits);
+                Decimal pow = Convert.ToDecimal(Math.Pow(10, digits));
                 // Rounds half away from zero on the absolute value, e.g. -2.345 at 2 digits gives
                 // -2.35. The result then goes through double.ToString, so trailing zeros can be
                 // lost (2.30 shows as "2.3").
-                Double abs = Math.Floor(Math.Abs(number) * pow + 0.5);
+                Decimal abs = Math.Floor(Math.Abs(number) * pow + 0.5m);
                 numstr = ((sign * abs) / pow).ToString();
             }
             catch

@@ -536,21 +536,21 @@ namespace selvalin
 		//------------------------------------------------------------------------------
 		private string Roundup(string value, int digits)
 		{
-			double aValue_db;
+			decimal aValue_db;
 			int sign;
-			double pow;
-			double powResult;
+			decimal pow;
+			decimal powResult;
 			string returnValue;
 
 			try
 			{
-				aValue_db = System.Convert.ToDouble(value);
+				aValue_db = System.Convert.ToDecimal(System.Convert.ToDouble(value));
 				sign = System.Math.Sign(aValue_db);
 
-				pow = System.Math.Pow(10, digits);
+				pow = System.Convert.ToDecimal(System.Math.Pow(10, digits));
 				// Halves are rounded away from zero on the absolute value. With digits=1, 1.25
 				// gives Floor(12.5+0.5)=13, so the result is 1.3, and -2.5 at 0 digits gives -3.
-				powResult = System.Math.Floor((System.Math.Abs(aValue_db) * pow) + 0.5);
+				powResult = System.Math.Floor((System.Math.Abs(aValue_db) * pow) + 0.5m);
 				returnValue = ((sign * powResult) / pow).ToString();
 			}
 			catch

@@ -1383,13 +1383,13 @@ namespace selvalin
 		{
 			try
 			{
-				double deci = Convert.ToDouble(value);
+				decimal deci = Convert.ToDecimal(Convert.ToDouble(value));
 				int deci_sign;
-				double deci_mul;
-				double deci_abs;
+				decimal deci_mul;
+				decimal deci_abs;
 				deci_sign = Math.Sign(deci);
-				deci_mul = Math.Pow(10, digits);
-				deci_abs = Math.Floor(Math.Abs(deci)*deci_mul + 0.5);
+				deci_mul = Convert.ToDecimal(Math.Pow(10, digits));
+				deci_abs = Math.Floor(Math.Abs(deci)*deci_mul + 0.5m);
 				deci = (deci_sign * deci_abs) / deci_mul;
 				return deci.ToString();
 			}

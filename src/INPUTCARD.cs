@@ -574,12 +574,12 @@ namespace selvalin
 		public double MyRound(double value, int digits)
 		{
 			int sign = Math.Sign(value);
-			double factor = Math.Pow(10, digits);
+			decimal factor = Convert.ToDecimal(Math.Pow(10, digits));
 			// Rounds half away from zero. For example, 0.125 with 2 digits gives 12.5+0.5=13, so
 			// 0.13, and -0.125 gives -0.13 because the sign is applied after rounding the absolute
 			// value.
-			double valueAbs = Math.Floor(Math.Abs(value) * factor + 0.5);  //여기서 0.5를 더하여 3010.6으로 나오는 것을 3011로 출력되도록 한다
-			double newValue = sign * valueAbs / factor;
+			decimal valueAbs = Math.Floor(Convert.ToDecimal(Math.Abs(value)) * factor + 0.5m);  //여기서 0.5를 더하여 3010.6으로 나오는 것을 3011로 출력되도록 한다
+			double newValue = (double)(sign * valueAbs / factor);
 			return newValue;                                                    
 		}
 			

@@ -1691,12 +1691,12 @@ namespace selvalin
 			{
 				// Parsing follows the current culture. Text that does not parse is returned
 				// unchanged.
-				double dblvalue = Convert.ToDouble(value);
+				decimal dblvalue = Convert.ToDecimal(Convert.ToDouble(value));
 				int signforvalue = Math.Sign(dblvalue);
-				double powforvalue = Math.Pow(10.0, (double)digits);
+				decimal powforvalue = Convert.ToDecimal(Math.Pow(10.0, (double)digits));
 				// Adding 0.5 to the absolute value before Floor rounds half away from zero, and
 				// then the sign is put back. At zero places, -2.5 gives -3.
-				double movpointvalue = Math.Floor(Math.Abs(dblvalue) * powforvalue + 0.5);
+				decimal movpointvalue = Math.Floor(Math.Abs(dblvalue) * powforvalue + 0.5m);
 				returnvalue = (signforvalue * movpointvalue / powforvalue).ToString();
 			}
 			catch

@@ -1487,10 +1487,10 @@ namespace selvalin
 			string nok = "";
 			try
 			{
-				double d = Convert.ToDouble(value);
+				decimal d = Convert.ToDecimal(Convert.ToDouble(value));
 				int sign = Math.Sign(d);
-				double factor = Math.Pow(10, digits);         
-				double nrow1 = Math.Floor(Math.Abs(d) * factor + 0.5);  
+				decimal factor = Convert.ToDecimal(Math.Pow(10, digits));         
+				decimal nrow1 = Math.Floor(Math.Abs(d) * factor + 0.5m);  
 				nok = ((sign * nrow1) / factor).ToString();  
 			}
 			catch

@@ -1686,21 +1686,20 @@ namespace selvalin
 		}
 		private string Roundup(string value, int digits)
 		{
-			double result,Value;
+			decimal result,Value;
 			int sign;
-			double Multiplier;
-			double Temp;
+			decimal Multiplier;
+			decimal Temp;
 			string resu;
 			try
 			{
-				Value = Convert.ToDouble(value);
+				Value = Convert.ToDecimal(Convert.ToDouble(value));
 				sign = Math.Sign(Value);
-				Multiplier = Math.Pow(10,digits);
+				Multiplier = Convert.ToDecimal(Math.Pow(10,digits));
 				// Half-up rounding on the absolute value, with the sign put back afterwards, so
 				// negatives round away from zero. With digits=2, 2.345 gives floor(234.5+0.5)/100
-				// = 2.35, though the binary double value can move a case that sits right on the
-				// boundary.
-				Temp = Math.Floor(Math.Abs(Value) * Multiplier + 0.5);
+				// = 2.35.
+				Temp = Math.Floor(Math.Abs(Value) * Multiplier + 0.5m);
 				result=Temp / Multiplier ;
 				resu=(sign * result).ToString();
 			}

@@ -2677,18 +2677,18 @@ namespace selvalin
 		//소숫점 반올림
 		private string Roundup(string value, int digits)
 		{
-			double dblVal, dblRound, dblInt;
+			decimal dblVal, dblRound, dblInt;
 			int intSgn;
 			string result;
 			try
 			{
-				dblVal = Convert.ToDouble(value);
+				dblVal = Convert.ToDecimal(Convert.ToDouble(value));
 				intSgn = Math.Sign(dblVal);
-				dblRound = Math.Pow(10,digits);
+				dblRound = Convert.ToDecimal(Math.Pow(10,digits));
 				// Rounds half away from zero at the given number of places. 12.5 with 0 digits
 				// gives 13, -12.5 gives -13, and 2.25 with 1 digit is Floor(22.5 + 0.5) = 23, so
 				// "2.3". Input that does not parse is returned unchanged.
-				dblInt = Math.Floor(Math.Abs(dblVal) * dblRound + 0.5);
+				dblInt = Math.Floor(Math.Abs(dblVal) * dblRound + 0.5m);
 				result = ((intSgn * dblInt) / dblRound).ToString();
 			}
 			catch

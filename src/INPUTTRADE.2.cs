@@ -150,10 +150,10 @@ namespace selvalin
 			string str_re = null;
 			try
 			{
-				double num1 = Convert.ToDouble(value);
+				decimal num1 = Convert.ToDecimal(Convert.ToDouble(value));
 				int num2 = Math.Sign(num1);
-				double num3 = Math.Pow(10,digits);
-				double num4 = Math.Floor(Math.Abs(num1) * num3 + 0.5);
+				decimal num3 = Convert.ToDecimal(Math.Pow(10,digits));
+				decimal num4 = Math.Floor(Math.Abs(num1) * num3 + 0.5m);
 				str_re = (num2 * num4 / num3) + "";
 			}
 			catch

@@ -325,12 +325,12 @@ namespace selvalin
 			string re;
             try
             {
-                double number = Convert.ToDouble(value);
+                decimal number = Convert.ToDecimal(Convert.ToDouble(value));
                 int cists = System.Math.Sign(number);
-                double calc = System.Math.Pow((double)10, digits);
+                decimal calc = Convert.ToDecimal(System.Math.Pow((double)10, digits));
                 // Adding 0.5 before Floor rounds half away from zero, because the sign is taken
                 // off first and put back after: -2.5 with 0 digits gives -3.
-                double calcvalue = System.Math.Floor((System.Math.Abs(number) * calc) + 0.5);
+                decimal calcvalue = System.Math.Floor((System.Math.Abs(number) * calc) + 0.5m);
                 re = (cists * calcvalue / calc).ToString();
             }
             catch

@@ -3448,10 +3448,10 @@ namespace selvalin
 		private string Roundup(string  value, int digits) 
 		{
 			try{
-				double dvalue=System.Convert.ToDouble(value);
+				decimal dvalue=System.Convert.ToDecimal(System.Convert.ToDouble(value));
 				int t = System.Math.Sign(dvalue);
-				double p = System.Math.Pow(10.0, digits);
-				double s = System.Math.Floor(System.Math.Abs(dvalue) * p + 0.5);
+				decimal p = System.Convert.ToDecimal(System.Math.Pow(10.0, digits));
+				decimal s = System.Math.Floor(System.Math.Abs(dvalue) * p + 0.5m);
 				return ((t * s) / p).ToString();
 			}catch{
 				return value;

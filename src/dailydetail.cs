@@ -1043,16 +1043,16 @@ namespace selvalin
 		}
 
 		private string Roundup(string value, int digits) {
-			double result;
+			decimal result;
 			int sign;
-			double coeff, nArg;
+			decimal coeff, nArg;
 			string ret;
 			try {
-				result = System.Convert.ToDouble(value);
+				result = System.Convert.ToDecimal(System.Convert.ToDouble(value));
 				sign = Math.Sign(result);
-				coeff = Math.Pow(10, digits);
+				coeff = System.Convert.ToDecimal(Math.Pow(10, digits));
 
-				nArg = Math.Floor(Math.Abs(result) * coeff + 0.5);
+				nArg = Math.Floor(Math.Abs(result) * coeff + 0.5m);
 				ret = (sign * nArg / coeff).ToString();
 			} catch {
 				ret = value;

@@ -1861,10 +1861,10 @@ namespace selvalin						//classlibrary이름
             {
                 // A value that does not parse as a double goes to the catch and is returned
                 // exactly as it came in.
-                double number = Convert.ToDouble(value);
+                decimal number = Convert.ToDecimal(Convert.ToDouble(value));
                 int sign = Math.Sign(number);
-                double pow = Math.Pow(10.0, digits);
-                double roundValue = Math.Floor(Math.Abs(number) * pow + 0.5);
+                decimal pow = Convert.ToDecimal(Math.Pow(10.0, digits));
+                decimal roundValue = Math.Floor(Math.Abs(number) * pow + 0.5m);
                 // The result goes through double.ToString, so trailing zeros are dropped. For
                 // example, 2.50 comes back as "2.5", and com relies on its later steps to pad the
                 // digits when needed.
