@@ -149,6 +149,24 @@ namespace Tests
         }
 
         [Fact]
+        public void Deleting_a_carried_bill_after_sorting_the_list_deletes_the_bill_selected()
+        {
+            INPUTMOVE bills = (INPUTMOVE)Open("어음이월");
+            TestSupport.Answering(delegate
+            {
+                AddBill(bills, 0, "가1234", "150000", "가나");
+                AddBill(bills, 1, "나5678", "80000", "다라");
+            }, DialogResult.Yes);
+            ListView list = (ListView)TestSupport.Field(bills, "Listview_main");
+            Call(bills, "Listview_ColumnClick", list, new ColumnClickEventArgs(2));
+            list.Items[0].Selected = true;
+            Assert.Equal("나5678", list.Items[0].Text);
+            TestSupport.Answering(delegate { ((MenuItem)TestSupport.Field(bills, "Menuitem_del")).PerformClick(); }, DialogResult.Yes);
+
+            Assert.Equal(new[] { "가1234|받을어음|150,000" }, Lines(list, 3));
+        }
+
+        [Fact]
         public void Carried_credit_and_debt_of_two_partners_are_listed_and_show_in_the_debt_report()
         {
             ItemGroups();
@@ -206,6 +224,27 @@ namespace Tests
                 Lines((ListView)TestSupport.Field(changes, "Listview_main"), 5, 1));
             Assert.Equal(new[] { "P001|볼펜|||10|0|0|10|10,000", "P002|연필|||5|-2|0|3|900" },
                 Report("재고현황", DateTime.Today.AddDays(-10), DateTime.Today, 9).GetRange(0, 2));
+        }
+
+        [Fact]
+        public void A_receivable_carried_after_the_partner_s_last_sale_shows_in_the_sales_ledger()
+        {
+            db.Db_move_product_update("1", "10", "1000", openingText, "0", "1");
+            Trade(DateTime.Today.AddDays(-5), "매출전표", "A01", "P001", "2", "1500");
+            Form balances = Open("미수미지급금이월");
+            EditRow(balances, 0, "미수금", "50000", "이월일자", DateTime.Today.AddDays(-2).ToString("yyyy-MM-dd"));
+            balances.Close();
+
+            DIAGRAM ledger = (DIAGRAM)Open("매출처원장_A");
+            ((TextBox)TestSupport.Field(ledger, "Textbox_11")).Text = "가나";
+            Call(ledger, "Textbox_11_KeyUp", ledger, new KeyEventArgs(Keys.A));
+            ((ListBox)TestSupport.Field(ledger, "Listbox_11")).SelectedIndex = 0;
+            Call(ledger, "Listbox_11_KeyUp", ledger, new KeyEventArgs(Keys.Return));
+            ((DateTimePicker)TestSupport.Field(ledger, "Datetime_start")).Value = DateTime.Today.AddDays(-10);
+            ((DateTimePicker)TestSupport.Field(ledger, "Datetime_end")).Value = DateTime.Today;
+            TestSupport.Click(ledger, "Button_1_search");
+
+            Assert.Contains(DateTime.Today.AddDays(-2).ToString("yyyy-MM-dd") + "|(미수금액 이월)", Lines((ListView)TestSupport.Field(ledger, "Listview"), 2));
         }
 
         [Fact]

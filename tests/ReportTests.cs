@@ -64,6 +64,18 @@ namespace Tests
         }
 
         [Fact]
+        public void The_daily_sales_and_purchase_book_filtered_to_a_partner_lists_only_its_slips()
+        {
+            MAIN main = Office();
+            DIAGRAM book = Open(main, "매입매출장_일별");
+            Pick(book, "가나");
+            Search(book, day1, DateTime.Today);
+            Assert.NotNull(Row(book, "가나상사"));
+            Assert.Null(Row(book, "다라유통"));
+            main.Dispose();
+        }
+
+        [Fact]
         public void Purchase_statement_lists_the_purchases_of_the_period()
         {
             MAIN main = Office();
@@ -343,6 +355,18 @@ namespace Tests
             Assert.Equal("-1,000", Line(day, "현금")[3]);
             Assert.Equal("1,000", Line(day, "은행계좌")[3]);
             Assert.Equal("3,000", Line(day, "입출금 출금")[3]);
+            main.Dispose();
+        }
+
+        [Fact]
+        public void Period_statistics_of_a_day_without_cash_show_no_cash_movement()
+        {
+            MAIN main = Office();
+            main.Menu_click("기간별통계분석");
+            Form status = Child(main, "기간별통계분석");
+            ((DateTimePicker)TestSupport.Field(status, "dateTimePicker1")).Value = DateTime.Today;
+            TestSupport.Click(status, "Button_ok");
+            Assert.Equal("0", Line((ListView)TestSupport.Field(status, "Listview_day"), "현금")[3]);
             main.Dispose();
         }
 

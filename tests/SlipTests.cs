@@ -63,6 +63,22 @@ namespace Tests
         }
 
         [Fact]
+        public void A_sales_slip_kept_open_by_answering_No_on_closing_stays_the_one_the_menu_opens()
+        {
+            main.Menu_click("매출전표");
+            INPUTTRADE trade = Child<INPUTTRADE>();
+            TestSupport.Answering(delegate
+            {
+                TestSupport.Dialog<MULTISEARCH>(search => Pick(search, "거래처A"), () => TestSupport.Click(trade, "Button_search_office"));
+            });
+            TestSupport.Answering(delegate { trade.Close(); }, DialogResult.No);
+            main.Menu_click("매출전표");
+
+            Assert.False(trade.IsDisposed);
+            Assert.Same(trade, main.OwnedForms.OfType<INPUTTRADE>().Single());
+        }
+
+        [Fact]
         public void A_cash_slip_for_an_expense_item_is_saved_listed_and_reopened_from_the_list()
         {
             SaveOther("입출금전표", "잡비", "3,000");
