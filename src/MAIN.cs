@@ -282,7 +282,7 @@ namespace selvalin
 						break;
 					case "재고조정":
 						MOVECHANGELIST changes = new MOVECHANGELIST(this, id, Dbconn);
-						if (changes.can_oepn()) form = changes;
+						if (changes.can_open()) form = changes;
 						break;
 					case "상품원가재계산":
 						using (RECALCU recalcu = new RECALCU(name, this, id, Dbconn))

@@ -362,7 +362,7 @@ namespace selvalin
 
 		}
 		#endregion
-		public bool can_oepn()
+		public bool can_open()
 		{
 			try{
 				// A true result from Dbconn.can_open means access is refused. Any exception also

@@ -404,7 +404,7 @@ namespace selvalin
 			}
 		}
 
-		public bool can_oepn() {
+		public bool can_open() {
 			try {
 				if (Dbconn.can_open(id, group, type)) {
 					System.Windows.Forms.MessageBox.Show("사용 권한이 없습니다. \n관리자에게 문의해주십시요.", "사용권한 제한", MessageBoxButtons.OK, MessageBoxIcon.Information);
