@@ -1,4 +1,4 @@
-// Stand-in for ADOX (Microsoft ADO Ext. for DDL and Security), which DBCONN.Al_clear2 (src/DBCONN.7.cs)
+// Stand-in for ADOX (Microsoft ADO Ext. for DDL and Security), which DBCONN.Al_clear2 (src/DBCONN.PeriodClosing.cs)
 // uses to delete a table and rename another. The database is the same SQLite file that the OleDb
 // stand-in (stubs/OleDb.cs) opens; each call runs one statement on its own connection.
 using System.Data.OleDb;

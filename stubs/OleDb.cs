@@ -93,7 +93,7 @@ namespace System.Data.OleDb
                 Run(Regex.Replace(create, @"^CREATE TABLE\s+(""[^""]*""|\[[^\]]*\]|`[^`]*`|\w+)", "CREATE TABLE " + into.Groups[1].Value));
                 return Run("insert into " + into.Groups[1].Value + " select * from " + into.Groups[2].Value);
             }
-            // Jet's "alter table T add a type, b type, ..." adds each column (DBCONN.12.cs); SQLite takes one a statement.
+            // Jet's "alter table T add a type, b type, ..." adds each column (DBCONN.SchemaUpgrade.cs); SQLite takes one a statement.
             Match add = Regex.Match(CommandText, @"^\s*alter\s+table\s+(\w+)\s+add\s+(.*,.*)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             if (add.Success)
             {
@@ -212,8 +212,8 @@ namespace System.Data.OleDb
     /// Jet SQL on SQLite. Jet runs one statement per command. Its parameters are the names in the text
     /// that are no column (@name, or any other unknown name) and each ?; they take the values added,
     /// in the order of their first appearance, whatever the names: a name used twice is one parameter
-    /// (DBCONN3.4.cs, DBCONN5.6.cs add @office1/@office2 once for two uses each), and values added
-    /// beyond the parameters are left unused (DBCONN.6.cs). Dates are kept as text 'yyyy-MM-dd
+    /// (DBCONN3.BusinessStatus.cs, DBCONN5.BuySaleLedger.cs add @office1/@office2 once for two uses each), and values added
+    /// beyond the parameters are left unused (DBCONN.CarryForward.cs). Dates are kept as text 'yyyy-MM-dd
     /// HH:mm:ss' so that they compare in order; a value given for a DATETIME column (parameter or
     /// quoted literal) is turned into that form, as Jet turns it into a date.
     /// </summary>
@@ -243,7 +243,7 @@ namespace System.Data.OleDb
                 {
                     c.Dispose();
                     // Jet takes a name that is no column for a parameter (e.g. "between @product1
-                    // and product2" in DBCONN5.12.cs).
+                    // and product2" in DBCONN5.SalesSummary.cs).
                     Match m = Regex.Match(e.Message, @"no such column: ([\w.]+)\s*$");
                     if (!m.Success || unknown.Contains(m.Groups[1].Value)) throw first ?? e;
                     first = first ?? e;
@@ -258,20 +258,20 @@ namespace System.Data.OleDb
             string sql = Literal.Replace(command.CommandText, m => { literals.Add(m.Value); return "\x01" + (literals.Count - 1) + "\x02"; });
             foreach (string name in unknown)
                 sql = Regex.Replace(sql, @"(?<![.@\w])" + Regex.Escape(name) + @"\b", "@" + name.Replace('.', '_'));
-            // Jet reads "o_num=0and ..." (DBCONN5.13.cs): a number runs up to the first letter.
+            // Jet reads "o_num=0and ..." (DBCONN5.SalesPrices.cs): a number runs up to the first letter.
             sql = Regex.Replace(sql, @"(?<![\w.])(\d+(?:\.\d+)?)(?=[A-Za-z_])(?![eE][+-]?\d)", "$1 ");
 
             // select @@IDENTITY: the autonumber of the connection's last insert.
             sql = Regex.Replace(sql, @"@@IDENTITY", "last_insert_rowid()", RegexOptions.IgnoreCase);
             sql = OleDbExcel.Sheets(command.Connection.Db, sql);
-            // select top n ... (DBCONN.cs, DBCONN.2.cs, DBCONN.12.cs, selvalin.DBCONN3.cs).
+            // select top n ... (DBCONN.cs, DBCONN.Lookups.cs, DBCONN.SchemaUpgrade.cs, DBCONN3.BondDebt.cs).
             sql = Regex.Replace(sql, @"^(\s*select\s+)top\s+(\d+)\s+(.*)$", "$1$3 LIMIT $2", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-            // update New_tax,Admin set ... where ... (DBCONN.11.cs): SQLite's UPDATE ... FROM.
+            // update New_tax,Admin set ... where ... (DBCONN.TaxIssue.cs): SQLite's UPDATE ... FROM.
             Match u = Regex.Match(sql, @"^\s*update\s+(\w+)\s*,\s*(\w+)\s+set\s+(.*?)(\s+where\s+.*)?$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             if (u.Success)
                 sql = "update " + u.Groups[1].Value + " set " + Regex.Replace(Regex.Replace(u.Groups[3].Value, @"\b" + u.Groups[1].Value + @"\.", "", RegexOptions.IgnoreCase), @"=\s*([A-Za-z_]\w*)\s*(?=,|$)", "=" + u.Groups[2].Value + ".$1")
                     + " from " + u.Groups[2].Value + u.Groups[4].Value;
-            // Jet has no comments: "baremain-" + a negative number (DBCONN.6.cs) is a double minus.
+            // Jet has no comments: "baremain-" + a negative number (DBCONN.CarryForward.cs) is a double minus.
             sql = sql.Replace("--", "- -");
             // Jet's + joins strings: a + beside a quoted literal or a CStr(...) is SQLite's ||.
             sql = Regex.Replace(sql, @"\s*\+\s*(?=\x01|cstr\s*\()|(?<=\x02|\bcstr\s*\([^()]*\))\s*\+\s*", "||", RegexOptions.IgnoreCase);
@@ -310,7 +310,7 @@ namespace System.Data.OleDb
         /// <summary>
         /// "select * from (Call AS ca left join Bank AS in_bk ...)" lists every column of each aliased
         /// table in turn, so that NameColumns can name the shared ones "ca.atype", "in_bk.baname" as Jet
-        /// does (DBCONN2.2.cs, DBCONN2.5.cs). Only a join of plain tables is expanded.
+        /// does (DBCONN2.PurchaseStatement.cs, DBCONN2.CollectionPayment.cs). Only a join of plain tables is expanded.
         /// </summary>
         static string ExpandStar(string sql, SqliteConnection db)
         {
@@ -330,7 +330,7 @@ namespace System.Data.OleDb
 
         /// <summary>
         /// Jet names two selected columns of the same name after their tables: "select bs.total_price,
-        /// sy.total_price" gives "bs.total_price" and "sy.total_price" (DBCONN2.4.cs, dbconn2.3.cs).
+        /// sy.total_price" gives "bs.total_price" and "sy.total_price" (DBCONN2.ItemizedLedger.cs, DBCONN2.PartnerLedger.cs).
         /// </summary>
         static string NameColumns(string sql)
         {
@@ -409,8 +409,8 @@ namespace System.Data.OleDb
                     ? Canon(d) : (object)DBNull.Value;
         }
 
-        /// <summary>CStr(number) in joins and lists (DBCONN.cs, DBCONN.5.cs, DBCONN2.5.cs, dbconn2.3.cs),
-        /// CStr(t_date) like 'yyyy-MM-%' (dbconn.9.cs): a date prints as the system's date.</summary>
+        /// <summary>CStr(number) in joins and lists (DBCONN.cs, DBCONN.SlipLoad.cs, DBCONN2.CollectionPayment.cs, DBCONN2.PartnerLedger.cs),
+        /// CStr(t_date) like 'yyyy-MM-%' (DBCONN.Statements.cs): a date prints as the system's date.</summary>
         [SqliteFunction(Name = "cstr", Arguments = 1, FuncType = FunctionType.Scalar)]
         class CStr : SqliteFunction
         {
@@ -424,7 +424,7 @@ namespace System.Data.OleDb
             }
         }
 
-        /// <summary>CInt(C.innum) in a join (DBCONN.6.cs).</summary>
+        /// <summary>CInt(C.innum) in a join (DBCONN.CarryForward.cs).</summary>
         [SqliteFunction(Name = "cint", Arguments = 1, FuncType = FunctionType.Scalar)]
         class CInt : SqliteFunction
         {
@@ -432,7 +432,7 @@ namespace System.Data.OleDb
                 double.TryParse(Convert.ToString(a[0]), out double d) ? (long)Math.Round(d) : (object)DBNull.Value;
         }
 
-        /// <summary>Format(x, 0) (DBCONN.2.cs, DBCONN.5.cs, DBCONN.6.cs, DBCONN3.*, DBCONN5.*): the number
+        /// <summary>Format(x, 0) (DBCONN.Lookups.cs, DBCONN.SlipLoad.cs, DBCONN.CarryForward.cs, DBCONN3.*, DBCONN5.*): the number
         /// as text in that format. Takes the place of SQLite's own format(), which is printf.</summary>
         [SqliteFunction(Name = "format", Arguments = 2, FuncType = FunctionType.Scalar)]
         class Format : SqliteFunction
@@ -442,7 +442,7 @@ namespace System.Data.OleDb
                 : double.TryParse(Convert.ToString(a[0]), out double d) ? d.ToString(Convert.ToString(a[1])) : a[0];
         }
 
-        /// <summary>IIf(cond, x) with no false part is Null when cond is false (DBCONN.5.cs); SQLite's
+        /// <summary>IIf(cond, x) with no false part is Null when cond is false (DBCONN.SlipLoad.cs); SQLite's
         /// own iif() takes the three-part IIf.</summary>
         [SqliteFunction(Name = "iif", Arguments = 2, FuncType = FunctionType.Scalar)]
         class IIf : SqliteFunction
@@ -458,14 +458,14 @@ namespace System.Data.OleDb
             public override object Invoke(object[] a) => Null(a[0]) ? 1L : 0L;
         }
 
-        /// <summary>Len(column) in "group by len(...)" (DBCONN.2.cs).</summary>
+        /// <summary>Len(column) in "group by len(...)" (DBCONN.Lookups.cs).</summary>
         [SqliteFunction(Name = "len", Arguments = 1, FuncType = FunctionType.Scalar)]
         class Len : SqliteFunction
         {
             public override object Invoke(object[] a) => Null(a[0]) ? DBNull.Value : (object)(long)Convert.ToString(a[0]).Length;
         }
 
-        /// <summary>Left(call_option, 10) between CDate(..) and CDate(..) (DBCONN2.9.cs). Jet compares a
+        /// <summary>Left(call_option, 10) between CDate(..) and CDate(..) (DBCONN2.BillReports.cs). Jet compares a
         /// text that reads as a date with a date as dates: such a text is given in the stored date form.</summary>
         [SqliteFunction(Name = "JetLeft", Arguments = 2, FuncType = FunctionType.Scalar)]
         class Left : SqliteFunction
