@@ -18,33 +18,33 @@ namespace selvalin
             this.xml_load();
             Application.DoEvents();
             string cmdtext = "";
-            string str3 = "";
-            string[] strArray = new string[] { "", "", "", "" };
-            string[] strArray2 = new string[] { "", "" };
-            string[] strArray3;
-            long num = 0L;
-            DateTime time = Convert.ToDateTime(date_start);
-            DateTime time2 = Convert.ToDateTime(date_end);
+            string kind_name = "";
+            string[] option = new string[] { "", "", "", "" };
+            string[] bsdate = new string[] { "", "" };
+            string[] sql_parts;
+            long carry = 0L;
+            DateTime dt_start = Convert.ToDateTime(date_start);
+            DateTime dt_end = Convert.ToDateTime(date_end);
             if (Convert.ToDateTime(date_start) > Convert.ToDateTime(date_end))
             {
-                time = Convert.ToDateTime(date_end);
-                time2 = Convert.ToDateTime(date_start);
+                dt_start = Convert.ToDateTime(date_end);
+                dt_end = Convert.ToDateTime(date_start);
             }
             if (type == 1)
             {
-                strArray[0] = "(A.atype=1 or A.atype=4) ";
-                strArray[1] = "atype=91 ";
-                strArray[2] = "(atype=1 or atype=91) ";
-                strArray[3] = "atype=4 ";
-                str3 = "외상대금 지급액";
+                option[0] = "(A.atype=1 or A.atype=4) ";
+                option[1] = "atype=91 ";
+                option[2] = "(atype=1 or atype=91) ";
+                option[3] = "atype=4 ";
+                kind_name = "외상대금 지급액";
             }
             else
             {
-                strArray[0] = "(A.atype=2 or A.atype=3) ";
-                strArray[1] = "atype=92 ";
-                strArray[2] = "(atype=2 or atype=92) ";
-                strArray[3] = "atype=3 ";
-                str3 = "외상대금 수금액";
+                option[0] = "(A.atype=2 or A.atype=3) ";
+                option[1] = "atype=92 ";
+                option[2] = "(atype=2 or atype=92) ";
+                option[3] = "atype=3 ";
+                kind_name = "외상대금 수금액";
             }
             try
             {
@@ -61,11 +61,11 @@ namespace selvalin
             {
                 return this.dt;
             }
-            // strArray2[0] bounds the opening balance to everything strictly before the start day.
-            // strArray2[1] bounds the listed rows to the whole range, from the start of the first
+            // bsdate[0] bounds the opening balance to everything strictly before the start day.
+            // bsdate[1] bounds the listed rows to the whole range, from the start of the first
             // day to the end of the last.
-            strArray2[0] = "and (adate<cdate('" + make_start(time, "day").ToString("u").Substring(0, 10) + "'))";
-            strArray2[1] = "and (A.adate between cdate('" + make_start(time, "day") + "') and cdate('" + make_end(time2, "day") + "'))";
+            bsdate[0] = "and (adate<cdate('" + make_start(dt_start, "day").ToString("u").Substring(0, 10) + "'))";
+            bsdate[1] = "and (A.adate between cdate('" + make_start(dt_start, "day") + "') and cdate('" + make_end(dt_end, "day") + "'))";
             try
             {
                 this.dt = new DataTable("diagram");
@@ -86,48 +86,48 @@ namespace selvalin
                 this.dt.Columns.Add("nright_price");
                 this.dt.Columns.Add("keyindex");
                 this.dt.Columns.Add("addinfo");
-                string str4 = "";
-                string str5 = "";
-                string str6 = "";
-                long num2 = 0L;
-                long num3 = 0L;
-                long num4 = 0L;
-                long num5 = 0L;
-                long num6 = 0L;
-                long num7 = 0L;
-                long num8 = 0L;
-                long num9 = 0L;
-                long num10 = 0L;
-                long num11 = 0L;
-                long num12 = 0L;
-                long num13 = 0L;
-                long num14 = 0L;
-                long num15 = 0L;
-                long num16 = 0L;
-                long num17 = 0L;
-                long num18 = 0L;
-                long num19 = 0L;
-                long num20 = 0L;
-                long num21 = 0L;
-                long num22 = 0L;
+                string preadate = "";
+                string nextadate = "";
+                string tmp_key = "";
+                long tmp_total = 0L;
+                long cur_total = 0L;
+                long cur_supply = 0L;
+                long cur_tax = 0L;
+                long cur_sale = 0L;
+                long giveposttotamt = 0L;
+                long totalprofitamt = 0L;
+                long giveposttotamt2 = 0L;
+                long totalprofitamt2 = 0L;
+                long giveposttotamt3 = 0L;
+                long totalprofitamt3 = 0L;
+                long cum_supply = 0L;
+                long cum_tax = 0L;
+                long cum_sale = 0L;
+                long tmp_right = 0L;
+                long day_supply = 0L;
+                long day_tax = 0L;
+                long day_sale = 0L;
+                long month_supply = 0L;
+                long month_tax = 0L;
+                long month_sale = 0L;
                 try
                 {
                     try
                     {
-                        strArray3 = new string[6];
+                        sql_parts = new string[6];
                         // This sums the remaining balance of the transactions and carry-overs
                         // dated before the range, giving the opening figure. Format(...,0) returns
                         // text, which is why the result goes through ConvertInt64. A missing sum
                         // becomes 0.
-                        strArray3[0] = "select IIf(IsNull(sum(nright_price)),0,Format(sum(nright_price),0)) from BuySell where ";
-                        strArray3[1] = strArray[2];
-                        strArray3[2] = " and o_num=";
-                        strArray3[3] = office;
-                        strArray3[4] = " ";
-                        strArray3[5] = strArray2[0];
-                        cmdtext = string.Concat(strArray3);
+                        sql_parts[0] = "select IIf(IsNull(sum(nright_price)),0,Format(sum(nright_price),0)) from BuySell where ";
+                        sql_parts[1] = option[2];
+                        sql_parts[2] = " and o_num=";
+                        sql_parts[3] = office;
+                        sql_parts[4] = " ";
+                        sql_parts[5] = bsdate[0];
+                        cmdtext = string.Concat(sql_parts);
                         this.Oledbcomm.CommandText = cmdtext;
-                        num = ConvertInt64(this.Oledbcomm.ExecuteScalar().ToString());
+                        carry = ConvertInt64(this.Oledbcomm.ExecuteScalar().ToString());
                     }
                     catch (Exception exception)
                     {
@@ -135,18 +135,18 @@ namespace selvalin
                     }
                     try
                     {
-                        strArray3 = new string[6];
+                        sql_parts = new string[6];
                         // This subtracts payments, together with their discounts, made before the
                         // range from the opening balance.
-                        strArray3[0] = "select IIf(IsNull(sum(total_price+sale_price)),0,Format(sum(total_price+sale_price),0)) from Supply where ";
-                        strArray3[1] = strArray[3];
-                        strArray3[2] = " and o_num=";
-                        strArray3[3] = office;
-                        strArray3[4] = " ";
-                        strArray3[5] = strArray2[0];
-                        cmdtext = string.Concat(strArray3);
+                        sql_parts[0] = "select IIf(IsNull(sum(total_price+sale_price)),0,Format(sum(total_price+sale_price),0)) from Supply where ";
+                        sql_parts[1] = option[3];
+                        sql_parts[2] = " and o_num=";
+                        sql_parts[3] = office;
+                        sql_parts[4] = " ";
+                        sql_parts[5] = bsdate[0];
+                        cmdtext = string.Concat(sql_parts);
                         this.Oledbcomm.CommandText = cmdtext;
-                        num -= ConvertInt64(this.Oledbcomm.ExecuteScalar().ToString());
+                        carry -= ConvertInt64(this.Oledbcomm.ExecuteScalar().ToString());
                     }
                     catch (Exception exception2)
                     {
@@ -161,23 +161,23 @@ namespace selvalin
                     {
                         row["contents"] = "(전일미수금액)";
                     }
-                    row["nright_price"] = com_clong(num.ToString(), true);
+                    row["nright_price"] = com_clong(carry.ToString(), true);
                     this.dt.Rows.Add(row);
-                    strArray3 = new string[5];
-                    strArray3[0] = "select total_price,adate from BuySell AS A WHERE o_num=";
-                    strArray3[1] = office;
-                    strArray3[2] = " and ";
-                    strArray3[3] = strArray[1];
-                    strArray3[4] = strArray2[1];
-                    cmdtext = string.Concat(strArray3);
+                    sql_parts = new string[5];
+                    sql_parts[0] = "select total_price,adate from BuySell AS A WHERE o_num=";
+                    sql_parts[1] = office;
+                    sql_parts[2] = " and ";
+                    sql_parts[3] = option[1];
+                    sql_parts[4] = bsdate[1];
+                    cmdtext = string.Concat(sql_parts);
                     this.Oledbcomm.CommandText = cmdtext;
                     // Only the first carry-over row in the range is used. Its date is kept as
                     // yyyy-MM-dd so it can be compared with the transaction dates.
                     this.Oledbreader = this.Oledbcomm.ExecuteReader();
                     if (this.Oledbreader.Read())
                     {
-                        num2 = ConvertInt64(this.Oledbreader["total_price"].ToString());
-                        str4 = this.Oledbreader.GetDateTime(1).ToString("u").Substring(0, 10);
+                        tmp_total = ConvertInt64(this.Oledbreader["total_price"].ToString());
+                        preadate = this.Oledbreader.GetDateTime(1).ToString("u").Substring(0, 10);
                     }
                     this.Oledbreader.Close();
                     cmdtext = "SELECT A.keyindex,A.adate,A.atype,B.total_price,B.right_price,B.sale_price,B.supply_price,B.amount_price,B.addinfo,etc_price,card_price,";
@@ -194,14 +194,14 @@ namespace selvalin
                     // sharing the same keyindex, while a payment yields a single row. Ordering by
                     // adate, keyindex and list_num keeps those rows together, and the loop relies
                     // on that to write the header only once per keyindex.
-                    string str7 = (cmdtext + "WHERE ") + strArray[0] + strArray2[1] + "and (B.o_num=" + office + " or B.o_num=" + office + " or S.o_num=" + office + " or s.o_num=" + office + ") ";
-                    str7 = str7 + "order by A.adate,A.keyindex,BP.list_num";
-                    this.Oledbcomm.CommandText = str7;
+                    string list_sql = (cmdtext + "WHERE ") + option[0] + bsdate[1] + "and (B.o_num=" + office + " or B.o_num=" + office + " or S.o_num=" + office + " or s.o_num=" + office + ") ";
+                    list_sql = list_sql + "order by A.adate,A.keyindex,BP.list_num";
+                    this.Oledbcomm.CommandText = list_sql;
                     this.Oledbreader = this.Oledbcomm.ExecuteReader();
-                    long num23 = 0L;
-                    long num24 = 0L;
-                    long num25 = 0L;
-                    long num26 = 0L;
+                    long tmp_sale_amt = 0L;
+                    long tmp_tax_amt = 0L;
+                    long tmp_etc_amt = 0L;
+                    long tmp_card_amt = 0L;
                     while (this.Oledbreader.Read())
                     {
                         try
@@ -210,68 +210,68 @@ namespace selvalin
                             // transaction. Before the new header is written, it flushes the
                             // previous transaction's discount, cost and card fee rows, because
                             // those amounts belong under that transaction's product lines.
-                            if ((str6 == "") || (str6 != this.Oledbreader["keyindex"].ToString()))
+                            if ((tmp_key == "") || (tmp_key != this.Oledbreader["keyindex"].ToString()))
                             {
-                                if (num23 != 0L)
+                                if (tmp_sale_amt != 0L)
                                 {
                                     row = this.dt.NewRow();
                                     row["contents"] = ">> 할인액";
                                     // The discount is shown negated. For example, a sale_price of
                                     // 5,000 appears as -5,000 so that it reads as a deduction.
-                                    row["total_price"] = com_clong((-1L * num23).ToString(), true);
+                                    row["total_price"] = com_clong((-1L * tmp_sale_amt).ToString(), true);
                                     this.dt.Rows.Add(row);
                                 }
-                                if (num25 != 0L)
+                                if (tmp_etc_amt != 0L)
                                 {
                                     row = this.dt.NewRow();
                                     row["contents"] = ">> 제비용";
-                                    row["total_price"] = com_clong(num25.ToString(), true);
+                                    row["total_price"] = com_clong(tmp_etc_amt.ToString(), true);
                                     this.dt.Rows.Add(row);
                                 }
-                                if (num26 != 0L)
+                                if (tmp_card_amt != 0L)
                                 {
                                     row = this.dt.NewRow();
                                     row["contents"] = ">> 카드수수료";
-                                    row["total_price"] = com_clong(num26.ToString(), true);
+                                    row["total_price"] = com_clong(tmp_card_amt.ToString(), true);
                                     this.dt.Rows.Add(row);
                                 }
-                                num26 = num23 = num25 = num24 = 0L;
+                                tmp_card_amt = tmp_sale_amt = tmp_etc_amt = tmp_tax_amt = 0L;
                                 // The carry-over row from the 91/92 query is inserted at the first
                                 // transaction dated after the carry-over day. This keeps it in
-                                // date order among the listed rows. str4 is cleared afterwards so
+                                // date order among the listed rows. preadate is cleared afterwards so
                                 // the row is added only once, and its amount counts toward that
                                 // day's total_price subtotal.
-                                if ((str4.Length == 10) && (this.Oledbreader.GetDateTime(1) > Convert.ToDateTime(str4)))
+                                if ((preadate.Length == 10) && (this.Oledbreader.GetDateTime(1) > Convert.ToDateTime(preadate)))
                                 {
                                     // If the previous transaction was on a different day or month
                                     // than the carry-over date, those subtotals are closed first.
                                     // This stops the carry-over from being counted in the wrong
                                     // day's total.
-                                    if (str4 != str5)
+                                    if (preadate != nextadate)
                                     {
-                                        if ((str5 != "") && (str4 != str5))
+                                        if ((nextadate != "") && (preadate != nextadate))
                                         {
-                                            this.diagram_office_statement_b(str5, num7, num8, num17, num18, num19, "일계");
-                                            num9 += num7;
-                                            num10 += num8;
-                                            num20 += num17;
-                                            num21 += num18;
-                                            num22 += num19;
-                                            num19 = num18 = num17 = num8 = num7 = 0L;
+                                            this.diagram_office_statement_b(nextadate, giveposttotamt, totalprofitamt, day_supply, day_tax, day_sale, "일계");
+                                            giveposttotamt2 += giveposttotamt;
+                                            totalprofitamt2 += totalprofitamt;
+                                            month_supply += day_supply;
+                                            month_tax += day_tax;
+                                            month_sale += day_sale;
+                                            day_sale = day_tax = day_supply = totalprofitamt = giveposttotamt = 0L;
                                         }
-                                        if ((str5 != "") && (str4.Substring(0, 7) != str5.Substring(0, 7)))
+                                        if ((nextadate != "") && (preadate.Substring(0, 7) != nextadate.Substring(0, 7)))
                                         {
-                                            this.diagram_office_statement_b(str5.Substring(0, 7), num9, num10, num20, num21, num22, "월계");
-                                            num11 += num9;
-                                            num12 += num10;
-                                            num13 += num20;
-                                            num14 += num21;
-                                            num15 += num22;
-                                            num22 = num21 = num20 = num10 = num9 = 0L;
+                                            this.diagram_office_statement_b(nextadate.Substring(0, 7), giveposttotamt2, totalprofitamt2, month_supply, month_tax, month_sale, "월계");
+                                            giveposttotamt3 += giveposttotamt2;
+                                            totalprofitamt3 += totalprofitamt2;
+                                            cum_supply += month_supply;
+                                            cum_tax += month_tax;
+                                            cum_sale += month_sale;
+                                            month_sale = month_tax = month_supply = totalprofitamt2 = giveposttotamt2 = 0L;
                                         }
                                     }
                                     row = this.dt.NewRow();
-                                    row["bsdate"] = str4;
+                                    row["bsdate"] = preadate;
                                     if (type == 1)
                                     {
                                         row["contents"] = "(미지급금액 이월)";
@@ -280,70 +280,70 @@ namespace selvalin
                                     {
                                         row["contents"] = "(미수금액 이월)";
                                     }
-                                    num += num2;
-                                    num7 += num2;
+                                    carry += tmp_total;
+                                    giveposttotamt += tmp_total;
                                     row["right_price"] = 0;
-                                    row["nright_price"] = com_clong(num.ToString(), true);
-                                    row["total_price"] = com_clong(num2.ToString(), true);
-                                    str5 = str4;
-                                    str4 = "";
+                                    row["nright_price"] = com_clong(carry.ToString(), true);
+                                    row["total_price"] = com_clong(tmp_total.ToString(), true);
+                                    nextadate = preadate;
+                                    preadate = "";
                                     this.dt.Rows.Add(row);
                                 }
                                 // The day changed, so the daily subtotal row is emitted, its sums
                                 // are rolled into the month, and the day is reset. The month check
                                 // comes next, so a month change always closes its last day first.
-                                if ((str5 != "") && (this.Oledbreader.GetDateTime(1).ToString("u").Substring(0, 10) != str5))
+                                if ((nextadate != "") && (this.Oledbreader.GetDateTime(1).ToString("u").Substring(0, 10) != nextadate))
                                 {
-                                    this.diagram_office_statement_b(str5, num7, num8, num17, num18, num19, "일계");
-                                    num9 += num7;
-                                    num10 += num8;
-                                    num20 += num17;
-                                    num21 += num18;
-                                    num22 += num19;
-                                    num19 = num18 = num17 = num8 = num7 = 0L;
+                                    this.diagram_office_statement_b(nextadate, giveposttotamt, totalprofitamt, day_supply, day_tax, day_sale, "일계");
+                                    giveposttotamt2 += giveposttotamt;
+                                    totalprofitamt2 += totalprofitamt;
+                                    month_supply += day_supply;
+                                    month_tax += day_tax;
+                                    month_sale += day_sale;
+                                    day_sale = day_tax = day_supply = totalprofitamt = giveposttotamt = 0L;
                                 }
                                 // The first 7 characters of the "u" format are yyyy-MM, so this
                                 // detects a month change.
-                                if ((str5 != "") && (this.Oledbreader.GetDateTime(1).ToString("u").Substring(0, 10).Substring(0, 7) != str5.Substring(0, 7)))
+                                if ((nextadate != "") && (this.Oledbreader.GetDateTime(1).ToString("u").Substring(0, 10).Substring(0, 7) != nextadate.Substring(0, 7)))
                                 {
-                                    this.diagram_office_statement_b(str5.Substring(0, 7), num9, num10, num20, num21, num22, "월계");
-                                    num11 += num9;
-                                    num12 += num10;
-                                    num13 += num20;
-                                    num14 += num21;
-                                    num15 += num22;
-                                    num22 = num21 = num20 = num10 = num9 = 0L;
+                                    this.diagram_office_statement_b(nextadate.Substring(0, 7), giveposttotamt2, totalprofitamt2, month_supply, month_tax, month_sale, "월계");
+                                    giveposttotamt3 += giveposttotamt2;
+                                    totalprofitamt3 += totalprofitamt2;
+                                    cum_supply += month_supply;
+                                    cum_tax += month_tax;
+                                    cum_sale += month_sale;
+                                    month_sale = month_tax = month_supply = totalprofitamt2 = giveposttotamt2 = 0L;
                                 }
                                 if ((this.Oledbreader["atype"].ToString() == "3") || (this.Oledbreader["atype"].ToString() == "4"))
                                 {
-                                    num6 = this.ConvertInt64(this.Oledbreader["S.sale_price"].ToString());
-                                    num16 = this.ConvertInt64(this.Oledbreader["S.total_price"].ToString());
+                                    cur_sale = this.ConvertInt64(this.Oledbreader["S.sale_price"].ToString());
+                                    tmp_right = this.ConvertInt64(this.Oledbreader["S.total_price"].ToString());
                                     // For a payment row, both the amount paid and its discount
                                     // lower the running balance. For example, with a balance of
                                     // 100,000, a payment of 70,000 and a discount of 1,000, the
                                     // new balance is 29,000.
-                                    num = (num - num16) - num6;
+                                    carry = (carry - tmp_right) - cur_sale;
                                     row = this.dt.NewRow();
                                     row["bsdate"] = this.Oledbreader.GetDateTime(1).ToString("u").Substring(0, 10);
-                                    row["contents"] = str3;
-                                    row["sale_price"] = com_clong(num6.ToString(), true);
-                                    row["right_price"] = com_clong(num16.ToString(), true);
-                                    row["nright_price"] = com_clong(num.ToString(), true);
+                                    row["contents"] = kind_name;
+                                    row["sale_price"] = com_clong(cur_sale.ToString(), true);
+                                    row["right_price"] = com_clong(tmp_right.ToString(), true);
+                                    row["nright_price"] = com_clong(carry.ToString(), true);
                                     row["keyindex"] = this.Oledbreader["keyindex"].ToString();
                                     row["addinfo"] = this.Oledbreader["S.addinfo"].ToString().Replace('\n', ' ').Replace('\r', ' ');
                                     this.dt.Rows.Add(row);
                                 }
                                 else
                                 {
-                                    num3 = this.ConvertInt64(this.Oledbreader["B.total_price"].ToString());
-                                    num16 = this.ConvertInt64(this.Oledbreader["right_price"].ToString());
-                                    num4 = this.ConvertInt64(this.Oledbreader["B.supply_price"].ToString());
-                                    num5 = this.ConvertInt64(this.Oledbreader["amount_price"].ToString());
+                                    cur_total = this.ConvertInt64(this.Oledbreader["B.total_price"].ToString());
+                                    tmp_right = this.ConvertInt64(this.Oledbreader["right_price"].ToString());
+                                    cur_supply = this.ConvertInt64(this.Oledbreader["B.supply_price"].ToString());
+                                    cur_tax = this.ConvertInt64(this.Oledbreader["amount_price"].ToString());
                                     // For a purchase or sale row, the total raises the balance and
                                     // the amount settled at the time of the deal lowers it. For
                                     // example, with a balance of 10,000, a total of 50,000 and
                                     // 20,000 paid, the new balance is 40,000.
-                                    num = (num - num16) + num3;
+                                    carry = (carry - tmp_right) + cur_total;
                                     row = this.dt.NewRow();
                                     row["bsdate"] = this.Oledbreader.GetDateTime(1).ToString("u").Substring(0, 10);
                                     if (type == 1)
@@ -354,33 +354,33 @@ namespace selvalin
                                     {
                                         row["contents"] = "상품판매";
                                     }
-                                    row["total_price"] = com_clong(num3.ToString(), true);
-                                    row["right_price"] = com_clong(num16.ToString(), true);
-                                    row["supply_price"] = com_clong(num4.ToString(), true);
-                                    row["tax_price"] = com_clong(num5.ToString(), true);
-                                    row["nright_price"] = com_clong(num.ToString(), true);
+                                    row["total_price"] = com_clong(cur_total.ToString(), true);
+                                    row["right_price"] = com_clong(tmp_right.ToString(), true);
+                                    row["supply_price"] = com_clong(cur_supply.ToString(), true);
+                                    row["tax_price"] = com_clong(cur_tax.ToString(), true);
+                                    row["nright_price"] = com_clong(carry.ToString(), true);
                                     row["keyindex"] = this.Oledbreader["keyindex"].ToString();
                                     row["addinfo"] = this.Oledbreader["B.addinfo"].ToString().Replace('\n', ' ').Replace('\r', ' ');
                                     this.dt.Rows.Add(row);
                                     // These amounts are only held here. They are written as
                                     // separate rows after this transaction's product lines, either
                                     // when the next keyindex starts or after the loop ends.
-                                    num25 = this.ConvertInt64(this.Oledbreader["etc_price"].ToString());
-                                    num23 = this.ConvertInt64(this.Oledbreader["B.sale_price"].ToString());
-                                    num26 = this.ConvertInt64(this.Oledbreader["card_price"].ToString());
+                                    tmp_etc_amt = this.ConvertInt64(this.Oledbreader["etc_price"].ToString());
+                                    tmp_sale_amt = this.ConvertInt64(this.Oledbreader["B.sale_price"].ToString());
+                                    tmp_card_amt = this.ConvertInt64(this.Oledbreader["card_price"].ToString());
                                 }
-                                num7 += num3;
-                                num8 += num16;
-                                num17 += num4;
-                                num18 += num5;
-                                num19 += num6;
+                                giveposttotamt += cur_total;
+                                totalprofitamt += tmp_right;
+                                day_supply += cur_supply;
+                                day_tax += cur_tax;
+                                day_sale += cur_sale;
                                 // The per-transaction amounts are zeroed after being added to the
-                                // daily sums. This matters because a payment row never sets num3,
-                                // num4 or num5, and a purchase row never sets num6, so any value
+                                // daily sums. This matters because a payment row never sets cur_total,
+                                // cur_supply or cur_tax, and a purchase row never sets cur_sale, so any value
                                 // left over would be counted twice.
-                                num6 = num5 = num4 = num16 = num3 = 0L;
-                                str6 = this.Oledbreader["keyindex"].ToString();
-                                str5 = this.Oledbreader.GetDateTime(1).ToString("u").Substring(0, 10);
+                                cur_sale = cur_tax = cur_supply = tmp_right = cur_total = 0L;
+                                tmp_key = this.Oledbreader["keyindex"].ToString();
+                                nextadate = this.Oledbreader.GetDateTime(1).ToString("u").Substring(0, 10);
                             }
                             // This runs for every reader row of a purchase or sale, including the
                             // first one, so each product line is listed under the header just
@@ -436,7 +436,7 @@ namespace selvalin
                                     row["supply_price"] = com_clong(((Convert.ToDouble(this.Oledbreader["BP.supply_price"].ToString()) * -1.0)).ToString(), true);
                                     row["tax_price"] = com_clong(((Convert.ToDouble(this.Oledbreader["tax_price"].ToString()) * -1.0)).ToString(), true);
                                     row["total_price"] = com_clong(((ConvertInt64(this.Oledbreader["BP.supply_price"]) * -1L) + (ConvertInt64(this.Oledbreader["tax_price"]) * -1L)).ToString(), true);
-                                    num24 -= ConvertInt64(this.Oledbreader["tax_price"]);
+                                    tmp_tax_amt -= ConvertInt64(this.Oledbreader["tax_price"]);
                                 }
                                 else
                                 {
@@ -444,7 +444,7 @@ namespace selvalin
                                     row["supply_price"] = com_clong(this.Oledbreader["BP.supply_price"].ToString(), true);
                                     row["tax_price"] = com_clong(this.Oledbreader["tax_price"].ToString(), true);
                                     row["total_price"] = com_clong((ConvertInt64(this.Oledbreader["BP.supply_price"]) + ConvertInt64(this.Oledbreader["tax_price"])).ToString(), true);
-                                    num24 += ConvertInt64(this.Oledbreader["tax_price"]);
+                                    tmp_tax_amt += ConvertInt64(this.Oledbreader["tax_price"]);
                                 }
                                 this.dt.Rows.Add(row);
                             }
@@ -457,54 +457,54 @@ namespace selvalin
                     // After the loop, the last transaction's discount, cost and card fee rows
                     // still have to be flushed, because no later keyindex triggered them.
                     this.Oledbreader.Close();
-                    if (num23 != 0L)
+                    if (tmp_sale_amt != 0L)
                     {
                         row = this.dt.NewRow();
                         row["contents"] = ">> 할인액";
-                        row["total_price"] = com_clong((-1L * num23).ToString(), true);
+                        row["total_price"] = com_clong((-1L * tmp_sale_amt).ToString(), true);
                         this.dt.Rows.Add(row);
                     }
-                    if (num25 != 0L)
+                    if (tmp_etc_amt != 0L)
                     {
                         row = this.dt.NewRow();
                         row["contents"] = ">> 제비용";
-                        row["total_price"] = com_clong(num25.ToString(), true);
+                        row["total_price"] = com_clong(tmp_etc_amt.ToString(), true);
                         this.dt.Rows.Add(row);
                     }
-                    if (num26 != 0L)
+                    if (tmp_card_amt != 0L)
                     {
                         row = this.dt.NewRow();
                         row["contents"] = ">> 카드수수료";
-                        row["total_price"] = com_clong(num26.ToString(), true);
+                        row["total_price"] = com_clong(tmp_card_amt.ToString(), true);
                         this.dt.Rows.Add(row);
                     }
-                    // str4 is still set: no transaction came after the carry-over entry. The
+                    // preadate is still set: no transaction came after the carry-over entry. The
                     // carry-over row is added here so it is not lost, after closing any day and
-                    // month totals still open for str5.
-                    if (str4 != "")
+                    // month totals still open for nextadate.
+                    if (preadate != "")
                     {
-                        if ((str5 != "") && (str4 != str5))
+                        if ((nextadate != "") && (preadate != nextadate))
                         {
-                            this.diagram_office_statement_b(str5, num7, num8, num17, num18, num19, "일계");
-                            num9 += num7;
-                            num10 += num8;
-                            num20 += num17;
-                            num21 += num18;
-                            num22 += num19;
-                            num19 = num18 = num17 = num8 = num7 = 0L;
+                            this.diagram_office_statement_b(nextadate, giveposttotamt, totalprofitamt, day_supply, day_tax, day_sale, "일계");
+                            giveposttotamt2 += giveposttotamt;
+                            totalprofitamt2 += totalprofitamt;
+                            month_supply += day_supply;
+                            month_tax += day_tax;
+                            month_sale += day_sale;
+                            day_sale = day_tax = day_supply = totalprofitamt = giveposttotamt = 0L;
                         }
-                        if ((str5 != "") && (str4.Substring(0, 7) != str5.Substring(0, 7)))
+                        if ((nextadate != "") && (preadate.Substring(0, 7) != nextadate.Substring(0, 7)))
                         {
-                            this.diagram_office_statement_b(str5.Substring(0, 7), num9, num10, num20, num21, num22, "월계");
-                            num11 += num9;
-                            num12 += num10;
-                            num13 += num20;
-                            num14 += num21;
-                            num15 += num22;
-                            num22 = num21 = num20 = num10 = num9 = 0L;
+                            this.diagram_office_statement_b(nextadate.Substring(0, 7), giveposttotamt2, totalprofitamt2, month_supply, month_tax, month_sale, "월계");
+                            giveposttotamt3 += giveposttotamt2;
+                            totalprofitamt3 += totalprofitamt2;
+                            cum_supply += month_supply;
+                            cum_tax += month_tax;
+                            cum_sale += month_sale;
+                            month_sale = month_tax = month_supply = totalprofitamt2 = giveposttotamt2 = 0L;
                         }
                         row = this.dt.NewRow();
-                        row["bsdate"] = str4;
+                        row["bsdate"] = preadate;
                         if (type == 1)
                         {
                             row["contents"] = "(미지급금액 이월)";
@@ -513,13 +513,13 @@ namespace selvalin
                         {
                             row["contents"] = "(미수금액 이월)";
                         }
-                        num += num2;
-                        num7 += num2;
+                        carry += tmp_total;
+                        giveposttotamt += tmp_total;
                         row["right_price"] = 0;
-                        row["nright_price"] = com_clong(num.ToString(), true);
-                        row["total_price"] = com_clong(num2.ToString(), true);
-                        str5 = str4;
-                        str4 = "";
+                        row["nright_price"] = com_clong(carry.ToString(), true);
+                        row["total_price"] = com_clong(tmp_total.ToString(), true);
+                        nextadate = preadate;
+                        preadate = "";
                         this.dt.Rows.Add(row);
                     }
                     // With at least the opening row and one more, the last day and month are
@@ -528,26 +528,26 @@ namespace selvalin
                     // overall total.
                     if (this.dt.Rows.Count >= 2)
                     {
-                        this.diagram_office_statement_b(str5, num7, num8, num17, num18, num19, "일계");
-                        num9 += num7;
-                        num10 += num8;
-                        num20 += num17;
-                        num21 += num18;
-                        num22 += num19;
-                        this.diagram_office_statement_b(str5.Substring(0, 7), num9, num10, num20, num21, num22, "월계");
-                        num11 += num9;
-                        num12 += num10;
-                        num13 += num20;
-                        num14 += num21;
-                        num15 += num22;
+                        this.diagram_office_statement_b(nextadate, giveposttotamt, totalprofitamt, day_supply, day_tax, day_sale, "일계");
+                        giveposttotamt2 += giveposttotamt;
+                        totalprofitamt2 += totalprofitamt;
+                        month_supply += day_supply;
+                        month_tax += day_tax;
+                        month_sale += day_sale;
+                        this.diagram_office_statement_b(nextadate.Substring(0, 7), giveposttotamt2, totalprofitamt2, month_supply, month_tax, month_sale, "월계");
+                        giveposttotamt3 += giveposttotamt2;
+                        totalprofitamt3 += totalprofitamt2;
+                        cum_supply += month_supply;
+                        cum_tax += month_tax;
+                        cum_sale += month_sale;
                         row = this.dt.NewRow();
                         row.RowError = "111";
                         row["contents"] = "(누계)";
-                        row["total_price"] = com_clong(num11.ToString(), true);
-                        row["right_price"] = com_clong(num12.ToString(), true);
-                        row["supply_price"] = com_clong(num13.ToString(), true);
-                        row["tax_price"] = com_clong(num14.ToString(), true);
-                        row["sale_price"] = com_clong(num15.ToString(), true);
+                        row["total_price"] = com_clong(giveposttotamt3.ToString(), true);
+                        row["right_price"] = com_clong(totalprofitamt3.ToString(), true);
+                        row["supply_price"] = com_clong(cum_supply.ToString(), true);
+                        row["tax_price"] = com_clong(cum_tax.ToString(), true);
+                        row["sale_price"] = com_clong(cum_sale.ToString(), true);
                         this.dt.Rows.Add(row);
                     }
                 }
@@ -576,12 +576,12 @@ namespace selvalin
             Application.DoEvents();
             try
             {
-                DateTime time = Convert.ToDateTime(date_start);
-                DateTime time2 = Convert.ToDateTime(date_end);
+                DateTime dt_start = Convert.ToDateTime(date_start);
+                DateTime dt_end = Convert.ToDateTime(date_end);
                 if (Convert.ToDateTime(date_start) > Convert.ToDateTime(date_end))
                 {
-                    time = Convert.ToDateTime(date_end);
-                    time2 = Convert.ToDateTime(date_start);
+                    dt_start = Convert.ToDateTime(date_end);
+                    dt_end = Convert.ToDateTime(date_start);
                 }
                 this.dt = new DataTable("all");
                 this.dt.Columns.Add("date");
@@ -602,7 +602,7 @@ namespace selvalin
                     this.Oledbcomm.CommandText = this.Oledbcomm.CommandText + "LEFT JOIN supply AS sy ON ap.keyindex=sy.keyindex) ";
                     this.Oledbcomm.CommandText = this.Oledbcomm.CommandText + "LEFT JOIN office AS o_sy ON o_sy.num=sy.o_num)";
                     this.Oledbcomm.CommandText = this.Oledbcomm.CommandText + "LEFT JOIN office AS o_bs ON o_bs.num=bs.o_num ";
-                    this.Oledbcomm.CommandText = this.Oledbcomm.CommandText + "where (ap.adate between cdate('" + make_start(time, "day") + "') and cdate('" + make_end(time2, "day") + "'))";
+                    this.Oledbcomm.CommandText = this.Oledbcomm.CommandText + "where (ap.adate between cdate('" + make_start(dt_start, "day") + "') and cdate('" + make_end(dt_end, "day") + "'))";
                     if (office1 != "")
                     {
                         this.Oledbcomm.Parameters.Clear();
@@ -619,35 +619,35 @@ namespace selvalin
                 {
                     this.exception(exception.ToString());
                 }
-                string cmdtext = "";
-                string str4 = "";
-                long num2 = 0L;
-                long num3 = 0L;
-                long num4 = 0L;
-                long num5 = 0L;
-                long num6 = 0L;
-                long num7 = 0L;
-                long num8 = 0L;
-                long num9 = 0L;
-                long num10 = 0L;
-                long num11 = 0L;
-                long num12 = 0L;
-                long num13 = 0L;
+                string prev_month = "";
+                string prev_date = "";
+                long day_sale = 0L;
+                long day_right = 0L;
+                long day_buy = 0L;
+                long day_pay = 0L;
+                long month_sale = 0L;
+                long month_right = 0L;
+                long month_buy = 0L;
+                long month_pay = 0L;
+                long cum_sale = 0L;
+                long cum_right = 0L;
+                long cum_buy = 0L;
+                long cum_pay = 0L;
                 while (this.Oledbreader.Read())
                 {
                     try
                     {
                         DataRow row = this.dt.NewRow();
-                        long num15;
-                        long num16;
-                        long num17;
-                        long num14 = num15 = num16 = num17 = 0L;
+                        long cur_right;
+                        long cur_buy;
+                        long cur_pay;
+                        long cur_sale = cur_right = cur_buy = cur_pay = 0L;
                         switch (this.Oledbreader["atype"].ToString())
                         {
                             case "1":
                                 row["atype"] = "매입";
-                                num16 = this.ConvertInt64(this.Oledbreader["bs.total_price"].ToString());
-                                row["p3"] = com_clong(num16.ToString(), true);
+                                cur_buy = this.ConvertInt64(this.Oledbreader["bs.total_price"].ToString());
+                                row["p3"] = com_clong(cur_buy.ToString(), true);
                                 row["ocode"] = this.Oledbreader["o_bs.ocode"];
                                 row["onames"] = this.Oledbreader["o_bs.onames"];
                                 row["date"] = this.Oledbreader.GetDateTime(0).ToString("u").Substring(0, 10);
@@ -656,10 +656,10 @@ namespace selvalin
 
                             case "3":
                                 row["atype"] = "수금";
-                                num15 = this.ConvertInt64(this.Oledbreader["sy.total_price"].ToString());
-                                row["p2"] = com_clong(num15.ToString(), true);
-                                num14 = this.ConvertInt64(this.Oledbreader["price"].ToString());
-                                row["p1"] = com_clong(num14.ToString(), true);
+                                cur_right = this.ConvertInt64(this.Oledbreader["sy.total_price"].ToString());
+                                row["p2"] = com_clong(cur_right.ToString(), true);
+                                cur_sale = this.ConvertInt64(this.Oledbreader["price"].ToString());
+                                row["p1"] = com_clong(cur_sale.ToString(), true);
                                 row["ocode"] = this.Oledbreader["o_sy.ocode"];
                                 row["onames"] = this.Oledbreader["o_sy.onames"];
                                 row["date"] = this.Oledbreader.GetDateTime(0).ToString("u").Substring(0, 10);
@@ -668,8 +668,8 @@ namespace selvalin
 
                             case "2":
                                 row["atype"] = "매출";
-                                num14 = this.ConvertInt64(this.Oledbreader["bs.total_price"].ToString());
-                                row["p1"] = com_clong(num14.ToString(), true);
+                                cur_sale = this.ConvertInt64(this.Oledbreader["bs.total_price"].ToString());
+                                row["p1"] = com_clong(cur_sale.ToString(), true);
                                 row["ocode"] = this.Oledbreader["o_bs.ocode"];
                                 row["onames"] = this.Oledbreader["o_bs.onames"];
                                 row["date"] = this.Oledbreader.GetDateTime(0).ToString("u").Substring(0, 10);
@@ -678,51 +678,51 @@ namespace selvalin
 
                             case "4":
                                 row["atype"] = "지급";
-                                num17 = this.ConvertInt64(this.Oledbreader["sy.total_price"].ToString());
-                                row["p4"] = com_clong(num17.ToString(), true);
-                                num16 = this.ConvertInt64(this.Oledbreader["price"].ToString());
-                                row["p3"] = com_clong(num16.ToString(), true);
+                                cur_pay = this.ConvertInt64(this.Oledbreader["sy.total_price"].ToString());
+                                row["p4"] = com_clong(cur_pay.ToString(), true);
+                                cur_buy = this.ConvertInt64(this.Oledbreader["price"].ToString());
+                                row["p3"] = com_clong(cur_buy.ToString(), true);
                                 row["ocode"] = this.Oledbreader["o_sy.ocode"];
                                 row["onames"] = this.Oledbreader["o_sy.onames"];
                                 row["date"] = this.Oledbreader.GetDateTime(0).ToString("u").Substring(0, 10);
                                 row["keyindex"] = this.Oledbreader["keyindex"];
                                 break;
                         }
-                        // str4 holds the previous row's day and cmdtext that row's yyyy-MM,
-                        // despite its name. Both are empty before the first row, so no subtotal is
+                        // prev_date holds the previous row's day and prev_month that row's yyyy-MM.
+                        // Both are empty before the first row, so no subtotal is
                         // emitted ahead of it.
-                        if (str4 != "")
+                        if (prev_date != "")
                         {
-                            if (str4 != this.Oledbreader.GetDateTime(0).ToString("u").Substring(0, 10))
+                            if (prev_date != this.Oledbreader.GetDateTime(0).ToString("u").Substring(0, 10))
                             {
-                                this.diagram_buy_sale_statement(str4, num2, num3, num4, num5, "일계");
-                                num6 += num2;
-                                num7 += num3;
-                                num8 += num4;
-                                num9 += num5;
-                                num5 = num4 = num3 = num2 = 0L;
+                                this.diagram_buy_sale_statement(prev_date, day_sale, day_right, day_buy, day_pay, "일계");
+                                month_sale += day_sale;
+                                month_right += day_right;
+                                month_buy += day_buy;
+                                month_pay += day_pay;
+                                day_pay = day_buy = day_right = day_sale = 0L;
                             }
                         }
                         // The day subtotal is already rolled into the month sums before the month
                         // check. This makes the month row include the last day.
-                        if (cmdtext != "")
+                        if (prev_month != "")
                         {
-                            if (cmdtext != this.Oledbreader.GetDateTime(0).ToString("u").Substring(0, 7))
+                            if (prev_month != this.Oledbreader.GetDateTime(0).ToString("u").Substring(0, 7))
                             {
-                                this.diagram_buy_sale_statement(cmdtext, num6, num7, num8, num9, "월계");
-                                num10 += num6;
-                                num11 += num7;
-                                num12 += num8;
-                                num13 += num9;
-                                num9 = num8 = num7 = num6 = 0L;
+                                this.diagram_buy_sale_statement(prev_month, month_sale, month_right, month_buy, month_pay, "월계");
+                                cum_sale += month_sale;
+                                cum_right += month_right;
+                                cum_buy += month_buy;
+                                cum_pay += month_pay;
+                                month_pay = month_buy = month_right = month_sale = 0L;
                             }
                         }
-                        str4 = this.Oledbreader.GetDateTime(0).ToString("u").Substring(0, 10);
-                        cmdtext = this.Oledbreader.GetDateTime(0).ToString("u").Substring(0, 7);
-                        num2 += num14;
-                        num3 += num15;
-                        num4 += num16;
-                        num5 += num17;
+                        prev_date = this.Oledbreader.GetDateTime(0).ToString("u").Substring(0, 10);
+                        prev_month = this.Oledbreader.GetDateTime(0).ToString("u").Substring(0, 7);
+                        day_sale += cur_sale;
+                        day_right += cur_right;
+                        day_buy += cur_buy;
+                        day_pay += cur_pay;
                         this.dt.Rows.Add(row);
                     }
                     catch (Exception exception2)
@@ -736,19 +736,19 @@ namespace selvalin
                 // here.
                 if (this.dt.Rows.Count != 0)
                 {
-                    this.diagram_buy_sale_statement(str4, num2, num3, num4, num5, "일계");
-                    num6 += num2;
-                    num7 += num3;
-                    num8 += num4;
-                    num9 += num5;
-                    num5 = num4 = num3 = num2 = 0L;
-                    this.diagram_buy_sale_statement(cmdtext, num6, num7, num8, num9, "월계");
-                    num10 += num6;
-                    num11 += num7;
-                    num12 += num8;
-                    num13 += num9;
-                    num9 = num8 = num7 = num6 = 0L;
-                    this.diagram_buy_sale_statement("", num10, num11, num12, num13, "누계");
+                    this.diagram_buy_sale_statement(prev_date, day_sale, day_right, day_buy, day_pay, "일계");
+                    month_sale += day_sale;
+                    month_right += day_right;
+                    month_buy += day_buy;
+                    month_pay += day_pay;
+                    day_pay = day_buy = day_right = day_sale = 0L;
+                    this.diagram_buy_sale_statement(prev_month, month_sale, month_right, month_buy, month_pay, "월계");
+                    cum_sale += month_sale;
+                    cum_right += month_right;
+                    cum_buy += month_buy;
+                    cum_pay += month_pay;
+                    month_pay = month_buy = month_right = month_sale = 0L;
+                    this.diagram_buy_sale_statement("", cum_sale, cum_right, cum_buy, cum_pay, "누계");
                 }
             }
             catch (Exception exception3)
