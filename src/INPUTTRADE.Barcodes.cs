@@ -110,14 +110,14 @@ namespace selvalin
 						// still shows the empty list.
 						if (Textbox_user.Text.Trim() != "")
 						{
-							DataTable dataTable = Dbconn.quick_search_user(Textbox_user.Text);
-							if (dataTable.Rows.Count != 0)
+							DataTable userTable = Dbconn.quick_search_user(Textbox_user.Text);
+							if (userTable.Rows.Count != 0)
 							{
-								quick_num = new int[dataTable.Rows.Count];
-								for (int i = 0; i < dataTable.Rows.Count; i++)
+								quick_num = new int[userTable.Rows.Count];
+								for (int i = 0; i < userTable.Rows.Count; i++)
 								{
-									quick_num[i] = Convert.ToInt32(dataTable.Rows[i][0].ToString());
-									Listbox_user.Items.Add(dataTable.Rows[i][1]);
+									quick_num[i] = Convert.ToInt32(userTable.Rows[i][0].ToString());
+									Listbox_user.Items.Add(userTable.Rows[i][1]);
 								}
 							}
 							Listbox_user.Visible = true;
@@ -258,69 +258,69 @@ namespace selvalin
 			try
 			{
 				// The serial series is chosen by entry type: "1" for purchase and "2" for sales.
-				string text = "2";
+				string serial = "2";
 				if (type.Substring(0, 2) == "매입")
 				{
-					text = "1";
+					serial = "1";
 				}
-				DataRow dataRow = dt_tax.NewRow();
-				int num;
+				DataRow dr = dt_tax.NewRow();
+				int cnt;
 				// Every column starts as an empty string, so unused item slots and partner fields
 				// are stored blank rather than null.
-				for (num = 0; num < dt_tax.Columns.Count; num++)
+				for (cnt = 0; cnt < dt_tax.Columns.Count; cnt++)
 				{
-					dataRow[num] = "";
+					dr[cnt] = "";
 				}
 				// The "u" format begins with yyyy-MM-dd, so the first 10 characters give the date
 				// part.
-				dataRow["pdate"] = dateTimePicker1.Value.ToString("u").Substring(0, 10);
+				dr["pdate"] = dateTimePicker1.Value.ToString("u").Substring(0, 10);
 				if (tax_number == "")
 				{
 					// The serial prefix is the first 8 characters of the "u" date, i.e.
 					// "yyyy-MM-". A valid serial must be 12 characters long. Anything else falls
 					// back to that prefix plus "0001", which is also 12 characters.
-					dataRow["tax_number"] = Dbconn.Db_tax_serial(dateTimePicker1.Value.ToString("u").Substring(0, 8), text);
-					if (dataRow["tax_number"].ToString().Length != 12)
+					dr["tax_number"] = Dbconn.Db_tax_serial(dateTimePicker1.Value.ToString("u").Substring(0, 8), serial);
+					if (dr["tax_number"].ToString().Length != 12)
 					{
-						dataRow["tax_number"] = dateTimePicker1.Value.ToString("u").Substring(0, 8) + "0001";
+						dr["tax_number"] = dateTimePicker1.Value.ToString("u").Substring(0, 8) + "0001";
 					}
 					// Keeps the issued number so a later save of the same entry reuses it.
-					tax_number = dataRow["tax_number"].ToString();
+					tax_number = dr["tax_number"].ToString();
 				}
 				else
 				{
-					dataRow["tax_number"] = tax_number;
+					dr["tax_number"] = tax_number;
 				}
-				dataRow["write_type"] = 1;
+				dr["write_type"] = 1;
 				// The payment type depends on the balance box: exactly "0" gives 1, and any other
 				// text, including a formatted amount, gives 2.
 				if (Textbox_bnright_price.Text == "0")
 				{
-					dataRow["pay_type"] = 1;
+					dr["pay_type"] = 1;
 				}
 				else
 				{
-					dataRow["pay_type"] = 2;
+					dr["pay_type"] = 2;
 				}
-				dataRow["search_date1"] = dateTimePicker1.Value.ToString("u").Substring(0, 10);
-				dataRow["search_date2"] = dateTimePicker1.Value.ToString("u").Substring(0, 10);
-				dataRow["search_option1"] = 1;
-				dataRow["search_option2"] = 1;
+				dr["search_date1"] = dateTimePicker1.Value.ToString("u").Substring(0, 10);
+				dr["search_date2"] = dateTimePicker1.Value.ToString("u").Substring(0, 10);
+				dr["search_option1"] = 1;
+				dr["search_option2"] = 1;
 				if (tax_print)
 				{
-					dataRow["detail_type"] = 0;
+					dr["detail_type"] = 0;
 				}
 				else
 				{
-					dataRow["detail_type"] = 1;
+					dr["detail_type"] = 1;
 				}
-				dataRow["tax"] = Textbox_baamount.Text;
-				dataRow["tax_option"] = Combobox_bamount.SelectedIndex + 1;
-				dataRow["supply_price"] = decom(Textbox_bsupply_price.Text);
-				dataRow["tax_price"] = decom(Textbox_amount.Text);
+				dr["tax"] = Textbox_baamount.Text;
+				dr["tax_option"] = Combobox_bamount.SelectedIndex + 1;
+				dr["supply_price"] = decom(Textbox_bsupply_price.Text);
+				dr["tax_price"] = decom(Textbox_amount.Text);
 				// The total is supply plus tax, using the comma-stripped values. It is recomputed
 				// the same way after the item lines, so both branches store a consistent total.
-				dataRow["total_price"] = Dbconn.ConvertInt64(dataRow["supply_price"].ToString()) + Dbconn.ConvertInt64(dataRow["tax_price"].ToString());
+				dr["total_price"] = Dbconn.ConvertInt64(dr["supply_price"].ToString()) + Dbconn.ConvertInt64(dr["tax_price"].ToString());
 				try
 				{
 					// An office_num of "0" means no trading partner, and only o_num is filled.
@@ -328,39 +328,39 @@ namespace selvalin
 					// partner fields.
 					if (office_num != "0")
 					{
-						string[] array = Dbconn.Db_office_load(Convert.ToInt32(office_num));
-						dataRow["o_num"] = office_num;
-						dataRow["onames"] = array[25];
-						dataRow["oname"] = array[4];
-						dataRow["oserial"] = array[6];
-						dataRow["oaddress1"] = array[11];
-						dataRow["oaddress2"] = array[12];
-						dataRow["ooption1"] = array[14];
-						dataRow["ooption2"] = array[15];
+						string[] office_data = Dbconn.Db_office_load(Convert.ToInt32(office_num));
+						dr["o_num"] = office_num;
+						dr["onames"] = office_data[25];
+						dr["oname"] = office_data[4];
+						dr["oserial"] = office_data[6];
+						dr["oaddress1"] = office_data[11];
+						dr["oaddress2"] = office_data[12];
+						dr["ooption1"] = office_data[14];
+						dr["ooption2"] = office_data[15];
 					}
 					else
 					{
-						dataRow["o_num"] = office_num;
+						dr["o_num"] = office_num;
 					}
 					// The company's own details come from the first admin row. A failure here is
 					// reported, but the invoice is still saved with those fields blank.
-					DataTable dataTable = Dbconn.Db_load_admin();
+					DataTable admin_table = Dbconn.Db_load_admin();
 					try
 					{
-						dataRow["monames"] = dataTable.Rows[0][0];
-						dataRow["moname"] = dataTable.Rows[0][1];
-						dataRow["moserial"] = dataTable.Rows[0][2];
-						dataRow["mooption1"] = dataTable.Rows[0][3];
-						dataRow["mooption2"] = dataTable.Rows[0][4];
-						dataRow["mzipcode"] = dataTable.Rows[0][14];
-						dataRow["moaddress1"] = dataTable.Rows[0][8];
-						dataRow["moaddress2"] = dataTable.Rows[0][9];
+						dr["monames"] = admin_table.Rows[0][0];
+						dr["moname"] = admin_table.Rows[0][1];
+						dr["moserial"] = admin_table.Rows[0][2];
+						dr["mooption1"] = admin_table.Rows[0][3];
+						dr["mooption2"] = admin_table.Rows[0][4];
+						dr["mzipcode"] = admin_table.Rows[0][14];
+						dr["moaddress1"] = admin_table.Rows[0][8];
+						dr["moaddress2"] = admin_table.Rows[0][9];
 					}
 					finally
 					{
-						if (dataTable != null)
+						if (admin_table != null)
 						{
-							((IDisposable)dataTable).Dispose();
+							((IDisposable)admin_table).Dispose();
 						}
 					}
 				}
@@ -368,55 +368,55 @@ namespace selvalin
 				{
 					exception(ex.ToString());
 				}
-				long num2 = 0L;
-				long num3 = 0L;
-				long num4 = 0L;
+				long total_supply = 0L;
+				long total_tax = 0L;
+				long item_count = 0L;
 				// In the tax_print layout, one line shows the first item and a second line
 				// summarises all the others.
 				if (tax_print)
 				{
 					if (Listview.Items.Count >= 1)
 					{
-						dataRow["month_0"] = dateTimePicker1.Value.ToString("u").Substring(5, 2);
-						dataRow["day_0"] = dateTimePicker1.Value.ToString("u").Substring(8, 2);
+						dr["month_0"] = dateTimePicker1.Value.ToString("u").Substring(5, 2);
+						dr["day_0"] = dateTimePicker1.Value.ToString("u").Substring(8, 2);
 						// Product text is name, standard and detail standard joined by spaces,
 						// then cut to 58 characters to fit the field.
-						dataRow["product_0"] = Listview.Items[0].SubItems[2].Text + " " + Listview.Items[0].SubItems[3].Text + " " + Listview.Items[0].SubItems[4].Text;
-						if (dataRow["product_0"].ToString().Length > 58)
+						dr["product_0"] = Listview.Items[0].SubItems[2].Text + " " + Listview.Items[0].SubItems[3].Text + " " + Listview.Items[0].SubItems[4].Text;
+						if (dr["product_0"].ToString().Length > 58)
 						{
-							dataRow["product_0"] = dataRow["product_0"].ToString().Substring(0, 58);
+							dr["product_0"] = dr["product_0"].ToString().Substring(0, 58);
 						}
-						dataRow["price_0"] = decom(Listview.Items[0].SubItems[7].Text);
+						dr["price_0"] = decom(Listview.Items[0].SubItems[7].Text);
 						// Return entries ("반품입" or "반품출") have their quantity, supply and tax
 						// negated, so they reduce the invoice.
 						if (Listview.Items[0].SubItems[1].Text == "반품입" || Listview.Items[0].SubItems[1].Text == "반품출")
 						{
-							dataRow["unit_0"] = decom((Convert.ToDouble(Listview.Items[0].SubItems[6].Text) * -1.0).ToString());
-							dataRow["supply_0"] = decom((Convert.ToDouble(Listview.Items[0].SubItems[8].Text) * -1.0).ToString());
-							dataRow["tax_0"] = decom((Convert.ToDouble(Listview.Items[0].SubItems[9].Text) * -1.0).ToString());
+							dr["unit_0"] = decom((Convert.ToDouble(Listview.Items[0].SubItems[6].Text) * -1.0).ToString());
+							dr["supply_0"] = decom((Convert.ToDouble(Listview.Items[0].SubItems[8].Text) * -1.0).ToString());
+							dr["tax_0"] = decom((Convert.ToDouble(Listview.Items[0].SubItems[9].Text) * -1.0).ToString());
 						}
 						else
 						{
-							dataRow["unit_0"] = decom(Listview.Items[0].SubItems[6].Text);
-							dataRow["supply_0"] = decom(Listview.Items[0].SubItems[8].Text);
-							dataRow["tax_0"] = decom(Listview.Items[0].SubItems[9].Text);
+							dr["unit_0"] = decom(Listview.Items[0].SubItems[6].Text);
+							dr["supply_0"] = decom(Listview.Items[0].SubItems[8].Text);
+							dr["tax_0"] = decom(Listview.Items[0].SubItems[9].Text);
 						}
 						if (Listview.Items.Count > 1)
 						{
-							dataRow["month_1"] = dateTimePicker1.Value.ToString("u").Substring(5, 2);
-							dataRow["day_1"] = dateTimePicker1.Value.ToString("u").Substring(8, 2);
+							dr["month_1"] = dateTimePicker1.Value.ToString("u").Substring(5, 2);
+							dr["day_1"] = dateTimePicker1.Value.ToString("u").Substring(8, 2);
 							// The second line reads "외 N 품목" with N items beyond the first. Its
 							// supply is the screen total minus the first line. For example, a
 							// total of 50000 with a first line of 20000 gives 30000. Tax is split
 							// the same way.
-							dataRow["product_1"] = "외 " + (Listview.Items.Count - 1) + " 품목";
-							dataRow["supply_1"] = Dbconn.ConvertInt64(decom(Textbox_bsupply_price.Text)) - Dbconn.ConvertInt64(dataRow["supply_0"].ToString());
-							dataRow["tax_1"] = Dbconn.ConvertInt64(decom(Textbox_amount.Text)) - Dbconn.ConvertInt64(dataRow["tax_0"].ToString());
+							dr["product_1"] = "외 " + (Listview.Items.Count - 1) + " 품목";
+							dr["supply_1"] = Dbconn.ConvertInt64(decom(Textbox_bsupply_price.Text)) - Dbconn.ConvertInt64(dr["supply_0"].ToString());
+							dr["tax_1"] = Dbconn.ConvertInt64(decom(Textbox_amount.Text)) - Dbconn.ConvertInt64(dr["tax_0"].ToString());
 						}
 					}
-					dataRow["supply_price"] = decom(Textbox_bsupply_price.Text);
-					dataRow["tax_price"] = decom(Textbox_amount.Text);
-					dataRow["total_price"] = Dbconn.ConvertInt64(dataRow["supply_price"].ToString()) + Dbconn.ConvertInt64(dataRow["tax_price"].ToString());
+					dr["supply_price"] = decom(Textbox_bsupply_price.Text);
+					dr["tax_price"] = decom(Textbox_amount.Text);
+					dr["total_price"] = Dbconn.ConvertInt64(dr["supply_price"].ToString()) + Dbconn.ConvertInt64(dr["tax_price"].ToString());
 				}
 				else
 				{
@@ -427,25 +427,25 @@ namespace selvalin
 					{
 						for (int i = 0; i < Listview.Items.Count; i++)
 						{
-							dataRow["month_" + i] = dateTimePicker1.Value.ToString("u").Substring(5, 2);
-							dataRow["day_" + i] = dateTimePicker1.Value.ToString("u").Substring(8, 2);
-							dataRow["product_" + i] = Listview.Items[i].SubItems[2].Text + " " + Listview.Items[i].SubItems[3].Text + " " + Listview.Items[i].SubItems[4].Text;
-							if (dataRow["product_" + i].ToString().Length > 58)
+							dr["month_" + i] = dateTimePicker1.Value.ToString("u").Substring(5, 2);
+							dr["day_" + i] = dateTimePicker1.Value.ToString("u").Substring(8, 2);
+							dr["product_" + i] = Listview.Items[i].SubItems[2].Text + " " + Listview.Items[i].SubItems[3].Text + " " + Listview.Items[i].SubItems[4].Text;
+							if (dr["product_" + i].ToString().Length > 58)
 							{
-								dataRow["product_" + i] = dataRow["product_" + i].ToString().Substring(0, 58);
+								dr["product_" + i] = dr["product_" + i].ToString().Substring(0, 58);
 							}
-							dataRow["price_" + i] = decom(Listview.Items[i].SubItems[7].Text);
+							dr["price_" + i] = decom(Listview.Items[i].SubItems[7].Text);
 							if (Listview.Items[i].SubItems[1].Text == "반품입" || Listview.Items[i].SubItems[1].Text == "반품출")
 							{
-								dataRow["unit_" + i] = decom((Convert.ToDouble(Listview.Items[i].SubItems[6].Text) * -1.0).ToString());
-								dataRow["supply_" + i] = decom((Convert.ToDouble(Listview.Items[i].SubItems[8].Text) * -1.0).ToString());
-								dataRow["tax_" + i] = decom((Convert.ToDouble(Listview.Items[i].SubItems[9].Text) * -1.0).ToString());
+								dr["unit_" + i] = decom((Convert.ToDouble(Listview.Items[i].SubItems[6].Text) * -1.0).ToString());
+								dr["supply_" + i] = decom((Convert.ToDouble(Listview.Items[i].SubItems[8].Text) * -1.0).ToString());
+								dr["tax_" + i] = decom((Convert.ToDouble(Listview.Items[i].SubItems[9].Text) * -1.0).ToString());
 							}
 							else
 							{
-								dataRow["unit_" + i] = decom(Listview.Items[i].SubItems[6].Text);
-								dataRow["supply_" + i] = decom(Listview.Items[i].SubItems[8].Text);
-								dataRow["tax_" + i] = decom(Listview.Items[i].SubItems[9].Text);
+								dr["unit_" + i] = decom(Listview.Items[i].SubItems[6].Text);
+								dr["supply_" + i] = decom(Listview.Items[i].SubItems[8].Text);
+								dr["tax_" + i] = decom(Listview.Items[i].SubItems[9].Text);
 							}
 						}
 					}
@@ -453,59 +453,59 @@ namespace selvalin
 					{
 						for (int j = 0; j < Listview.Items.Count; j++)
 						{
-							// num4 counts every item so the summary line is written only when more
+							// item_count counts every item so the summary line is written only when more
 							// than three exist.
-							num4 += 1L;
+							item_count += 1L;
 							if (j < 3)
 							{
-								dataRow["month_" + j] = dateTimePicker1.Value.ToString("u").Substring(5, 2);
-								dataRow["day_" + j] = dateTimePicker1.Value.ToString("u").Substring(8, 2);
-								dataRow["product_" + j] = Listview.Items[j].SubItems[2].Text + " " + Listview.Items[j].SubItems[3].Text + " " + Listview.Items[j].SubItems[4].Text;
-								if (dataRow["product_" + j].ToString().Length > 58)
+								dr["month_" + j] = dateTimePicker1.Value.ToString("u").Substring(5, 2);
+								dr["day_" + j] = dateTimePicker1.Value.ToString("u").Substring(8, 2);
+								dr["product_" + j] = Listview.Items[j].SubItems[2].Text + " " + Listview.Items[j].SubItems[3].Text + " " + Listview.Items[j].SubItems[4].Text;
+								if (dr["product_" + j].ToString().Length > 58)
 								{
-									dataRow["product_" + j] = dataRow["product_" + j].ToString().Substring(0, 58);
+									dr["product_" + j] = dr["product_" + j].ToString().Substring(0, 58);
 								}
-								dataRow["price_" + j] = decom(Listview.Items[j].SubItems[7].Text);
+								dr["price_" + j] = decom(Listview.Items[j].SubItems[7].Text);
 								if (Listview.Items[j].SubItems[1].Text == "반품입" || Listview.Items[j].SubItems[1].Text == "반품출")
 								{
-									dataRow["unit_" + j] = decom((Convert.ToDouble(Listview.Items[j].SubItems[6].Text) * -1.0).ToString());
-									dataRow["supply_" + j] = decom((Convert.ToDouble(Listview.Items[j].SubItems[8].Text) * -1.0).ToString());
-									dataRow["tax_" + j] = decom((Convert.ToDouble(Listview.Items[j].SubItems[9].Text) * -1.0).ToString());
+									dr["unit_" + j] = decom((Convert.ToDouble(Listview.Items[j].SubItems[6].Text) * -1.0).ToString());
+									dr["supply_" + j] = decom((Convert.ToDouble(Listview.Items[j].SubItems[8].Text) * -1.0).ToString());
+									dr["tax_" + j] = decom((Convert.ToDouble(Listview.Items[j].SubItems[9].Text) * -1.0).ToString());
 								}
 								else
 								{
-									dataRow["unit_" + j] = decom(Listview.Items[j].SubItems[6].Text);
-									dataRow["supply_" + j] = decom(Listview.Items[j].SubItems[8].Text);
-									dataRow["tax_" + j] = decom(Listview.Items[j].SubItems[9].Text);
+									dr["unit_" + j] = decom(Listview.Items[j].SubItems[6].Text);
+									dr["supply_" + j] = decom(Listview.Items[j].SubItems[8].Text);
+									dr["tax_" + j] = decom(Listview.Items[j].SubItems[9].Text);
 								}
 							}
 							else if (Listview.Items[j].SubItems[1].Text == "반품입" || Listview.Items[j].SubItems[1].Text == "반품출")
 							{
-								num2 -= Dbconn.ConvertInt64(decom(Listview.Items[j].SubItems[8].Text));
-								num3 -= Dbconn.ConvertInt64(decom(Listview.Items[j].SubItems[9].Text));
+								total_supply -= Dbconn.ConvertInt64(decom(Listview.Items[j].SubItems[8].Text));
+								total_tax -= Dbconn.ConvertInt64(decom(Listview.Items[j].SubItems[9].Text));
 							}
 							else
 							{
-								num2 += Dbconn.ConvertInt64(decom(Listview.Items[j].SubItems[8].Text));
-								num3 += Dbconn.ConvertInt64(decom(Listview.Items[j].SubItems[9].Text));
+								total_supply += Dbconn.ConvertInt64(decom(Listview.Items[j].SubItems[8].Text));
+								total_tax += Dbconn.ConvertInt64(decom(Listview.Items[j].SubItems[9].Text));
 							}
 						}
-						if (num4 > 3L)
+						if (item_count > 3L)
 						{
-							dataRow["month_3"] = dateTimePicker1.Value.ToString("u").Substring(5, 2);
-							dataRow["day_3"] = dateTimePicker1.Value.ToString("u").Substring(8, 2);
-							dataRow["product_3"] = "외 " + (Listview.Items.Count - 3) + " 품목";
-							dataRow["supply_3"] = num2;
-							dataRow["tax_3"] = num3;
+							dr["month_3"] = dateTimePicker1.Value.ToString("u").Substring(5, 2);
+							dr["day_3"] = dateTimePicker1.Value.ToString("u").Substring(8, 2);
+							dr["product_3"] = "외 " + (Listview.Items.Count - 3) + " 품목";
+							dr["supply_3"] = total_supply;
+							dr["tax_3"] = total_tax;
 						}
 					}
-					dataRow["supply_price"] = decom(Textbox_bsupply_price.Text);
-					dataRow["tax_price"] = decom(Textbox_amount.Text);
-					dataRow["total_price"] = Dbconn.ConvertInt64(dataRow["supply_price"].ToString()) + Dbconn.ConvertInt64(dataRow["tax_price"].ToString());
+					dr["supply_price"] = decom(Textbox_bsupply_price.Text);
+					dr["tax_price"] = decom(Textbox_amount.Text);
+					dr["total_price"] = Dbconn.ConvertInt64(dr["supply_price"].ToString()) + Dbconn.ConvertInt64(dr["tax_price"].ToString());
 				}
 				// The row is added to dt_tax before the insert, which reads it from the table, and
 				// the link to keyindex is written last.
-				dt_tax.Rows.Add(dataRow);
+				dt_tax.Rows.Add(dr);
 				Dbconn.Db_tax_insert_new(dt_tax, tax_out);
 				Dbconn.Db_tax_buysell(keyindex.ToString(), Convert.ToInt32(tax_out));
 			}
@@ -526,26 +526,26 @@ namespace selvalin
 			}
 			try
 			{
-				string[] array;
-				string[] array2 = array = new string[2] { "0", "" };
+				string[] officeInfo;
+				string[] officeUser = officeInfo = new string[2] { "0", "" };
 				if (e.KeyCode == Keys.Return)
 				{
 					if (Textbox_obacode.Text.Trim() != "")
 					{
-						array = Dbconn.Db_search_obacode(Textbox_obacode.Text, type.Substring(0, 2));
-						officename = array[1];
-						office_num = array[0];
+						officeInfo = Dbconn.Db_search_obacode(Textbox_obacode.Text, type.Substring(0, 2));
+						officename = officeInfo[1];
+						office_num = officeInfo[0];
 						Textbox_office.Text = officename;
 						Fill_office_data(office_num);
 						// After the partner is set from its barcode, its linked employee is filled
 						// in. A returned number of "0" means none, and the current employee is
 						// kept.
-						array2 = Dbconn.Db_office_user(array[0]);
-						if (array2[0] != "0")
+						officeUser = Dbconn.Db_office_user(officeInfo[0]);
+						if (officeUser[0] != "0")
 						{
-							username = array2[1];
-							user_num = array2[0];
-							Textbox_user.Text = array2[1];
+							username = officeUser[1];
+							user_num = officeUser[0];
+							Textbox_user.Text = officeUser[1];
 						}
 					}
 					Textbox_obacode.Text = "";
@@ -568,9 +568,9 @@ namespace selvalin
 		{
 			try
 			{
-				string text = "";
+				string priceSetting = "";
 				form_exit = true;
-				string[] array = new string[10] { "0", "", "", "", "", "", "0", "0", "0", "0" };
+				string[] productInfo = new string[10] { "0", "", "", "", "", "", "0", "0", "0", "0" };
 				if (e.KeyCode == Keys.Return)
 				{
 					if (Textbox_pbacode.Text.Trim() != "")
@@ -583,23 +583,23 @@ namespace selvalin
 								office_num = dt_config.Rows[0]["sofficenum"].ToString();
 								Textbox_office.Text = officename;
 								Fill_office_data(office_num);
-								string[] array3 = Dbconn.Db_office_user(office_num);
-								username = array3[1];
-								user_num = array3[0];
-								Textbox_user.Text = array3[1];
+								string[] saleOfficeUser = Dbconn.Db_office_user(office_num);
+								username = saleOfficeUser[1];
+								user_num = saleOfficeUser[0];
+								Textbox_user.Text = saleOfficeUser[1];
 								form_exit = false;
 							}
 							// The price column used depends on the configured unit setting for
-							// entries with and without a partner. "0", "1" and "2" pick array
+							// entries with and without a partner. "0", "1" and "2" pick productInfo
 							// positions 6, 7 and 8, and anything else picks 9. The price type
 							// passed is "1" to "4" accordingly.
 							if (office_num == "0")
 							{
-								text = dt_config.Rows[0]["sunit1"].ToString();
+								priceSetting = dt_config.Rows[0]["sunit1"].ToString();
 							}
 							else
 							{
-								text = dt_config.Rows[0]["sunit2"].ToString();
+								priceSetting = dt_config.Rows[0]["sunit2"].ToString();
 							}
 						}
 						else
@@ -610,23 +610,23 @@ namespace selvalin
 								office_num = dt_config.Rows[0]["bofficenum"].ToString();
 								Textbox_office.Text = officename;
 								Fill_office_data(office_num);
-								string[] array4 = Dbconn.Db_office_user(office_num);
-								username = array4[1];
-								user_num = array4[0];
-								Textbox_user.Text = array4[1];
+								string[] buyOfficeUser = Dbconn.Db_office_user(office_num);
+								username = buyOfficeUser[1];
+								user_num = buyOfficeUser[0];
+								Textbox_user.Text = buyOfficeUser[1];
 								form_exit = false;
 							}
 							if (office_num == "0")
 							{
-								text = dt_config.Rows[0]["bunit1"].ToString();
+								priceSetting = dt_config.Rows[0]["bunit1"].ToString();
 							}
 							else
 							{
-								text = dt_config.Rows[0]["bunit2"].ToString();
+								priceSetting = dt_config.Rows[0]["bunit2"].ToString();
 							}
 						}
-						array = Dbconn.Db_search_pbacode(Textbox_pbacode.Text, type.Substring(0, 2), office_num);
-						if (array[0] != "0")
+						productInfo = Dbconn.Db_search_pbacode(Textbox_pbacode.Text, type.Substring(0, 2), office_num);
+						if (productInfo[0] != "0")
 						{
 							if (type.Substring(0, 2) == "매출")
 							{
@@ -638,77 +638,77 @@ namespace selvalin
 								{
 									Addproduct = new ADDPRODUCT(this, Dbconn, type, lang, show_stock);
 									Addproduct.o_num = office_num;
-									if (text == "0")
+									if (priceSetting == "0")
 									{
-										Addproduct.Bacode_input(array[2], array[0], array[1], array[6], "1");
+										Addproduct.Bacode_input(productInfo[2], productInfo[0], productInfo[1], productInfo[6], "1");
 									}
-									else if (text == "1")
+									else if (priceSetting == "1")
 									{
-										Addproduct.Bacode_input(array[2], array[0], array[1], array[7], "2");
+										Addproduct.Bacode_input(productInfo[2], productInfo[0], productInfo[1], productInfo[7], "2");
 									}
-									else if (text == "2")
+									else if (priceSetting == "2")
 									{
-										Addproduct.Bacode_input(array[2], array[0], array[1], array[8], "3");
+										Addproduct.Bacode_input(productInfo[2], productInfo[0], productInfo[1], productInfo[8], "3");
 									}
 									else
 									{
-										Addproduct.Bacode_input(array[2], array[0], array[1], array[9], "4");
+										Addproduct.Bacode_input(productInfo[2], productInfo[0], productInfo[1], productInfo[9], "4");
 									}
 									Addproduct.ShowDialog(this);
 								}
 								else if (dt_config.Rows[0]["saddproduct"].ToString() == "0")
 								{
-									int num = -1;
+									int saleMatchIndex = -1;
 									// The scan does not stop early, so when duplicates exist the
 									// last matching row is the one updated.
 									for (int i = 0; i < Dt_product.Rows.Count; i++)
 									{
-										if (Dt_product.Rows[i]["pnum"].ToString() == array[0])
+										if (Dt_product.Rows[i]["pnum"].ToString() == productInfo[0])
 										{
-											num = i;
+											saleMatchIndex = i;
 										}
 									}
-									if (num == -1)
+									if (saleMatchIndex == -1)
 									{
-										if (text == "0")
+										if (priceSetting == "0")
 										{
-											List_add(array[0], array[2], array[3], array[4], type.Substring(0, 2), "1", array[6], array[5], array[1], "1", "");
+											List_add(productInfo[0], productInfo[2], productInfo[3], productInfo[4], type.Substring(0, 2), "1", productInfo[6], productInfo[5], productInfo[1], "1", "");
 										}
-										else if (text == "1")
+										else if (priceSetting == "1")
 										{
-											List_add(array[0], array[2], array[3], array[4], type.Substring(0, 2), "1", array[7], array[5], array[1], "2", "");
+											List_add(productInfo[0], productInfo[2], productInfo[3], productInfo[4], type.Substring(0, 2), "1", productInfo[7], productInfo[5], productInfo[1], "2", "");
 										}
-										else if (text == "2")
+										else if (priceSetting == "2")
 										{
-											List_add(array[0], array[2], array[3], array[4], type.Substring(0, 2), "1", array[8], array[5], array[1], "3", "");
+											List_add(productInfo[0], productInfo[2], productInfo[3], productInfo[4], type.Substring(0, 2), "1", productInfo[8], productInfo[5], productInfo[1], "3", "");
 										}
 										else
 										{
-											List_add(array[0], array[2], array[3], array[4], type.Substring(0, 2), "1", array[9], array[5], array[1], "4", "");
+											List_add(productInfo[0], productInfo[2], productInfo[3], productInfo[4], type.Substring(0, 2), "1", productInfo[9], productInfo[5], productInfo[1], "4", "");
 										}
 									}
 									else
 									{
-										DataRow dataRow = Dt_product.Rows[num];
-										double num2 = Convert.ToDouble(dataRow["unit"].ToString()) + 1.0;
-										List_update(dataRow["pnum"].ToString(), dataRow["pname"].ToString(), dataRow["pstandard"].ToString(), dataRow["pdstandard"].ToString(), dataRow["sub_type"].ToString(), num2.ToString(), dataRow["stock_price"].ToString(), dataRow["punit"].ToString(), num, dataRow["pcode"].ToString(), dataRow["price_type"].ToString(), dataRow["memo"].ToString());
+										DataRow saleProductRow = Dt_product.Rows[saleMatchIndex];
+										double saleNewUnit = Convert.ToDouble(saleProductRow["unit"].ToString()) + 1.0;
+										List_update(saleProductRow["pnum"].ToString(), saleProductRow["pname"].ToString(), saleProductRow["pstandard"].ToString(), saleProductRow["pdstandard"].ToString(), saleProductRow["sub_type"].ToString(), saleNewUnit.ToString(), saleProductRow["stock_price"].ToString(), saleProductRow["punit"].ToString(), saleMatchIndex, saleProductRow["pcode"].ToString(), saleProductRow["price_type"].ToString(), saleProductRow["memo"].ToString());
 									}
 								}
-								else if (text == "0")
+								else if (priceSetting == "0")
 								{
-									List_add(array[0], array[2], array[3], array[4], type.Substring(0, 2), "1", array[6], array[5], array[1], "1", "");
+									List_add(productInfo[0], productInfo[2], productInfo[3], productInfo[4], type.Substring(0, 2), "1", productInfo[6], productInfo[5], productInfo[1], "1", "");
 								}
-								else if (text == "1")
+								else if (priceSetting == "1")
 								{
-									List_add(array[0], array[2], array[3], array[4], type.Substring(0, 2), "1", array[7], array[5], array[1], "2", "");
+									List_add(productInfo[0], productInfo[2], productInfo[3], productInfo[4], type.Substring(0, 2), "1", productInfo[7], productInfo[5], productInfo[1], "2", "");
 								}
-								else if (text == "2")
+								else if (priceSetting == "2")
 								{
-									List_add(array[0], array[2], array[3], array[4], type.Substring(0, 2), "1", array[8], array[5], array[1], "3", "");
+									List_add(productInfo[0], productInfo[2], productInfo[3], productInfo[4], type.Substring(0, 2), "1", productInfo[8], productInfo[5], productInfo[1], "3", "");
 								}
 								else
 								{
-									List_add(array[0], array[2], array[3], array[4], type.Substring(0, 2), "1", array[9], array[5], array[1], "4", "");
+									List_add(productInfo[0], productInfo[2], productInfo[3], productInfo[4], type.Substring(0, 2), "1", productInfo[9], productInfo[5], productInfo[1], "4", "");
 								}
 								form_exit = false;
 							}
@@ -716,75 +716,75 @@ namespace selvalin
 							{
 								Addproduct = new ADDPRODUCT(this, Dbconn, type, lang, show_stock);
 								Addproduct.o_num = office_num;
-								if (text == "0")
+								if (priceSetting == "0")
 								{
-									Addproduct.Bacode_input(array[2], array[0], array[1], array[6], "1");
+									Addproduct.Bacode_input(productInfo[2], productInfo[0], productInfo[1], productInfo[6], "1");
 								}
-								else if (text == "1")
+								else if (priceSetting == "1")
 								{
-									Addproduct.Bacode_input(array[2], array[0], array[1], array[7], "2");
+									Addproduct.Bacode_input(productInfo[2], productInfo[0], productInfo[1], productInfo[7], "2");
 								}
-								else if (text == "2")
+								else if (priceSetting == "2")
 								{
-									Addproduct.Bacode_input(array[2], array[0], array[1], array[8], "3");
+									Addproduct.Bacode_input(productInfo[2], productInfo[0], productInfo[1], productInfo[8], "3");
 								}
 								else
 								{
-									Addproduct.Bacode_input(array[2], array[0], array[1], array[9], "4");
+									Addproduct.Bacode_input(productInfo[2], productInfo[0], productInfo[1], productInfo[9], "4");
 								}
 								Addproduct.ShowDialog(this);
 							}
 							else if (dt_config.Rows[0]["baddproduct"].ToString() == "0")
 							{
-								int num3 = -1;
+								int buyMatchIndex = -1;
 								for (int j = 0; j < Dt_product.Rows.Count; j++)
 								{
-									if (Dt_product.Rows[j]["pnum"].ToString() == array[0])
+									if (Dt_product.Rows[j]["pnum"].ToString() == productInfo[0])
 									{
-										num3 = j;
+										buyMatchIndex = j;
 									}
 								}
-								if (num3 == -1)
+								if (buyMatchIndex == -1)
 								{
-									if (text == "0")
+									if (priceSetting == "0")
 									{
-										List_add(array[0], array[2], array[3], array[4], type.Substring(0, 2), "1", array[6], array[5], array[1], "1", "");
+										List_add(productInfo[0], productInfo[2], productInfo[3], productInfo[4], type.Substring(0, 2), "1", productInfo[6], productInfo[5], productInfo[1], "1", "");
 									}
-									else if (text == "1")
+									else if (priceSetting == "1")
 									{
-										List_add(array[0], array[2], array[3], array[4], type.Substring(0, 2), "1", array[7], array[5], array[1], "2", "");
+										List_add(productInfo[0], productInfo[2], productInfo[3], productInfo[4], type.Substring(0, 2), "1", productInfo[7], productInfo[5], productInfo[1], "2", "");
 									}
-									else if (text == "2")
+									else if (priceSetting == "2")
 									{
-										List_add(array[0], array[2], array[3], array[4], type.Substring(0, 2), "1", array[8], array[5], array[1], "3", "");
+										List_add(productInfo[0], productInfo[2], productInfo[3], productInfo[4], type.Substring(0, 2), "1", productInfo[8], productInfo[5], productInfo[1], "3", "");
 									}
 									else
 									{
-										List_add(array[0], array[2], array[3], array[4], type.Substring(0, 2), "1", array[9], array[5], array[1], "4", "");
+										List_add(productInfo[0], productInfo[2], productInfo[3], productInfo[4], type.Substring(0, 2), "1", productInfo[9], productInfo[5], productInfo[1], "4", "");
 									}
 								}
 								else
 								{
-									DataRow dataRow2 = Dt_product.Rows[num3];
-									double num4 = Convert.ToDouble(dataRow2["unit"].ToString()) + 1.0;
-									List_update(dataRow2["pnum"].ToString(), dataRow2["pname"].ToString(), dataRow2["pstandard"].ToString(), dataRow2["pdstandard"].ToString(), dataRow2["sub_type"].ToString(), num4.ToString(), dataRow2["stock_price"].ToString(), dataRow2["punit"].ToString(), num3, dataRow2["pcode"].ToString(), dataRow2["price_type"].ToString(), dataRow2["memo"].ToString());
+									DataRow buyProductRow = Dt_product.Rows[buyMatchIndex];
+									double buyNewUnit = Convert.ToDouble(buyProductRow["unit"].ToString()) + 1.0;
+									List_update(buyProductRow["pnum"].ToString(), buyProductRow["pname"].ToString(), buyProductRow["pstandard"].ToString(), buyProductRow["pdstandard"].ToString(), buyProductRow["sub_type"].ToString(), buyNewUnit.ToString(), buyProductRow["stock_price"].ToString(), buyProductRow["punit"].ToString(), buyMatchIndex, buyProductRow["pcode"].ToString(), buyProductRow["price_type"].ToString(), buyProductRow["memo"].ToString());
 								}
 							}
-							else if (text == "0")
+							else if (priceSetting == "0")
 							{
-								List_add(array[0], array[2], array[3], array[4], type.Substring(0, 2), "1", array[6], array[5], array[1], "1", "");
+								List_add(productInfo[0], productInfo[2], productInfo[3], productInfo[4], type.Substring(0, 2), "1", productInfo[6], productInfo[5], productInfo[1], "1", "");
 							}
-							else if (text == "1")
+							else if (priceSetting == "1")
 							{
-								List_add(array[0], array[2], array[3], array[4], type.Substring(0, 2), "1", array[7], array[5], array[1], "2", "");
+								List_add(productInfo[0], productInfo[2], productInfo[3], productInfo[4], type.Substring(0, 2), "1", productInfo[7], productInfo[5], productInfo[1], "2", "");
 							}
-							else if (text == "2")
+							else if (priceSetting == "2")
 							{
-								List_add(array[0], array[2], array[3], array[4], type.Substring(0, 2), "1", array[8], array[5], array[1], "3", "");
+								List_add(productInfo[0], productInfo[2], productInfo[3], productInfo[4], type.Substring(0, 2), "1", productInfo[8], productInfo[5], productInfo[1], "3", "");
 							}
 							else
 							{
-								List_add(array[0], array[2], array[3], array[4], type.Substring(0, 2), "1", array[9], array[5], array[1], "4", "");
+								List_add(productInfo[0], productInfo[2], productInfo[3], productInfo[4], type.Substring(0, 2), "1", productInfo[9], productInfo[5], productInfo[1], "4", "");
 							}
 						}
 						// An empty partner number is normalised to "0", which the rest of the form

@@ -9,43 +9,43 @@ namespace selvalin
     {
         private string[] Call_data_input(int i)
         {
-            string[] strArray;
-            int num2 = Convert.ToInt32(this.decide_datatable.Rows[i]["call_type"].ToString());
+            string[] call_record;
+            int call_type = Convert.ToInt32(this.decide_datatable.Rows[i]["call_type"].ToString());
             // call_type is bucketed by decade: 1–9 builds a cash record, 11–19 a bank record and
             // 21–29 a note record. Every other value becomes a card record, including 0, 10, 20,
             // 30 and above, and negatives.
-            if ((0 >= num2) || (num2 >= 10))
+            if ((0 >= call_type) || (call_type >= 10))
             {
-                if ((10 >= num2) || (num2 >= 20))
+                if ((10 >= call_type) || (call_type >= 20))
                 {
-                    if ((20 >= num2) || (num2 >= 30))
+                    if ((20 >= call_type) || (call_type >= 30))
                     {
                         // Every kind of record uses an 18-slot array, but each kind lays out the
                         // slots differently. Slots that are not assigned stay null, so readers of
                         // this array must tolerate nulls.
-                        strArray = new string[18];
+                        call_record = new string[18];
                         // If reading the row throws, the exception is reported and the partly
                         // filled array is still returned, not null.
                         try
                         {
-                            strArray[0] = "카드";
-                            strArray[1] = this.Type_change_int(this.type).ToString();
+                            call_record[0] = "카드";
+                            call_record[1] = this.Type_change_int(this.type).ToString();
                             // The "u" format starts with "yyyy-MM-dd", so the first 10 characters
                             // are the trade date alone.
-                            strArray[2] = this.dateTimePicker1.Value.ToString("u").Substring(0, 10);
-                            strArray[3] = this.office_num;
-                            strArray[4] = this.user_num;
-                            strArray[5] = this.decide_datatable.Rows[i]["out__num"].ToString();
-                            strArray[6] = this.decide_datatable.Rows[i]["call_type"].ToString();
-                            strArray[7] = this.decide_datatable.Rows[i]["call_price"].ToString();
-                            strArray[8] = this.decide_datatable.Rows[i]["call_option"].ToString();
-                            strArray[9] = this.decide_datatable.Rows[i]["card_per"].ToString();
+                            call_record[2] = this.dateTimePicker1.Value.ToString("u").Substring(0, 10);
+                            call_record[3] = this.office_num;
+                            call_record[4] = this.user_num;
+                            call_record[5] = this.decide_datatable.Rows[i]["out__num"].ToString();
+                            call_record[6] = this.decide_datatable.Rows[i]["call_type"].ToString();
+                            call_record[7] = this.decide_datatable.Rows[i]["call_price"].ToString();
+                            call_record[8] = this.decide_datatable.Rows[i]["call_option"].ToString();
+                            call_record[9] = this.decide_datatable.Rows[i]["card_per"].ToString();
                             // For card records the constant "1" sits in slot 10 and card_per in
                             // slot 9. This is the reverse of the note layout below.
-                            strArray[10] = "1";
+                            call_record[10] = "1";
                             // Slot 16 always carries the decide row's "num" in every record kind,
                             // so callers can map a record back to its row.
-                            strArray[0x10] = this.decide_datatable.Rows[i]["num"].ToString();
+                            call_record[0x10] = this.decide_datatable.Rows[i]["num"].ToString();
                         }
                         catch (Exception exception2)
                         {
@@ -54,26 +54,26 @@ namespace selvalin
                     }
                     else
                     {
-                        strArray = new string[18];
+                        call_record = new string[18];
                         try
                         {
-                            strArray[0] = "어음";
-                            strArray[1] = this.Type_change_int(this.type).ToString();
-                            strArray[2] = this.dateTimePicker1.Value.ToString("u").Substring(0, 10);
-                            strArray[3] = this.office_num;
-                            strArray[4] = this.user_num;
-                            strArray[5] = this.decide_datatable.Rows[i]["out__num"].ToString();
-                            strArray[6] = this.decide_datatable.Rows[i]["call_type"].ToString();
-                            strArray[7] = this.decide_datatable.Rows[i]["call_price"].ToString();
-                            strArray[8] = this.decide_datatable.Rows[i]["call_option"].ToString();
-                            strArray[9] = "1";
+                            call_record[0] = "어음";
+                            call_record[1] = this.Type_change_int(this.type).ToString();
+                            call_record[2] = this.dateTimePicker1.Value.ToString("u").Substring(0, 10);
+                            call_record[3] = this.office_num;
+                            call_record[4] = this.user_num;
+                            call_record[5] = this.decide_datatable.Rows[i]["out__num"].ToString();
+                            call_record[6] = this.decide_datatable.Rows[i]["call_type"].ToString();
+                            call_record[7] = this.decide_datatable.Rows[i]["call_price"].ToString();
+                            call_record[8] = this.decide_datatable.Rows[i]["call_option"].ToString();
+                            call_record[9] = "1";
                             // Only note type 23 carries card_per, in slot 10. Other note types
                             // leave slot 10 null.
                             if (this.decide_datatable.Rows[i]["call_type"].ToString() == "23")
                             {
-                                strArray[10] = this.decide_datatable.Rows[i]["card_per"].ToString();
+                                call_record[10] = this.decide_datatable.Rows[i]["card_per"].ToString();
                             }
-                            strArray[0x10] = this.decide_datatable.Rows[i]["num"].ToString();
+                            call_record[0x10] = this.decide_datatable.Rows[i]["num"].ToString();
                         }
                         catch (Exception exception)
                         {
@@ -83,29 +83,29 @@ namespace selvalin
                 }
                 else
                 {
-                    strArray = new string[18];
+                    call_record = new string[18];
                     try
                     {
                         // A bank record leaves slot 5 empty. It moves out__num to slot 8 and the
                         // option to slot 12, and puts the "1" flag in slot 14. It is the only kind
                         // that fills slot 17, with the charge.
-                        strArray[0] = "은행";
-                        strArray[1] = this.Type_change_int(this.type).ToString();
-                        strArray[2] = this.dateTimePicker1.Value.ToString("u").Substring(0, 10);
-                        strArray[3] = this.office_num;
-                        strArray[4] = this.user_num;
-                        strArray[5] = "";
-                        strArray[6] = this.decide_datatable.Rows[i]["call_type"].ToString();
-                        strArray[7] = this.decide_datatable.Rows[i]["call_price"].ToString();
-                        strArray[8] = this.decide_datatable.Rows[i]["out__num"].ToString();
-                        strArray[9] = this.decide_datatable.Rows[i]["out_number"].ToString();
-                        strArray[10] = this.decide_datatable.Rows[i]["in__num"].ToString();
-                        strArray[11] = this.decide_datatable.Rows[i]["in_number"].ToString();
-                        strArray[12] = this.decide_datatable.Rows[i]["call_option"].ToString();
-                        strArray[13] = "";
-                        strArray[14] = "1";
-                        strArray[0x10] = this.decide_datatable.Rows[i]["num"].ToString();
-                        strArray[0x11] = this.decide_datatable.Rows[i]["charge"].ToString();
+                        call_record[0] = "은행";
+                        call_record[1] = this.Type_change_int(this.type).ToString();
+                        call_record[2] = this.dateTimePicker1.Value.ToString("u").Substring(0, 10);
+                        call_record[3] = this.office_num;
+                        call_record[4] = this.user_num;
+                        call_record[5] = "";
+                        call_record[6] = this.decide_datatable.Rows[i]["call_type"].ToString();
+                        call_record[7] = this.decide_datatable.Rows[i]["call_price"].ToString();
+                        call_record[8] = this.decide_datatable.Rows[i]["out__num"].ToString();
+                        call_record[9] = this.decide_datatable.Rows[i]["out_number"].ToString();
+                        call_record[10] = this.decide_datatable.Rows[i]["in__num"].ToString();
+                        call_record[11] = this.decide_datatable.Rows[i]["in_number"].ToString();
+                        call_record[12] = this.decide_datatable.Rows[i]["call_option"].ToString();
+                        call_record[13] = "";
+                        call_record[14] = "1";
+                        call_record[0x10] = this.decide_datatable.Rows[i]["num"].ToString();
+                        call_record[0x11] = this.decide_datatable.Rows[i]["charge"].ToString();
                     }
                     catch (Exception exception3)
                     {
@@ -115,29 +115,29 @@ namespace selvalin
             }
             else
             {
-                strArray = new string[18];
+                call_record = new string[18];
                 try
                 {
                     // A cash record has no account data, so slots 5 and 8 are empty strings and
                     // the flag "1" sits in slot 9.
-                    strArray[0] = "현금";
-                    strArray[1] = this.Type_change_int(this.type).ToString();
-                    strArray[2] = this.dateTimePicker1.Value.ToString("u").Substring(0, 10);
-                    strArray[3] = this.office_num;
-                    strArray[4] = this.user_num;
-                    strArray[5] = "";
-                    strArray[6] = this.decide_datatable.Rows[i]["call_type"].ToString();
-                    strArray[7] = this.decide_datatable.Rows[i]["call_price"].ToString();
-                    strArray[8] = "";
-                    strArray[9] = "1";
-                    strArray[0x10] = this.decide_datatable.Rows[i]["num"].ToString();
+                    call_record[0] = "현금";
+                    call_record[1] = this.Type_change_int(this.type).ToString();
+                    call_record[2] = this.dateTimePicker1.Value.ToString("u").Substring(0, 10);
+                    call_record[3] = this.office_num;
+                    call_record[4] = this.user_num;
+                    call_record[5] = "";
+                    call_record[6] = this.decide_datatable.Rows[i]["call_type"].ToString();
+                    call_record[7] = this.decide_datatable.Rows[i]["call_price"].ToString();
+                    call_record[8] = "";
+                    call_record[9] = "1";
+                    call_record[0x10] = this.decide_datatable.Rows[i]["num"].ToString();
                 }
                 catch (Exception exception4)
                 {
                     exception(exception4.ToString());
                 }
             }
-            return strArray;
+            return call_record;
         }
 
         /// <summary>
@@ -146,7 +146,7 @@ namespace selvalin
 
         private void Fill_office_data(string _num)
         {
-            string[] strArray;
+            string[] office_data;
             try
             {
                 Application.DoEvents();
@@ -154,52 +154,52 @@ namespace selvalin
                 // A keyindex of 0 or -1 is treated as "no key", so only the client number is sent.
                 // Otherwise the key is appended after a comma in the same argument.
                 if (((this.keyindex == 0L) || (this.keyindex == -1L)))
-                    strArray = Dbconn.Db_load_office_data(_num);
+                    office_data = Dbconn.Db_load_office_data(_num);
                 else
-                    strArray = Dbconn.Db_load_office_data(_num + "," + this.keyindex);
+                    office_data = Dbconn.Db_load_office_data(_num + "," + this.keyindex);
 
                 // Null fields become "(없음)" so the Length and comparison checks below never see
                 // null.
-                for (index = 0; index < strArray.Length; index++)
+                for (index = 0; index < office_data.Length; index++)
                 {
-                    if (strArray[index] == null)
-                        strArray[index] = "(없음)";
+                    if (office_data[index] == null)
+                        office_data[index] = "(없음)";
                 }
 
-                // When the partner's row is not found (strArray[0] is "(없음)"), the cached balances
+                // When the partner's row is not found (office_data[0] is "(없음)"), the cached balances
                 // and limit are cleared, but the other client fields are not refreshed and their
                 // previous values stay on screen. The balance recalculation below still runs.
-                if (strArray[0] != "(없음)")
+                if (office_data[0] != "(없음)")
                 {
-                    this.Textbox_olimit_price.Text = this.com_clong(strArray[0], true) + "원";
-                    this.Textbox_ophone.Text = strArray[1];
-                    this.Textbox_ofax.Text = strArray[2];
+                    this.Textbox_olimit_price.Text = this.com_clong(office_data[0], true) + "원";
+                    this.Textbox_ophone.Text = office_data[1];
+                    this.Textbox_ofax.Text = office_data[2];
                     // 최종거래일이 있으면 표시, 없으면 (거래없음)
-                    if (strArray[3].Length == 10)
-                        this.Textbox_ordate.Text = strArray[3].Substring(0, 10);
+                    if (office_data[3].Length == 10)
+                        this.Textbox_ordate.Text = office_data[3].Substring(0, 10);
                     else
                         this.Textbox_ordate.Text = "(거래없음)";
 
                     // The balances are cached in fields so Fill_office_price can add the current
                     // trade to them without reloading.
-                    office_price_in = this.Dbconn.ConvertInt64(strArray[4]);
-                    office_price_out = this.Dbconn.ConvertInt64(strArray[5]);
-                    this.olimit_price = this.Dbconn.ConvertInt64(strArray[0]);
+                    office_price_in = this.Dbconn.ConvertInt64(office_data[4]);
+                    office_price_out = this.Dbconn.ConvertInt64(office_data[5]);
+                    this.olimit_price = this.Dbconn.ConvertInt64(office_data[0]);
 
                     // The receivable turns red when it exceeds the limit. Example: limit 1,000,000
                     // and receivable 1,200,000 gives red. The colour is only ever set to red here,
                     // never reset.
-                    if (strArray[4] != "0")
+                    if (office_data[4] != "0")
                     {
-                        if (this.Dbconn.ConvertInt64(strArray[0]) < this.Dbconn.ConvertInt64(strArray[4]))
+                        if (this.Dbconn.ConvertInt64(office_data[0]) < this.Dbconn.ConvertInt64(office_data[4]))
                             this.Textbox_adabt.ForeColor = Color.Red;
-                        this.Textbox_adabt.Text = this.com_clong(strArray[4], true) + "원";
+                        this.Textbox_adabt.Text = this.com_clong(office_data[4], true) + "원";
                     }
                     else
                         this.Textbox_adabt.Text = "0원";
 
-                    if (strArray[5] != "0")
-                        this.Textbox_ogive.Text = this.com_clong(strArray[5], true) + "원";
+                    if (office_data[5] != "0")
+                        this.Textbox_ogive.Text = this.com_clong(office_data[5], true) + "원";
                     else
                         this.Textbox_ogive.Text = "0원";
                 }
@@ -347,40 +347,40 @@ namespace selvalin
                 this.Dt_transub.Columns.Add("all_tax");
                 this.Dt_transub.Columns.Add("all_total");
                 this.Dt_transub.Columns.Add("sub_num");
-                int num2 = 0;
+                int item_index = 0;
 
                 // List view item n is paired with Dt_product row n, so the two must stay in the
                 // same order and have the same count.
-                while (num2 < this.Listview.Items.Count)
+                while (item_index < this.Listview.Items.Count)
                 {
                     try
                     {
                         DataRow row = this.Dt_datas.NewRow();
-                        row["번호"] = this.Listview.Items[num2].Text;
-                        row["구분"] = this.Dt_product.Rows[num2]["sub_type"].ToString();
-                        row["상품명"] = this.Dt_product.Rows[num2]["pname"].ToString();
-                        row["규격"] = this.Dt_product.Rows[num2]["pstandard"].ToString();
-                        row["상세규격"] = this.Dt_product.Rows[num2]["pdstandard"].ToString();
-                        row["단위"] = this.Dt_product.Rows[num2]["punit"].ToString();
-                        row["단가"] = this.com(this.Dt_product.Rows[num2]["stock_price"].ToString(), true, "price");
+                        row["번호"] = this.Listview.Items[item_index].Text;
+                        row["구분"] = this.Dt_product.Rows[item_index]["sub_type"].ToString();
+                        row["상품명"] = this.Dt_product.Rows[item_index]["pname"].ToString();
+                        row["규격"] = this.Dt_product.Rows[item_index]["pstandard"].ToString();
+                        row["상세규격"] = this.Dt_product.Rows[item_index]["pdstandard"].ToString();
+                        row["단위"] = this.Dt_product.Rows[item_index]["punit"].ToString();
+                        row["단가"] = this.com(this.Dt_product.Rows[item_index]["stock_price"].ToString(), true, "price");
                         // Return rows are stored as positive numbers but printed negated. Example:
                         // a return of 3 units at 30,000 prints -3 and -30,000.
                         if ((row["구분"].ToString() == "반품입") || (row["구분"].ToString() == "반품출"))
                         {
-                            row["수량"] = this.com((Convert.ToDouble(this.Dt_product.Rows[num2]["unit"].ToString()) * -1.0).ToString(), true, "unit");
-                            row["공급가액"] = this.com_clong((Convert.ToDouble(this.Dt_product.Rows[num2]["supply_price"].ToString()) * -1.0).ToString(), true);
-                            row["세액"] = this.com_clong((Convert.ToDouble(this.Dt_product.Rows[num2]["tax_price"].ToString()) * -1.0).ToString(), true);
+                            row["수량"] = this.com((Convert.ToDouble(this.Dt_product.Rows[item_index]["unit"].ToString()) * -1.0).ToString(), true, "unit");
+                            row["공급가액"] = this.com_clong((Convert.ToDouble(this.Dt_product.Rows[item_index]["supply_price"].ToString()) * -1.0).ToString(), true);
+                            row["세액"] = this.com_clong((Convert.ToDouble(this.Dt_product.Rows[item_index]["tax_price"].ToString()) * -1.0).ToString(), true);
                         }
                         else
                         {
-                            row["수량"] = this.com(this.Dt_product.Rows[num2]["unit"].ToString(), true, "unit");
-                            row["공급가액"] = this.com_clong(this.Dt_product.Rows[num2]["supply_price"].ToString(), true);
-                            row["세액"] = this.com_clong(this.Dt_product.Rows[num2]["tax_price"].ToString(), true);
+                            row["수량"] = this.com(this.Dt_product.Rows[item_index]["unit"].ToString(), true, "unit");
+                            row["공급가액"] = this.com_clong(this.Dt_product.Rows[item_index]["supply_price"].ToString(), true);
+                            row["세액"] = this.com_clong(this.Dt_product.Rows[item_index]["tax_price"].ToString(), true);
                         }
 
-                        row["제품코드"] = this.Dt_product.Rows[num2]["pcode"].ToString();
-                        row["메모"] = this.Dt_product.Rows[num2]["memo"].ToString();
-                        row["numbers"] = num2 + 1;
+                        row["제품코드"] = this.Dt_product.Rows[item_index]["pcode"].ToString();
+                        row["메모"] = this.Dt_product.Rows[item_index]["memo"].ToString();
+                        row["numbers"] = item_index + 1;
                         Dt_datas.Rows.Add(row);
                     }
 
@@ -388,66 +388,66 @@ namespace selvalin
                     {
                         this.exception(exception.ToString());
                     }
-                    num2++;
+                    item_index++;
                 }
-                DataRow row2;
+                DataRow extra_row;
                 // The card fee, discount and extra-cost rows fill every column with "" first, so
                 // the sums below skip them wherever their amount is blank. They use 0 as their
                 // number.
                 if (this.Textbox_card_price.Text != "0")
                 {
-                    row2 = this.Dt_datas.NewRow();
+                    extra_row = this.Dt_datas.NewRow();
                     for (int k = 0; k < this.Dt_datas.Columns.Count; k++)
                     {
-                        row2[k] = "";
+                        extra_row[k] = "";
                     }
-                    row2[0] = 0;
-                    row2["상품명"] = "카드수수료";
-                    row2["공급가액"] = this.com_clong(this.Textbox_card_price.Text, true);
-                    Dt_datas.Rows.Add(row2);
+                    extra_row[0] = 0;
+                    extra_row["상품명"] = "카드수수료";
+                    extra_row["공급가액"] = this.com_clong(this.Textbox_card_price.Text, true);
+                    Dt_datas.Rows.Add(extra_row);
                 }
-                int num6;
+                int discount_col;
                 if (this.Textbox_sale_price.Text != "0")
                 {
-                    row2 = this.Dt_datas.NewRow();
-                    for (num6 = 0; num6 < this.Dt_datas.Columns.Count; num6++)
+                    extra_row = this.Dt_datas.NewRow();
+                    for (discount_col = 0; discount_col < this.Dt_datas.Columns.Count; discount_col++)
                     {
-                        row2[num6] = "";
+                        extra_row[discount_col] = "";
                     }
-                    row2[0] = 0;
-                    row2["상품명"] = "할인액";
+                    extra_row[0] = 0;
+                    extra_row["상품명"] = "할인액";
                     // The discount is printed as a negative supply amount, so it lowers the page
                     // sums.
-                    row2["공급가액"] = this.com_clong((Convert.ToDouble(this.Textbox_sale_price.Text) * -1.0).ToString(), true);
-                    Dt_datas.Rows.Add(row2);
+                    extra_row["공급가액"] = this.com_clong((Convert.ToDouble(this.Textbox_sale_price.Text) * -1.0).ToString(), true);
+                    Dt_datas.Rows.Add(extra_row);
                 }
-                int num7;
+                int cost_col;
                 if (this.Textbox_betc_price.Text != "0")
                 {
-                    row2 = this.Dt_datas.NewRow();
-                    for (num7 = 0; num7 < this.Dt_datas.Columns.Count; num7++)
+                    extra_row = this.Dt_datas.NewRow();
+                    for (cost_col = 0; cost_col < this.Dt_datas.Columns.Count; cost_col++)
                     {
-                        row2[num7] = "";
+                        extra_row[cost_col] = "";
                     }
-                    row2[0] = 0;
-                    row2["상품명"] = "제비용";
-                    row2["공급가액"] = this.com_clong(this.Textbox_betc_price.Text, true);
-                    Dt_datas.Rows.Add(row2);
+                    extra_row[0] = 0;
+                    extra_row["상품명"] = "제비용";
+                    extra_row["공급가액"] = this.com_clong(this.Textbox_betc_price.Text, true);
+                    Dt_datas.Rows.Add(extra_row);
                 }
-                int num8;
+                int memo_col;
                 // A memo row is added when there is a one-off memo, or when the table would
                 // otherwise be empty. This means at least one row always reaches the report. The
                 // memo text goes in the 제품코드 column.
                 if ((this.one_memo != "") || (this.Dt_datas.Rows.Count == 0))
                 {
-                    row2 = this.Dt_datas.NewRow();
-                    for (num8 = 0; num8 < this.Dt_datas.Columns.Count; num8++)
+                    extra_row = this.Dt_datas.NewRow();
+                    for (memo_col = 0; memo_col < this.Dt_datas.Columns.Count; memo_col++)
                     {
-                        row2[num8] = "";
+                        extra_row[memo_col] = "";
                     }
-                    row2[0] = 0;
-                    row2["제품코드"] = this.one_memo;
-                    Dt_datas.Rows.Add(row2);
+                    extra_row[0] = 0;
+                    extra_row["제품코드"] = this.one_memo;
+                    Dt_datas.Rows.Add(extra_row);
                 }
                 else
                 {
@@ -455,14 +455,14 @@ namespace selvalin
                     // tranmemocheck is on.
                     if (this.dt_config.Rows[0]["tranmemocheck"].ToString() == "True")
                     {
-                        row2 = this.Dt_datas.NewRow();
-                        for (num8 = 0; num8 < this.Dt_datas.Columns.Count; num8++)
+                        extra_row = this.Dt_datas.NewRow();
+                        for (memo_col = 0; memo_col < this.Dt_datas.Columns.Count; memo_col++)
                         {
-                            row2[num8] = "";
+                            extra_row[memo_col] = "";
                         }
-                        row2[0] = 0;
-                        row2["제품코드"] = this.dt_config.Rows[0]["tranmemo"];
-                        Dt_datas.Rows.Add(row2);
+                        extra_row[0] = 0;
+                        extra_row["제품코드"] = this.dt_config.Rows[0]["tranmemo"];
+                        Dt_datas.Rows.Add(extra_row);
                     }
                 }
                 // Subtotals are only built when there are products. Each page holds tax_count
@@ -471,96 +471,96 @@ namespace selvalin
                 // a running total across pages.
                 if (this.Dt_product.Rows.Count != 0)
                 {
-                    int num9;
-                    double d = 0.0;
-                    double num11 = 0.0;
-                    int num12 = 0;
-                    for (num9 = 0; num9 < this.Dt_datas.Rows.Count; num9++)
+                    int row_index;
+                    double supply_sum = 0.0;
+                    double tax_sum = 0.0;
+                    int page_index = 0;
+                    for (row_index = 0; row_index < this.Dt_datas.Rows.Count; row_index++)
                     {
                         // At a page boundary, the subtotal for the rows before it is written
                         // first. Only then is the boundary row itself added to the sums for the
                         // next page.
-                        if ((num9 != 0) && (num9 % this.tax_count == 0))
+                        if ((row_index != 0) && (row_index % this.tax_count == 0))
                         {
                             if (this.dt_config.Rows[0]["tranresult"].ToString() == "2")
                             {
-                                row2 = this.Dt_transub.NewRow();
-                                row2["all_supply"] = " ";
-                                row2["all_tax"] = " ";
-                                row2["all_total"] = " ";
-                                row2["sub_num"] = num12;
-                                Dt_transub.Rows.Add(row2);
+                                extra_row = this.Dt_transub.NewRow();
+                                extra_row["all_supply"] = " ";
+                                extra_row["all_tax"] = " ";
+                                extra_row["all_total"] = " ";
+                                extra_row["sub_num"] = page_index;
+                                Dt_transub.Rows.Add(extra_row);
                             }
                             else
                             {
-                                row2 = this.Dt_transub.NewRow();
-                                row2["all_supply"] = this.com_clong(d.ToString(), true);
+                                extra_row = this.Dt_transub.NewRow();
+                                extra_row["all_supply"] = this.com_clong(supply_sum.ToString(), true);
                                 if (this.dt_config.Rows[0]["trantax"].ToString() == "True")
-                                    row2["all_tax"] = this.com_clong(num11.ToString(), true);
+                                    extra_row["all_tax"] = this.com_clong(tax_sum.ToString(), true);
                                 else
-                                    row2["all_tax"] = "";
-                                row2["all_total"] = this.com_clong((d + num11).ToString(), true);
-                                row2["sub_num"] = num12;
-                                Dt_transub.Rows.Add(row2);
+                                    extra_row["all_tax"] = "";
+                                extra_row["all_total"] = this.com_clong((supply_sum + tax_sum).ToString(), true);
+                                extra_row["sub_num"] = page_index;
+                                Dt_transub.Rows.Add(extra_row);
                                 if (this.dt_config.Rows[0]["tranresult"].ToString() == "0")
                                 {
-                                    d = 0.0;
-                                    num11 = 0.0;
+                                    supply_sum = 0.0;
+                                    tax_sum = 0.0;
                                 }
                             }
 
-                            num12++;
+                            page_index++;
                             // Sample, rental and donation rows never count toward supply or tax,
                             // and neither do rows with a blank amount.
-                            if ((this.Dt_datas.Rows[num9]["공급가액"].ToString() != "") && (this.Dt_datas.Rows[num9]["상품명"].ToString() != "카드수수료") && (this.Dt_datas.Rows[num9]["구분"].ToString() != "샘플") && (this.Dt_datas.Rows[num9]["구분"].ToString() != "대여") && (this.Dt_datas.Rows[num9]["구분"].ToString() != "기증"))
+                            if ((this.Dt_datas.Rows[row_index]["공급가액"].ToString() != "") && (this.Dt_datas.Rows[row_index]["상품명"].ToString() != "카드수수료") && (this.Dt_datas.Rows[row_index]["구분"].ToString() != "샘플") && (this.Dt_datas.Rows[row_index]["구분"].ToString() != "대여") && (this.Dt_datas.Rows[row_index]["구분"].ToString() != "기증"))
                             {
-                                d += Convert.ToDouble(this.Dt_datas.Rows[num9]["공급가액"].ToString());
+                                supply_sum += Convert.ToDouble(this.Dt_datas.Rows[row_index]["공급가액"].ToString());
                             }
-                            if ((this.Dt_datas.Rows[num9]["세액"].ToString() != "") && (this.Dt_datas.Rows[num9]["구분"].ToString() != "샘플") && (this.Dt_datas.Rows[num9]["구분"].ToString() != "대여") && (this.Dt_datas.Rows[num9]["구분"].ToString() != "기증"))
+                            if ((this.Dt_datas.Rows[row_index]["세액"].ToString() != "") && (this.Dt_datas.Rows[row_index]["구분"].ToString() != "샘플") && (this.Dt_datas.Rows[row_index]["구분"].ToString() != "대여") && (this.Dt_datas.Rows[row_index]["구분"].ToString() != "기증"))
                             {
-                                num11 += Convert.ToDouble(this.Dt_datas.Rows[num9]["세액"].ToString());
+                                tax_sum += Convert.ToDouble(this.Dt_datas.Rows[row_index]["세액"].ToString());
                             }
                             continue;
                         }
-                        if ((this.Dt_datas.Rows[num9]["공급가액"].ToString() != "") &&
-                            (this.Dt_datas.Rows[num9]["구분"].ToString() != "샘플") && (this.Dt_datas.Rows[num9]["구분"].ToString() != "대여") && (this.Dt_datas.Rows[num9]["구분"].ToString() != "기증"))
+                        if ((this.Dt_datas.Rows[row_index]["공급가액"].ToString() != "") &&
+                            (this.Dt_datas.Rows[row_index]["구분"].ToString() != "샘플") && (this.Dt_datas.Rows[row_index]["구분"].ToString() != "대여") && (this.Dt_datas.Rows[row_index]["구분"].ToString() != "기증"))
                         {
-                            d += Convert.ToDouble(this.Dt_datas.Rows[num9]["공급가액"].ToString());
+                            supply_sum += Convert.ToDouble(this.Dt_datas.Rows[row_index]["공급가액"].ToString());
                         }
-                        if ((this.Dt_datas.Rows[num9]["세액"].ToString() != "") && (this.Dt_datas.Rows[num9]["구분"].ToString() != "샘플") && (this.Dt_datas.Rows[num9]["구분"].ToString() != "대여") && (this.Dt_datas.Rows[num9]["구분"].ToString() != "기증"))
+                        if ((this.Dt_datas.Rows[row_index]["세액"].ToString() != "") && (this.Dt_datas.Rows[row_index]["구분"].ToString() != "샘플") && (this.Dt_datas.Rows[row_index]["구분"].ToString() != "대여") && (this.Dt_datas.Rows[row_index]["구분"].ToString() != "기증"))
                         {
-                            num11 += Convert.ToDouble(this.Dt_datas.Rows[num9]["세액"].ToString());
+                            tax_sum += Convert.ToDouble(this.Dt_datas.Rows[row_index]["세액"].ToString());
                         }
                     }
 
                     // The final subtotal always shows tax, whatever the trantax setting.
-                    row2 = this.Dt_transub.NewRow();
-                    row2["all_supply"] = this.com_clong(d.ToString(), true);
-                    row2["all_tax"] = this.com_clong(num11.ToString(), true);
-                    row2["all_total"] = this.com_clong((d + num11).ToString(), true);
-                    row2["sub_num"] = num12;
-                    Dt_transub.Rows.Add(row2);
+                    extra_row = this.Dt_transub.NewRow();
+                    extra_row["all_supply"] = this.com_clong(supply_sum.ToString(), true);
+                    extra_row["all_tax"] = this.com_clong(tax_sum.ToString(), true);
+                    extra_row["all_total"] = this.com_clong((supply_sum + tax_sum).ToString(), true);
+                    extra_row["sub_num"] = page_index;
+                    Dt_transub.Rows.Add(extra_row);
                     // The last page is padded with blank rows up to tax_count. Example: with
                     // tax_count 10 and 23 rows, 7 blank rows are added to make 30.
                     if ((this.Dt_datas.Rows.Count % this.tax_count) != 0)
                     {
-                        int num13 = 0;
+                        int last_page_rows = 0;
                         int count = 0;
 
-                        num13 = this.Dt_datas.Rows.Count % this.tax_count;
+                        last_page_rows = this.Dt_datas.Rows.Count % this.tax_count;
 
-                        count = this.tax_count - num13;
+                        count = this.tax_count - last_page_rows;
 
                         if (count != 0)
                         {
-                            for (num9 = 0; num9 < count; num9++)
+                            for (row_index = 0; row_index < count; row_index++)
                             {
-                                row2 = this.Dt_datas.NewRow();
+                                extra_row = this.Dt_datas.NewRow();
                                 for (int k = 0; k < this.Dt_datas.Columns.Count; k++)
                                 {
-                                    row2[k] = "";
+                                    extra_row[k] = "";
                                 }
-                                Dt_datas.Rows.Add(row2);
+                                Dt_datas.Rows.Add(extra_row);
                             }
 
 
@@ -604,69 +604,69 @@ namespace selvalin
 
                 else if (print_type == "세금")
                 {
-                    DataRow row2222 = this.Dt_datas1.Rows[0];
-                    row2222["sum_supply"] = decom(this.Textbox_bsupply_price.Text);
-                    row2222["sum_tex"] = decom(this.Textbox_amount.Text);
-                    row2222["tex_total"] = this.com_clong((this.Dbconn.ConvertInt64(decom(this.Textbox_bsupply_price.Text)) + this.Dbconn.ConvertInt64(decom(this.Textbox_amount.Text))).ToString(), true);
+                    DataRow tax_sum_row = this.Dt_datas1.Rows[0];
+                    tax_sum_row["sum_supply"] = decom(this.Textbox_bsupply_price.Text);
+                    tax_sum_row["sum_tex"] = decom(this.Textbox_amount.Text);
+                    tax_sum_row["tex_total"] = this.com_clong((this.Dbconn.ConvertInt64(decom(this.Textbox_bsupply_price.Text)) + this.Dbconn.ConvertInt64(decom(this.Textbox_amount.Text))).ToString(), true);
                 }
 
                 else
                 {
                     // For other prints, supply is derived as total minus tax. Example: total
                     // 110,000 and tax 10,000 gives supply 100,000.
-                    DataRow row3 = this.Dt_datas1.Rows[0];
+                    DataRow sum_row = this.Dt_datas1.Rows[0];
 
-                    row3["sum_supply"] = decom((this.Dbconn.ConvertInt64(decom(this.Textbox_bprice.Text)) - this.Dbconn.ConvertInt64(decom(this.Textbox_amount.Text))).ToString());
-                    row3["sum_tex"] = decom(this.Textbox_amount.Text);
-                    row3["tex_total"] = this.com_clong(decom(this.Textbox_bprice.Text), true);
+                    sum_row["sum_supply"] = decom((this.Dbconn.ConvertInt64(decom(this.Textbox_bprice.Text)) - this.Dbconn.ConvertInt64(decom(this.Textbox_amount.Text))).ToString());
+                    sum_row["sum_tex"] = decom(this.Textbox_amount.Text);
+                    sum_row["tex_total"] = this.com_clong(decom(this.Textbox_bprice.Text), true);
 
                 }
-                DataRow row4 = this.Dt_other.NewRow();
-                row4["year"] = this.dateTimePicker1.Value.Year.ToString();
-                row4["month"] = this.dateTimePicker1.Value.Month.ToString();
-                row4["day"] = this.dateTimePicker1.Value.Day.ToString();
-                row4["tran_number"] = this.tax_number;
-                double num14 = 0.0;
-                // num14 is the client's balance up to the trade date, as computed by
+                DataRow other_row = this.Dt_other.NewRow();
+                other_row["year"] = this.dateTimePicker1.Value.Year.ToString();
+                other_row["month"] = this.dateTimePicker1.Value.Month.ToString();
+                other_row["day"] = this.dateTimePicker1.Value.Day.ToString();
+                other_row["tran_number"] = this.tax_number;
+                double prev_balance = 0.0;
+                // prev_balance is the client's balance up to the trade date, as computed by
                 // tran_office_nright. The previous balance and the remaining balance both start
                 // from it.
-                num14 = this.Dbconn.tran_office_nright(this.office_num, this.dateTimePicker1.Value.ToString("u").Substring(0, 10), this.keyindex, this.dt_config.Rows[0]["tranremain3"].ToString());
+                prev_balance = this.Dbconn.tran_office_nright(this.office_num, this.dateTimePicker1.Value.ToString("u").Substring(0, 10), this.keyindex, this.dt_config.Rows[0]["tranremain3"].ToString());
                 if (this.dt_config.Rows[0]["tranremain1"].ToString() == "True")
                 {
-                    row4["tran_bremain"] = this.com_clong(num14.ToString(), true);
+                    other_row["tran_bremain"] = this.com_clong(prev_balance.ToString(), true);
                 }
                 else
                 {
-                    row4["tran_bremain"] = "";
+                    other_row["tran_bremain"] = "";
                 }
                 if (this.dt_config.Rows[0]["tranremain2"].ToString() == "True")
                 {
-                    row4["tran_remain"] = this.com_clong(num14.ToString(), true);
+                    other_row["tran_remain"] = this.com_clong(prev_balance.ToString(), true);
                     // The remaining balance adds this trade's amount only when that amount is
                     // numeric and nonzero. Otherwise it equals the previous balance.
                     if ((this.Textbox_bnright_price.Text != "") && (this.Textbox_bnright_price.Text != "0"))
                     {
                         if (this.check_num(this.decom(this.Textbox_bnright_price.Text)))
-                            row4["tran_remain"] = this.com_clong((num14 + Convert.ToDouble(this.Textbox_bnright_price.Text)).ToString(), true);
+                            other_row["tran_remain"] = this.com_clong((prev_balance + Convert.ToDouble(this.Textbox_bnright_price.Text)).ToString(), true);
                         else
-                            row4["tran_remain"] = this.com_clong(num14.ToString(), true);
+                            other_row["tran_remain"] = this.com_clong(prev_balance.ToString(), true);
                     }
                     else
-                        row4["tran_remain"] = this.com_clong(num14.ToString(), true);
+                        other_row["tran_remain"] = this.com_clong(prev_balance.ToString(), true);
                 }
                 else
                 {
-                    row4["tran_remain"] = "";
+                    other_row["tran_remain"] = "";
                 }
                 if (this.dt_config.Rows[0]["trantax"].ToString() == "True")
                 {
-                    row4["tax_check"] = "true";
+                    other_row["tax_check"] = "true";
                 }
                 else
                 {
-                    row4["tax_check"] = "false";
+                    other_row["tax_check"] = "false";
                 }
-                Dt_other.Rows.Add(row4);
+                Dt_other.Rows.Add(other_row);
                 // For sales the member table is used as returned. For purchases the s* and c*
                 // fields are swapped so the client prints as the supplier. Fax and office are left
                 // blank in the swapped row.
@@ -676,44 +676,44 @@ namespace selvalin
                 }
                 else //매입
                 {
-                    DataTable dataTable = this.Dbconn.Crystal_member(this.office_num, this.tax_out, load_office);
-                    DataRow row5 = this.Dt_users.NewRow();
-                    row5["snumber"] = dataTable.Rows[0]["cnumber"];
-                    row5["snames"] = dataTable.Rows[0]["cnames"];
-                    row5["sname"] = dataTable.Rows[0]["cname"];
-                    row5["sphone"] = dataTable.Rows[0]["cphone"];
-                    row5["saddress"] = dataTable.Rows[0]["caddress"];
-                    row5["soption1"] = dataTable.Rows[0]["coption1"];
-                    row5["soption2"] = dataTable.Rows[0]["coption2"];
-                    row5["cnumber"] = dataTable.Rows[0]["snumber"];
-                    row5["cnames"] = dataTable.Rows[0]["snames"];
-                    row5["cname"] = dataTable.Rows[0]["sname"];
-                    row5["cphone"] = dataTable.Rows[0]["sphone"];
-                    row5["caddress"] = dataTable.Rows[0]["saddress"];
-                    row5["coption1"] = dataTable.Rows[0]["soption1"];
-                    row5["coption2"] = dataTable.Rows[0]["soption2"];
-                    row5["sfax"] = "";
-                    row5["office"] = "";
-                    row5["stamp"] = dataTable.Rows[0]["stamp"];
-                    this.Dt_users.Rows.Add(row5);
+                    DataTable member_table = this.Dbconn.Crystal_member(this.office_num, this.tax_out, load_office);
+                    DataRow user_row = this.Dt_users.NewRow();
+                    user_row["snumber"] = member_table.Rows[0]["cnumber"];
+                    user_row["snames"] = member_table.Rows[0]["cnames"];
+                    user_row["sname"] = member_table.Rows[0]["cname"];
+                    user_row["sphone"] = member_table.Rows[0]["cphone"];
+                    user_row["saddress"] = member_table.Rows[0]["caddress"];
+                    user_row["soption1"] = member_table.Rows[0]["coption1"];
+                    user_row["soption2"] = member_table.Rows[0]["coption2"];
+                    user_row["cnumber"] = member_table.Rows[0]["snumber"];
+                    user_row["cnames"] = member_table.Rows[0]["snames"];
+                    user_row["cname"] = member_table.Rows[0]["sname"];
+                    user_row["cphone"] = member_table.Rows[0]["sphone"];
+                    user_row["caddress"] = member_table.Rows[0]["saddress"];
+                    user_row["coption1"] = member_table.Rows[0]["soption1"];
+                    user_row["coption2"] = member_table.Rows[0]["soption2"];
+                    user_row["sfax"] = "";
+                    user_row["office"] = "";
+                    user_row["stamp"] = member_table.Rows[0]["stamp"];
+                    this.Dt_users.Rows.Add(user_row);
                 }
                 // Print options are passed as a one-row table. check must hold at least 5 entries.
-                DataTable dataTable2 = new DataTable("checklist");
-                dataTable2.Columns.Add("check1");
-                dataTable2.Columns.Add("check2");
-                dataTable2.Columns.Add("check3");
-                dataTable2.Columns.Add("check4");
-                dataTable2.Columns.Add("check5");
-                DataRow row6 = dataTable2.NewRow();
-                row6["check1"] = this.check[0];
-                row6["check2"] = this.check[1];
-                row6["check3"] = this.check[2];
-                row6["check4"] = this.check[3];
-                row6["check5"] = this.check[4];
-                dataTable2.Rows.Add(row6);
+                DataTable check_table = new DataTable("checklist");
+                check_table.Columns.Add("check1");
+                check_table.Columns.Add("check2");
+                check_table.Columns.Add("check3");
+                check_table.Columns.Add("check4");
+                check_table.Columns.Add("check5");
+                DataRow check_row = check_table.NewRow();
+                check_row["check1"] = this.check[0];
+                check_row["check2"] = this.check[1];
+                check_row["check3"] = this.check[2];
+                check_row["check4"] = this.check[3];
+                check_row["check5"] = this.check[4];
+                check_table.Rows.Add(check_row);
                 // Every table is added to Ds_data under its own name (checklist, users, datas,
                 // datas1, other, tran_sub), and the report looks tables up by these names.
-                this.Ds_data.Tables.Add(dataTable2);
+                this.Ds_data.Tables.Add(check_table);
                 this.Ds_data.Tables.Add(this.Dt_users);
                 this.Ds_data.Tables.Add(this.Dt_datas);
                 this.Ds_data.Tables.Add(this.Dt_datas1);

@@ -19,17 +19,17 @@ namespace selvalin
 		/// </summary>
 		public string com(string str, bool com, string type)
 		{
-			int num1=0;
-			int num2=0;
+			int digits=0;
+			int round_mode=0;
 			if(type.Equals("price"))
 			{
-				num1 = p_num;
-				num2 = p_pro;
+				digits = p_num;
+				round_mode = p_pro;
 			}
 			else if(type.Equals("unit"))
 			{
-				num1 = u_num;
-				num2 = u_pro;
+				digits = u_num;
+				round_mode = u_pro;
 			}
 
 			// Null, empty and "NaN" all format as zero, so callers always get a number back.
@@ -37,8 +37,8 @@ namespace selvalin
 				str = "0";
 
 			// Mode 3 is handled the same as mode 1 (round half up).
-			if(num2 == 3)
-				num2 = 1;
+			if(round_mode == 3)
+				round_mode = 1;
 
 			string[] str_split = str.Split('.');
 			string str_re = null;
@@ -51,7 +51,7 @@ namespace selvalin
 					
 					if(com)
 					{
-                        if (num1.Equals(0))
+                        if (digits.Equals(0))
                         {
                             // The lookbehind needs a digit before the comma, so a leading "-"
                             // never gets a comma after it.
@@ -59,37 +59,37 @@ namespace selvalin
                         }
                         else
                         {
-                            str_re = Regex.Replace(str_split[0], @"(?<=\d)(?=(\d\d\d)+$)", ",") + ".".PadRight(num1+1,'0');
+                            str_re = Regex.Replace(str_split[0], @"(?<=\d)(?=(\d\d\d)+$)", ",") + ".".PadRight(digits+1,'0');
                         }
 					}
 					else
 					{
-                        if (num1.Equals(0))
+                        if (digits.Equals(0))
 						    str_re = str_split[0];
                         else
-                            str_re = str_split[0] + ".".PadRight(num1 + 1, '0');
+                            str_re = str_split[0] + ".".PadRight(digits + 1, '0');
 					}
 				}
 				else
 				{
 					// Only fractions longer than the configured decimals are rounded. Shorter ones
 					// are padded with zeros in the else branch.
-					if(str_split[1].Length > num1)
+					if(str_split[1].Length > digits)
 					{
-						if(num2 == 0)                                                        //올림
+						if(round_mode == 0)                                                        //올림
 						{
-							str = Mathup(str, num1);
+							str = Mathup(str, digits);
 						}
-						else if(num2 == 1)                                                   //반올림
+						else if(round_mode == 1)                                                   //반올림
 						{
-							str = Roundup(str, num1);
+							str = Roundup(str, digits);
 						}
-						else if(num2 == 2)                                                   //버림
+						else if(round_mode == 2)                                                   //버림
 						{
-                            if (num1.Equals(0))
+                            if (digits.Equals(0))
                                 str = str_split[0];
                             else
-                                str = str_split[0] + "." + str_split[1].Substring(0, num1);
+                                str = str_split[0] + "." + str_split[1].Substring(0, digits);
 						}
 
 						// Rounding may have removed the decimal point (Roundup of "2.96" to 0
@@ -122,11 +122,11 @@ namespace selvalin
 					{
 						if(com)
 						{
-							str_re = Regex.Replace(str_split[0], @"(?<=\d)(?=(\d\d\d)+$)", ",") + "." + str_split[1].PadRight(num1, '0');
+							str_re = Regex.Replace(str_split[0], @"(?<=\d)(?=(\d\d\d)+$)", ",") + "." + str_split[1].PadRight(digits, '0');
 						}
 						else
 						{
-							str_re = str_split[0] + "." + str_split[1].PadRight(num1, '0');
+							str_re = str_split[0] + "." + str_split[1].PadRight(digits, '0');
 						}
 					}
 				}
@@ -150,11 +150,11 @@ namespace selvalin
 			string str_re = null;
 			try
 			{
-				decimal num1 = Convert.ToDecimal(Convert.ToDouble(value));
-				int num2 = Math.Sign(num1);
-				decimal num3 = Convert.ToDecimal(Math.Pow(10,digits));
-				decimal num4 = Math.Floor(Math.Abs(num1) * num3 + 0.5m);
-				str_re = (num2 * num4 / num3) + "";
+				decimal number = Convert.ToDecimal(Convert.ToDouble(value));
+				int sign = Math.Sign(number);
+				decimal pow = Convert.ToDecimal(Math.Pow(10,digits));
+				decimal round_value = Math.Floor(Math.Abs(number) * pow + 0.5m);
+				str_re = (sign * round_value / pow) + "";
 			}
 			catch
 			{
@@ -172,11 +172,11 @@ namespace selvalin
 			string str_re = null;
 			try
 			{
-				double num1 = Convert.ToDouble(value);
-				int num2 = Math.Sign(num1);
-				double num3 = Math.Pow(10,digits);
-				double num4 = Math.Floor(Math.Abs(num1) * num3 + 0.9);
-				str_re = (num2 * num4 / num3) + "";
+				double number = Convert.ToDouble(value);
+				int sign = Math.Sign(number);
+				double pow = Math.Pow(10,digits);
+				double round_value = Math.Floor(Math.Abs(number) * pow + 0.9);
+				str_re = (sign * round_value / pow) + "";
 			}
 			catch
 			{
@@ -188,25 +188,25 @@ namespace selvalin
 		/// A blank string is returned as is. With com true the value is rounded to an integer and
 		/// given commas. With com false it goes through Mathup to an integer, without commas.
 		/// </summary>
-		private string com_clong(string aa, bool com)
+		private string com_clong(string value, bool com)
 		{
-			if(aa.Trim() == "")
-				return aa;
+			if(value.Trim() == "")
+				return value;
 			else 
 			{
 				try
 				{
 					if(com)
-						return Regex.Replace(Roundup(aa, 0), @"(?<=\d)(?=(\d\d\d)+$)", ",");
+						return Regex.Replace(Roundup(value, 0), @"(?<=\d)(?=(\d\d\d)+$)", ",");
 					else
-						return Mathup(aa,0);
+						return Mathup(value,0);
 				}
 				catch(Exception e)
 				{
 					exception(e.ToString());
 				}
 			}
-			return aa;
+			return value;
 		}
 		public string decom(string str)
 		{
@@ -218,40 +218,40 @@ namespace selvalin
 		/// starts with the sales prefix: the same label ("기증", for example) gives 3 on a sales slip
 		/// and 9 on a purchase slip. Unknown labels, and errors, give 1.
 		/// </summary>
-		public int Convert_type(string str)
+		public int Convert_type(string label)
 		{
 			try
 			{
 				if(type.Substring(0,2)=="매출")
 				{
-					if(str=="매출")
+					if(label=="매출")
 						return 1;
-					else if(str=="반품입")
+					else if(label=="반품입")
 						return 8;
-					else if(str=="기증")
+					else if(label=="기증")
 						return 3;
-					else if(str=="대여")
+					else if(label=="대여")
 						return 4;
-					else if(str=="샘플")
+					else if(label=="샘플")
 						return 5;
-					else if(str=="지원")
+					else if(label=="지원")
 						return 6;
 					else
 						return 1;
 				}
 				else
 				{
-					if(str=="매입")
+					if(label=="매입")
 						return 7;
-					else if(str=="반품출")
+					else if(label=="반품출")
 						return 2;
-					else if(str=="기증")
+					else if(label=="기증")
 						return 9;
-					else if(str=="대여")
+					else if(label=="대여")
 						return 10;
-					else if(str=="샘플")
+					else if(label=="샘플")
 						return 11;
-					else if(str=="지원")
+					else if(label=="지원")
 						return 12;
 					else
 						return 1;
@@ -267,33 +267,33 @@ namespace selvalin
 		/// Inverse of Convert_type. Code pairs 3/9, 4/10, 5/11 and 6/12 share a label, so the slip
 		/// type is needed to map a label back to the same code. Unknown codes give the label for 1.
 		/// </summary>
-		public string Convert_type2(int str)
+		public string Convert_type2(int code)
 		{
 			try
 			{
-				if(str==1)
+				if(code==1)
 					return "매출";
-				else if(str==2)
+				else if(code==2)
 					return "반품출";
-				else if(str==3)
+				else if(code==3)
 					return "기증";
-				else if(str==4)
+				else if(code==4)
 					return "대여";
-				else if(str==5)
+				else if(code==5)
 					return "샘플";
-				else if(str==6)
+				else if(code==6)
 					return "지원";
-				else if(str==7)
+				else if(code==7)
 					return "매입";
-				else if(str==8)
+				else if(code==8)
 					return "반품입";
-				else if(str==9)
+				else if(code==9)
 					return "기증";
-				else if(str==10)
+				else if(code==10)
 					return "대여";
-				else if(str==11)
+				else if(code==11)
 					return "샘플";
-				else if(str==12)
+				else if(code==12)
 					return "지원";
 				
 				else
@@ -345,10 +345,10 @@ namespace selvalin
 		/// <summary>
 		/// 전표타입 int형으로 변환
 		/// </summary>
-		private int Type_change_int(string str)
+		private int Type_change_int(string slip_type)
 		{
 			
-			if(str.Substring(0,2)=="매출")
+			if(slip_type.Substring(0,2)=="매출")
 			{
 				return 2;
 			}
@@ -687,29 +687,29 @@ namespace selvalin
 				{
 					if(e.KeyChar == 13)                  //엔터일 때
 					{
-						string str = Textbox_sale_price.Text ;
-						if(str == "")                     //빈 텍스트일때
+						string input_text = Textbox_sale_price.Text ;
+						if(input_text == "")                     //빈 텍스트일때
 						{
 							Textbox_sale_price.Text = "0";
 							fill_money();
 						}
-						else if(str.Substring(0,1) == "-" && num_check(str.Substring(1)))    //마이너스 숫자일때
+						else if(input_text.Substring(0,1) == "-" && num_check(input_text.Substring(1)))    //마이너스 숫자일때
 						{
 							fill_money();
 						}
-						else if(str.Length > 1 && str.Substring(str.Length - 1,1) == "%" && num_check(str.Substring(0,str.Length-1)))              //퍼센트로 입력했을때
+						else if(input_text.Length > 1 && input_text.Substring(input_text.Length - 1,1) == "%" && num_check(input_text.Substring(0,input_text.Length-1)))              //퍼센트로 입력했을때
 						{
-							long num1 = Dbconn.ConvertInt64(decom(Textbox_bsupply_price.Text));
-							long num2;
-							double num3 = Convert.ToDouble(str.Substring(0,str.Length - 1));
+							long supply_price = Dbconn.ConvertInt64(decom(Textbox_bsupply_price.Text));
+							long discount;
+							double percent = Convert.ToDouble(input_text.Substring(0,input_text.Length - 1));
 
-							num2 = Dbconn.ConvertInt64(num1 * (num3/100.0));
-							Textbox_sale_price.Text = num2.ToString();
+							discount = Dbconn.ConvertInt64(supply_price * (percent/100.0));
+							Textbox_sale_price.Text = discount.ToString();
 							fill_money();
 						}
-						else if(num_check(str))
+						else if(num_check(input_text))
 						{
-							Textbox_sale_price.Text = Dbconn.ConvertInt64(Convert.ToDouble(str)).ToString();
+							Textbox_sale_price.Text = Dbconn.ConvertInt64(Convert.ToDouble(input_text)).ToString();
 							fill_money();
 						}
 						else
@@ -773,29 +773,29 @@ namespace selvalin
 		{
 			try
 			{
-				string str = Textbox_sale_price.Text ;
-				if(str == "")                     //빈 텍스트일때 
+				string input_text = Textbox_sale_price.Text ;
+				if(input_text == "")                     //빈 텍스트일때 
 				{
 					Textbox_sale_price.Text = "0";
 					fill_money();
 				}
-				else if(str.Substring(0,1) == "-" && num_check(str.Substring(1)))          //마이너스 숫자일때 
+				else if(input_text.Substring(0,1) == "-" && num_check(input_text.Substring(1)))          //마이너스 숫자일때 
 				{
 					fill_money();
 				}
-				else if(str.Length > 1 && str.Substring(str.Length - 1,1) == "%" && num_check(str.Substring(0,str.Length-1)))        //퍼센트로 입력했을때
+				else if(input_text.Length > 1 && input_text.Substring(input_text.Length - 1,1) == "%" && num_check(input_text.Substring(0,input_text.Length-1)))        //퍼센트로 입력했을때
 				{
-					long num1 = Dbconn.ConvertInt64(decom(Textbox_bsupply_price.Text));
-					long num2;
-					double num3 = Convert.ToDouble(str.Substring(0,str.Length - 1));
+					long supply_price = Dbconn.ConvertInt64(decom(Textbox_bsupply_price.Text));
+					long discount;
+					double percent = Convert.ToDouble(input_text.Substring(0,input_text.Length - 1));
 
-					num2 = Dbconn.ConvertInt64(num1 * (num3/100.0));
-					Textbox_sale_price.Text = num2.ToString();
+					discount = Dbconn.ConvertInt64(supply_price * (percent/100.0));
+					Textbox_sale_price.Text = discount.ToString();
 					fill_money();
 				}
-				else if(num_check(str))
+				else if(num_check(input_text))
 				{
-					Textbox_sale_price.Text = Dbconn.ConvertInt64(Convert.ToDouble(str)).ToString();
+					Textbox_sale_price.Text = Dbconn.ConvertInt64(Convert.ToDouble(input_text)).ToString();
 					fill_money();
 				}
 				else
