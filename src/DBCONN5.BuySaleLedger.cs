@@ -17,25 +17,25 @@ namespace selvalin
             try
             {
                 DataRow row;
-                DateTime time = Convert.ToDateTime(date_start);
-                DateTime time2 = Convert.ToDateTime(date_end);
+                DateTime dt_start = Convert.ToDateTime(date_start);
+                DateTime dt_end = Convert.ToDateTime(date_end);
                 // A reversed range is accepted and swapped, so callers may pass the two dates in
                 // either order.
                 if (Convert.ToDateTime(date_start) > Convert.ToDateTime(date_end))
                 {
-                    time = Convert.ToDateTime(date_end);
-                    time2 = Convert.ToDateTime(date_start);
+                    dt_start = Convert.ToDateTime(date_end);
+                    dt_end = Convert.ToDateTime(date_start);
                 }
-                string[] strArray = new string[] { "atype=1 ", "atype=2 " };
-                string[] strArray2 = new string[] { "atype=4 ", "atype=3 " };
-                string[] strArray3 = new string[] { "", "" };
-                string str = "";
+                string[] buysell_types = new string[] { "atype=1 ", "atype=2 " };
+                string[] supply_types = new string[] { "atype=4 ", "atype=3 " };
+                string[] date_clauses = new string[] { "", "" };
+                string office_where = "";
                 // The opening-balance clause takes everything strictly before the start day.
                 // Format "u" begins with yyyy-MM-dd, so the first 10 characters are the bare date.
-                strArray3[0] = "and (adate<cdate('" + this.make_start(time, "day").ToString("u").Substring(0, 10) + "'))";
+                date_clauses[0] = "and (adate<cdate('" + this.make_start(dt_start, "day").ToString("u").Substring(0, 10) + "'))";
                 // The in-range clause spans from the start of the first day to the end of the last
                 // day, as returned by make_start and make_end.
-                strArray3[1] = "and (adate between cdate('" + this.make_start(time, "day") + "') and cdate('" + this.make_end(time2, "day") + "'))";
+                date_clauses[1] = "and (adate between cdate('" + this.make_start(dt_start, "day") + "') and cdate('" + this.make_end(dt_end, "day") + "'))";
                 // With an empty office1 no partner filter is added. The filter compares the string
                 // "code,name", so office1 and office2 must be given in that same joined form. The
                 // parameters are attached to the shared command and reused by every query that
@@ -47,7 +47,7 @@ namespace selvalin
                     this.Oledbcomm.Parameters.Add("@o2", office2);
                     // Each of the four queries ends with this clause, so @o1 and @o2 appear once
                     // per query in this order, matching the order they were added.
-                    str = "where ocode+','+onames between @o1 AND @o2 ";
+                    office_where = "where ocode+','+onames between @o1 AND @o2 ";
                 }
                 this.dt.Columns.Add("o_num");
                 this.dt.Columns.Add("onames");
@@ -65,94 +65,94 @@ namespace selvalin
                 this.dt.Columns.Add("total_ngive");
                 this.dt.Columns.Add("total_sale");
                 this.dt.Columns.Add("total_nright");
-                DataTable table = new DataTable("dt1");
-                DataTable table2 = new DataTable("dt2");
-                DataTable table3 = new DataTable("dt3");
-                DataTable table4 = new DataTable("dt4");
+                DataTable pre_buy_table = new DataTable("dt1");
+                DataTable pre_sale_table = new DataTable("dt2");
+                DataTable range_buy_table = new DataTable("dt3");
+                DataTable range_sale_table = new DataTable("dt4");
                 try
                 {
                     // The four fills give: before the start for types 1/4, before the start for
                     // types 2/3, in range for types 1/4, and in range for types 2/3.
-                    this.Oledbcomm.CommandText = this.Db_buysale_total_statement_sql(strArray[0], strArray2[0], strArray3[0], str);
+                    this.Oledbcomm.CommandText = this.Db_buysale_total_statement_sql(buysell_types[0], supply_types[0], date_clauses[0], office_where);
                     this.Oledbadapter.SelectCommand = this.Oledbcomm;
-                    this.Oledbadapter.Fill(table);
-                    this.Oledbcomm.CommandText = this.Db_buysale_total_statement_sql(strArray[1], strArray2[1], strArray3[0], str);
+                    this.Oledbadapter.Fill(pre_buy_table);
+                    this.Oledbcomm.CommandText = this.Db_buysale_total_statement_sql(buysell_types[1], supply_types[1], date_clauses[0], office_where);
                     this.Oledbadapter.SelectCommand = this.Oledbcomm;
-                    this.Oledbadapter.Fill(table2);
-                    this.Oledbcomm.CommandText = this.Db_buysale_total_statement_sql(strArray[0], strArray2[0], strArray3[1], str);
+                    this.Oledbadapter.Fill(pre_sale_table);
+                    this.Oledbcomm.CommandText = this.Db_buysale_total_statement_sql(buysell_types[0], supply_types[0], date_clauses[1], office_where);
                     this.Oledbadapter.SelectCommand = this.Oledbcomm;
-                    this.Oledbadapter.Fill(table3);
-                    this.Oledbcomm.CommandText = this.Db_buysale_total_statement_sql(strArray[1], strArray2[1], strArray3[1], str);
+                    this.Oledbadapter.Fill(range_buy_table);
+                    this.Oledbcomm.CommandText = this.Db_buysale_total_statement_sql(buysell_types[1], supply_types[1], date_clauses[1], office_where);
                     this.Oledbadapter.SelectCommand = this.Oledbcomm;
-                    this.Oledbadapter.Fill(table4);
+                    this.Oledbadapter.Fill(range_sale_table);
                 }
                 catch (Exception exception)
                 {
                     this.exception(exception.ToString());
                 }
-                long[] numArray = new long[14];
-                long[] numArray2 = new long[10];
-                // Row i of table is paired with row i of table2, table3 and table4. This relies on
+                long[] partner_values = new long[14];
+                long[] grand_totals = new long[10];
+                // Row i of pre_buy_table is paired with row i of pre_sale_table, range_buy_table and range_sale_table. This relies on
                 // all four queries returning the same partners in the same order: each is a left
                 // join from Office with the same partner filter and differs only in type and date
                 // clauses.
-                for (int i = 0; i < table.Rows.Count; i++)
+                for (int i = 0; i < pre_buy_table.Rows.Count; i++)
                 {
                     // A failing row is reported and skipped while the remaining partners are still
                     // processed. That row's values are then missing from the grand total as well.
                     try
                     {
-                        // Per-partner values are cleared each row. numArray2 is never cleared, so
+                        // Per-partner values are cleared each row. grand_totals is never cleared, so
                         // it keeps the running grand total.
-                        for (int j = 0; j < numArray.Length; j++)
+                        for (int j = 0; j < partner_values.Length; j++)
                         {
-                            numArray[j] = 0L;
+                            partner_values[j] = 0L;
                         }
                         row = this.dt.NewRow();
-                        row["o_num"] = table.Rows[i]["ocode"];
-                        row["onames"] = table.Rows[i]["onames"];
+                        row["o_num"] = pre_buy_table.Rows[i]["ocode"];
+                        row["onames"] = pre_buy_table.Rows[i]["onames"];
                         // Values before the start day for types 1/4. btotal is summed BuySell
                         // total_price and sale is summed Supply sale_price. For example, btotal
                         // 1000 and sale 100 give pre_buy 900.
-                        numArray[0] = (this.ConvertInt64(table.Rows[i]["btotal"].ToString()) - this.ConvertInt64(table.Rows[i]["sale"].ToString()));
-                        numArray[1] = this.ConvertInt64(table.Rows[i]["nrights"].ToString()) - this.ConvertInt64(table.Rows[i]["stotal"].ToString());
-                        numArray[2] = this.ConvertInt64(table2.Rows[i]["btotal"].ToString()) - this.ConvertInt64(table2.Rows[i]["sale"].ToString());
-                        numArray[3] = this.ConvertInt64(table2.Rows[i]["nrights"].ToString()) - this.ConvertInt64(table2.Rows[i]["stotal"].ToString());
-                        // Values inside the range for types 1/4. numArray[6] is filled before
-                        // numArray[5] because the ngive value is derived from it: for example, buy
+                        partner_values[0] = (this.ConvertInt64(pre_buy_table.Rows[i]["btotal"].ToString()) - this.ConvertInt64(pre_buy_table.Rows[i]["sale"].ToString()));
+                        partner_values[1] = this.ConvertInt64(pre_buy_table.Rows[i]["nrights"].ToString()) - this.ConvertInt64(pre_buy_table.Rows[i]["stotal"].ToString());
+                        partner_values[2] = this.ConvertInt64(pre_sale_table.Rows[i]["btotal"].ToString()) - this.ConvertInt64(pre_sale_table.Rows[i]["sale"].ToString());
+                        partner_values[3] = this.ConvertInt64(pre_sale_table.Rows[i]["nrights"].ToString()) - this.ConvertInt64(pre_sale_table.Rows[i]["stotal"].ToString());
+                        // Values inside the range for types 1/4. partner_values[6] is filled before
+                        // partner_values[5] because the ngive value is derived from it: for example, buy
                         // 5000 minus give 3000 leaves ngive 2000.
-                        numArray[4] = this.ConvertInt64(table3.Rows[i]["btotal"].ToString()) - this.ConvertInt64(table3.Rows[i]["sale"].ToString());
-                        numArray[6] = this.ConvertInt64(table3.Rows[i]["nrights"].ToString()) - this.ConvertInt64(table3.Rows[i]["stotal"].ToString());
-                        numArray[5] = numArray[4] - numArray[6];
-                        numArray[7] = this.ConvertInt64(table4.Rows[i]["btotal"].ToString()) - this.ConvertInt64(table4.Rows[i]["sale"].ToString());
-                        numArray[9] = this.ConvertInt64(table4.Rows[i]["nrights"].ToString()) - this.ConvertInt64(table4.Rows[i]["stotal"].ToString());
-                        numArray[8] = numArray[7] - numArray[9];
+                        partner_values[4] = this.ConvertInt64(range_buy_table.Rows[i]["btotal"].ToString()) - this.ConvertInt64(range_buy_table.Rows[i]["sale"].ToString());
+                        partner_values[6] = this.ConvertInt64(range_buy_table.Rows[i]["nrights"].ToString()) - this.ConvertInt64(range_buy_table.Rows[i]["stotal"].ToString());
+                        partner_values[5] = partner_values[4] - partner_values[6];
+                        partner_values[7] = this.ConvertInt64(range_sale_table.Rows[i]["btotal"].ToString()) - this.ConvertInt64(range_sale_table.Rows[i]["sale"].ToString());
+                        partner_values[9] = this.ConvertInt64(range_sale_table.Rows[i]["nrights"].ToString()) - this.ConvertInt64(range_sale_table.Rows[i]["stotal"].ToString());
+                        partner_values[8] = partner_values[7] - partner_values[9];
                         // Totals are the balance before the start plus the in-range figure. For
                         // example, pre_buy 900 plus buy_total 5000 gives total_buy 5900.
-                        numArray[10] = numArray[0] + numArray[4];
-                        numArray[11] = numArray[1] + numArray[6];
-                        numArray[12] = numArray[2] + numArray[7];
-                        numArray[13] = numArray[3] + numArray[9];
-                        // numArray index k is written to column k+2, so indexes 0..13 map in order
+                        partner_values[10] = partner_values[0] + partner_values[4];
+                        partner_values[11] = partner_values[1] + partner_values[6];
+                        partner_values[12] = partner_values[2] + partner_values[7];
+                        partner_values[13] = partner_values[3] + partner_values[9];
+                        // partner_values index k is written to column k+2, so indexes 0..13 map in order
                         // onto pre_buy..total_nright. The array layout and the column order must
                         // change together.
-                        for (int k = 0; k < numArray.Length; k++)
+                        for (int k = 0; k < partner_values.Length; k++)
                         {
-                            row[k + 2] = this.com_clong(numArray[k].ToString(), true);
+                            row[k + 2] = this.com_clong(partner_values[k].ToString(), true);
                         }
                         // Only indexes 4..13 are accumulated; the opening balances (0..3) get no
-                        // grand total. numArray2[m] lands in column m+6, which is buy_total
-                        // onward, matching numArray[4..13].
-                        numArray2[0] += numArray[4];
-                        numArray2[1] += numArray[5];
-                        numArray2[2] += numArray[6];
-                        numArray2[3] += numArray[7];
-                        numArray2[4] += numArray[8];
-                        numArray2[5] += numArray[9];
-                        numArray2[6] += numArray[10];
-                        numArray2[7] += numArray[11];
-                        numArray2[8] += numArray[12];
-                        numArray2[9] += numArray[13];
+                        // grand total. grand_totals[m] lands in column m+6, which is buy_total
+                        // onward, matching partner_values[4..13].
+                        grand_totals[0] += partner_values[4];
+                        grand_totals[1] += partner_values[5];
+                        grand_totals[2] += partner_values[6];
+                        grand_totals[3] += partner_values[7];
+                        grand_totals[4] += partner_values[8];
+                        grand_totals[5] += partner_values[9];
+                        grand_totals[6] += partner_values[10];
+                        grand_totals[7] += partner_values[11];
+                        grand_totals[8] += partner_values[12];
+                        grand_totals[9] += partner_values[13];
                         this.dt.Rows.Add(row);
                     }
                     catch (Exception exception2)
@@ -172,9 +172,9 @@ namespace selvalin
                         // text. "1" marks partner or day subtotals and the grand total here, "11"
                         // a monthly subtotal and "111" the grand total of the daily report.
                         row.RowError = "1";
-                        for (int m = 0; m < numArray2.Length; m++)
+                        for (int m = 0; m < grand_totals.Length; m++)
                         {
-                            row[m + 6] = this.com_clong(numArray2[m].ToString(), true);
+                            row[m + 6] = this.com_clong(grand_totals[m].ToString(), true);
                         }
                         this.dt.Rows.Add(row);
                     }
@@ -208,20 +208,20 @@ namespace selvalin
             this.dt = new DataTable("final");
             try
             {
-                DateTime time = Convert.ToDateTime(date_start);
-                DateTime time2 = Convert.ToDateTime(date_end);
+                DateTime dt_start = Convert.ToDateTime(date_start);
+                DateTime dt_end = Convert.ToDateTime(date_end);
                 if (Convert.ToDateTime(date_start) > Convert.ToDateTime(date_end))
                 {
-                    time = Convert.ToDateTime(date_end);
-                    time2 = Convert.ToDateTime(date_start);
+                    dt_start = Convert.ToDateTime(date_end);
+                    dt_end = Convert.ToDateTime(date_start);
                 }
-                string str = "and (adate between cdate('" + this.make_start(time, "day") + "') and cdate('" + this.make_end(time2, "day") + "'))";
+                string where_clause = "and (adate between cdate('" + this.make_start(dt_start, "day") + "') and cdate('" + this.make_end(dt_end, "day") + "'))";
                 if (office1 != "")
                 {
                     this.Oledbcomm.Parameters.Clear();
                     this.Oledbcomm.Parameters.Add("@off1", office1);
                     this.Oledbcomm.Parameters.Add("@off2", office2);
-                    str = str + " and (bs.ocode+','+bs.onames between @off1 and @off2 or su.ocode+','+su.onames between @off1 and @off2)";
+                    where_clause = where_clause + " and (bs.ocode+','+bs.onames between @off1 and @off2 or su.ocode+','+su.onames between @off1 and @off2)";
                 }
                 // One row per Appear entry below type 5. Types 1 and 2 take partner data from
                 // BuySell and types 3 and 4 from Supply. price1 is the type-2 total and price2 is
@@ -235,7 +235,7 @@ namespace selvalin
                 System.Data.OleDb.OleDbCommand oledbcomm = this.Oledbcomm;
                 // Ordering by adate then ocode is what makes the day and month breaks below work.
                 // An unordered result would emit a subtotal at every change of date.
-                oledbcomm.CommandText = oledbcomm.CommandText + "LEFT JOIN (SELECT keyindex,o_num,oc1.ocode,oc1.onames,total_price FROM Supply LEFT JOIN (select num,ocode,onames FROM Office) as oc1 ON oc1.num=Supply.o_num) as su ON su.keyindex=Appear.keyindex where Appear.atype<5 " + str + ") order by adate,ocode";
+                oledbcomm.CommandText = oledbcomm.CommandText + "LEFT JOIN (SELECT keyindex,o_num,oc1.ocode,oc1.onames,total_price FROM Supply LEFT JOIN (select num,ocode,onames FROM Office) as oc1 ON oc1.num=Supply.o_num) as su ON su.keyindex=Appear.keyindex where Appear.atype<5 " + where_clause + ") order by adate,ocode";
                 this.dt.Columns.Add("date");
                 this.dt.Columns.Add("ocode");
                 this.dt.Columns.Add("onames");
@@ -243,21 +243,21 @@ namespace selvalin
                 this.dt.Columns.Add("right");
                 this.dt.Columns.Add("buy");
                 this.dt.Columns.Add("give");
-                long num = 0;
-                long num2 = 0;
-                long num3 = 0;
-                long num4 = 0;
-                long num5 = 0;
-                long num6 = 0;
-                long num7 = 0;
-                long num8 = 0;
-                long num9 = 0;
-                long num11 = 0;
-                long num12 = 0;
-                long num13 = 0;
-                string str2 = "";
-                string str3 = "";
-                string str4 = "";
+                long day_sale = 0;
+                long day_right = 0;
+                long cum_buy = 0;
+                long cum_sale = 0;
+                long month_buy = 0;
+                long month_give = 0;
+                long month_sale = 0;
+                long month_right = 0;
+                long cum_give = 0;
+                long day_buy = 0;
+                long day_give = 0;
+                long cum_right = 0;
+                string prev_month = "";
+                string cur_date = "";
+                string prev_date = "";
                 DataRow row = this.dt.NewRow();
                 this.Oledbreader = this.Oledbcomm.ExecuteReader();
                 while (this.Oledbreader.Read())
@@ -266,69 +266,69 @@ namespace selvalin
                     // subtotal.
                     try
                     {
-                        // str3 is the yyyy-MM-dd day of the entry. Its first 7 characters,
+                        // cur_date is the yyyy-MM-dd day of the entry. Its first 7 characters,
                         // yyyy-MM, identify the month.
-                        str3 = Convert.ToDateTime(this.Oledbreader.GetDateTime(0)).ToString("u").Substring(0, 10);
+                        cur_date = Convert.ToDateTime(this.Oledbreader.GetDateTime(0)).ToString("u").Substring(0, 10);
                         // A change of day closes the previous day's subtotal before the new entry
-                        // is written. str4 is empty only before the first entry, so no subtotal
+                        // is written. prev_date is empty only before the first entry, so no subtotal
                         // precedes the first row.
-                        if ((str4 != "") && (str3 != str4))
+                        if ((prev_date != "") && (cur_date != prev_date))
                         {
                             row = this.dt.NewRow();
                             row.RowError = "1";
-                            row["onames"] = "(일계:" + str4 + ")";
-                            row["sale"] = this.com_clong(num.ToString(), true);
-                            row["right"] = this.com_clong(num2.ToString(), true);
-                            row["buy"] = this.com_clong(num11.ToString(), true);
-                            row["give"] = this.com_clong(num12.ToString(), true);
+                            row["onames"] = "(일계:" + prev_date + ")";
+                            row["sale"] = this.com_clong(day_sale.ToString(), true);
+                            row["right"] = this.com_clong(day_right.ToString(), true);
+                            row["buy"] = this.com_clong(day_buy.ToString(), true);
+                            row["give"] = this.com_clong(day_give.ToString(), true);
                             this.dt.Rows.Add(row);
-                            num7 += num;
-                            num8 += num2;
-                            num5 += num11;
-                            num6 += num12;
+                            month_sale += day_sale;
+                            month_right += day_right;
+                            month_buy += day_buy;
+                            month_give += day_give;
                             // Daily sums are rolled into the monthly sums and reset only after the
                             // daily row is written.
-                            num11 = num12 = num = num2 = 0L;
-                            str4 = str3;
+                            day_buy = day_give = day_sale = day_right = 0L;
+                            prev_date = cur_date;
                             // The month check sits inside the day check because a new month always
                             // means a new day. The daily subtotal is emitted first, so the monthly
-                            // row follows the last day of its month. str2 still holds the previous
+                            // row follows the last day of its month. prev_month still holds the previous
                             // month here because it is only updated after each entry.
-                            if ((str2 != "") && (str3.Substring(0, 7) != str2))
+                            if ((prev_month != "") && (cur_date.Substring(0, 7) != prev_month))
                             {
                                 row = this.dt.NewRow();
                                 row.RowError = "11";
-                                row["onames"] = "(월계:" + str2 + ")";
-                                row["sale"] = this.com_clong(num7.ToString(), true);
-                                row["right"] = this.com_clong(num8.ToString(), true);
-                                row["buy"] = this.com_clong(num5.ToString(), true);
-                                row["give"] = this.com_clong(num6.ToString(), true);
+                                row["onames"] = "(월계:" + prev_month + ")";
+                                row["sale"] = this.com_clong(month_sale.ToString(), true);
+                                row["right"] = this.com_clong(month_right.ToString(), true);
+                                row["buy"] = this.com_clong(month_buy.ToString(), true);
+                                row["give"] = this.com_clong(month_give.ToString(), true);
                                 this.dt.Rows.Add(row);
-                                num4 += num7;
-                                num13 += num8;
-                                num3 += num5;
-                                num9 += num6;
-                                num6 = num5 = num8 = num7 = 0L;
-                                str2 = str3.Substring(0, 7);
+                                cum_sale += month_sale;
+                                cum_right += month_right;
+                                cum_buy += month_buy;
+                                cum_give += month_give;
+                                month_give = month_buy = month_right = month_sale = 0L;
+                                prev_month = cur_date.Substring(0, 7);
                             }
                         }
                         row = this.dt.NewRow();
-                        row["date"] = str3;
+                        row["date"] = cur_date;
                         row["ocode"] = this.Oledbreader["ocode"];
                         row["onames"] = this.Oledbreader["onames"];
                         row["sale"] = this.com_clong(this.Oledbreader["price1"].ToString(), true);
                         row["right"] = this.com_clong(this.Oledbreader["price2"].ToString(), true);
                         row["buy"] = this.com_clong(this.Oledbreader["price3"].ToString(), true);
                         row["give"] = this.com_clong(this.Oledbreader["price4"].ToString(), true);
-                        num += this.ConvertInt64(this.Oledbreader["price1"].ToString());
-                        num2 += this.ConvertInt64(this.Oledbreader["price2"].ToString());
-                        num11 += this.ConvertInt64(this.Oledbreader["price3"].ToString());
-                        num12 += this.ConvertInt64(this.Oledbreader["price4"].ToString());
+                        day_sale += this.ConvertInt64(this.Oledbreader["price1"].ToString());
+                        day_right += this.ConvertInt64(this.Oledbreader["price2"].ToString());
+                        day_buy += this.ConvertInt64(this.Oledbreader["price3"].ToString());
+                        day_give += this.ConvertInt64(this.Oledbreader["price4"].ToString());
                         this.dt.Rows.Add(row);
                         // Set after every entry so that the next entry's comparison sees this
                         // entry's day and month.
-                        str4 = str3;
-                        str2 = str3.Substring(0, 7);
+                        prev_date = cur_date;
+                        prev_month = cur_date.Substring(0, 7);
                     }
                     catch (Exception exception)
                     {
@@ -343,37 +343,37 @@ namespace selvalin
                 {
                     row = this.dt.NewRow();
                     row.RowError = "1";
-                    row["onames"] = "(일계:" + str4 + ")";
-                    row["sale"] = this.com_clong(num.ToString(), true);
-                    row["right"] = this.com_clong(num2.ToString(), true);
-                    row["buy"] = this.com_clong(num11.ToString(), true);
-                    row["give"] = this.com_clong(num12.ToString(), true);
+                    row["onames"] = "(일계:" + prev_date + ")";
+                    row["sale"] = this.com_clong(day_sale.ToString(), true);
+                    row["right"] = this.com_clong(day_right.ToString(), true);
+                    row["buy"] = this.com_clong(day_buy.ToString(), true);
+                    row["give"] = this.com_clong(day_give.ToString(), true);
                     this.dt.Rows.Add(row);
-                    num7 += num;
-                    num8 += num2;
-                    num5 += num11;
-                    num6 += num12;
+                    month_sale += day_sale;
+                    month_right += day_right;
+                    month_buy += day_buy;
+                    month_give += day_give;
                     row = this.dt.NewRow();
                     row.RowError = "11";
-                    row["onames"] = "(월계:" + str2 + ")";
-                    row["sale"] = this.com_clong(num7.ToString(), true);
-                    row["right"] = this.com_clong(num8.ToString(), true);
-                    row["buy"] = this.com_clong(num5.ToString(), true);
-                    row["give"] = this.com_clong(num6.ToString(), true);
+                    row["onames"] = "(월계:" + prev_month + ")";
+                    row["sale"] = this.com_clong(month_sale.ToString(), true);
+                    row["right"] = this.com_clong(month_right.ToString(), true);
+                    row["buy"] = this.com_clong(month_buy.ToString(), true);
+                    row["give"] = this.com_clong(month_give.ToString(), true);
                     this.dt.Rows.Add(row);
-                    // Monthly sums roll into the grand total; num4/num13/num3/num9 hold
+                    // Monthly sums roll into the grand total; cum_sale/cum_right/cum_buy/cum_give hold
                     // sale/right/buy/give.
-                    num4 += num7;
-                    num13 += num8;
-                    num3 += num5;
-                    num9 += num6;
+                    cum_sale += month_sale;
+                    cum_right += month_right;
+                    cum_buy += month_buy;
+                    cum_give += month_give;
                     row = this.dt.NewRow();
                     row.RowError = "111";
                     row["onames"] = "(누계)";
-                    row["sale"] = this.com_clong(num4.ToString(), true);
-                    row["right"] = this.com_clong(num13.ToString(), true);
-                    row["buy"] = this.com_clong(num3.ToString(), true);
-                    row["give"] = this.com_clong(num9.ToString(), true);
+                    row["sale"] = this.com_clong(cum_sale.ToString(), true);
+                    row["right"] = this.com_clong(cum_right.ToString(), true);
+                    row["buy"] = this.com_clong(cum_buy.ToString(), true);
+                    row["give"] = this.com_clong(cum_give.ToString(), true);
                     this.dt.Rows.Add(row);
                 }
             }
@@ -392,20 +392,20 @@ namespace selvalin
             DataTable dataTable = new DataTable("middles");
             try
             {
-                DateTime time = Convert.ToDateTime(date_start);
-                DateTime time2 = Convert.ToDateTime(date_end);
+                DateTime dt_start = Convert.ToDateTime(date_start);
+                DateTime dt_end = Convert.ToDateTime(date_end);
                 if (Convert.ToDateTime(date_start) > Convert.ToDateTime(date_end))
                 {
-                    time = Convert.ToDateTime(date_end);
-                    time2 = Convert.ToDateTime(date_start);
+                    dt_start = Convert.ToDateTime(date_end);
+                    dt_end = Convert.ToDateTime(date_start);
                 }
-                string str = "and (adate between cdate('" + this.make_start(time, "day") + "') and cdate('" + this.make_end(time2, "day") + "'))";
+                string where_clause = "and (adate between cdate('" + this.make_start(dt_start, "day") + "') and cdate('" + this.make_end(dt_end, "day") + "'))";
                 if (office1 != "")
                 {
                     this.Oledbcomm.Parameters.Clear();
                     this.Oledbcomm.Parameters.Add("@off1", office1);
                     this.Oledbcomm.Parameters.Add("@off2", office2);
-                    str = str + " and (bs.ocode+','+bs.onames between @off1 and @off2 or su.ocode+','+su.onames between @off1 and @off2)";
+                    where_clause = where_clause + " and (bs.ocode+','+bs.onames between @off1 and @off2 or su.ocode+','+su.onames between @off1 and @off2)";
                 }
                 // Same query as the daily report but unsorted by partner. The result is filled
                 // into a separate table and re-sorted in memory by partner.
@@ -415,7 +415,7 @@ namespace selvalin
                 this.Oledbcomm.CommandText = this.Oledbcomm.CommandText + "FROM (Appear ";
                 this.Oledbcomm.CommandText = this.Oledbcomm.CommandText + "LEFT JOIN (SELECT keyindex,o_num,oc.ocode,oc.onames,total_price,right_price FROM BuySell LEFT JOIN (select num,ocode,onames FROM Office) as oc ON oc.num=BuySell.o_num) AS bs ON bs.keyindex=Appear.keyindex)";
                 System.Data.OleDb.OleDbCommand oledbcomm = this.Oledbcomm;
-                oledbcomm.CommandText = oledbcomm.CommandText + "LEFT JOIN (SELECT keyindex,o_num,oc1.ocode,oc1.onames,total_price FROM Supply LEFT JOIN (select num,ocode,onames FROM Office) as oc1 ON oc1.num=Supply.o_num) as su ON su.keyindex=Appear.keyindex where Appear.atype<5 " + str + " order by Appear.adate";
+                oledbcomm.CommandText = oledbcomm.CommandText + "LEFT JOIN (SELECT keyindex,o_num,oc1.ocode,oc1.onames,total_price FROM Supply LEFT JOIN (select num,ocode,onames FROM Office) as oc1 ON oc1.num=Supply.o_num) as su ON su.keyindex=Appear.keyindex where Appear.atype<5 " + where_clause + " order by Appear.adate";
                 this.dt.Columns.Add("ocode");
                 this.dt.Columns.Add("onames");
                 this.dt.Columns.Add("date");
@@ -423,66 +423,66 @@ namespace selvalin
                 this.dt.Columns.Add("right");
                 this.dt.Columns.Add("buy");
                 this.dt.Columns.Add("give");
-                long num = 0;
-                long num2 = 0;
-                long num3 = 0;
-                long num4 = 0;
-                long num6 = 0;
-                long num7 = 0;
-                long num8 = 0;
-                long num9 = 0;
-                string str2 = "";
-                string str3 = "";
+                long partner_give = 0;
+                long partner_buy = 0;
+                long cum_sale = 0;
+                long partner_right = 0;
+                long partner_sale = 0;
+                long cum_right = 0;
+                long cum_buy = 0;
+                long cum_give = 0;
+                string prev_partner_num = "";
+                string prev_partner_name = "";
                 DataRow row = this.dt.NewRow();
                 this.Oledbadapter.SelectCommand = this.Oledbcomm;
                 this.Oledbadapter.Fill(dataTable);
-                string str4 = "";
+                string column_names = "";
                 for (int i = 0; i < this.dt.Columns.Count; i++)
                 {
-                    str4 = str4 + "[" + this.dt.Columns[i].ColumnName + "]";
+                    column_names = column_names + "[" + this.dt.Columns[i].ColumnName + "]";
                 }
                 // The sort by ocode, onames, adate groups each partner's entries together, which
                 // the partner break below depends on.
-                DataRow[] rowArray = dataTable.Select("", " ocode,onames,adate");
-                for (int j = 0; j < rowArray.Length; j++)
+                DataRow[] sorted_rows = dataTable.Select("", " ocode,onames,adate");
+                for (int j = 0; j < sorted_rows.Length; j++)
                 {
-                    // The break compares o_nums, the partner number, while the label uses str3,
+                    // The break compares o_nums, the partner number, while the label uses prev_partner_name,
                     // the name of the last entry of the finished group. The first entry never
                     // triggers a subtotal.
-                    if ((j != 0) && (str2 != rowArray[j]["o_nums"].ToString()))
+                    if ((j != 0) && (prev_partner_num != sorted_rows[j]["o_nums"].ToString()))
                     {
                         row = this.dt.NewRow();
                         row.RowError = "1";
-                        row["onames"] = "(집계:" + str3 + ")";
-                        row["sale"] = this.com_clong(num6.ToString(), true);
-                        row["right"] = this.com_clong(num4.ToString(), true);
-                        row["buy"] = this.com_clong(num2.ToString(), true);
-                        row["give"] = this.com_clong(num.ToString(), true);
+                        row["onames"] = "(집계:" + prev_partner_name + ")";
+                        row["sale"] = this.com_clong(partner_sale.ToString(), true);
+                        row["right"] = this.com_clong(partner_right.ToString(), true);
+                        row["buy"] = this.com_clong(partner_buy.ToString(), true);
+                        row["give"] = this.com_clong(partner_give.ToString(), true);
                         row.RowError = "1";
                         this.dt.Rows.Add(row);
-                        num3 += num6;
-                        num7 += num4;
-                        num8 += num2;
-                        num9 += num;
+                        cum_sale += partner_sale;
+                        cum_right += partner_right;
+                        cum_buy += partner_buy;
+                        cum_give += partner_give;
                         // Partner sums are rolled into the grand total before being reset for the
                         // next partner.
-                        num = num2 = num4 = num6 = 0L;
+                        partner_give = partner_buy = partner_right = partner_sale = 0L;
                     }
                     row = this.dt.NewRow();
                     // Column 0 of the query is Appear.adate, shown as yyyy-MM-dd.
-                    row["date"] = Convert.ToDateTime(rowArray[j][0].ToString()).ToString("u").Substring(0, 10);
-                    row["ocode"] = rowArray[j]["ocode"];
-                    row["onames"] = rowArray[j]["onames"];
-                    row["sale"] = this.com_clong(rowArray[j]["price1"].ToString(), true);
-                    row["right"] = this.com_clong(rowArray[j]["price2"].ToString(), true);
-                    row["buy"] = this.com_clong(rowArray[j]["price3"].ToString(), true);
-                    row["give"] = this.com_clong(rowArray[j]["price4"].ToString(), true);
-                    num6 += this.ConvertInt64(rowArray[j]["price1"].ToString());
-                    num4 += this.ConvertInt64(rowArray[j]["price2"].ToString());
-                    num2 += this.ConvertInt64(rowArray[j]["price3"].ToString());
-                    num += this.ConvertInt64(rowArray[j]["price4"].ToString());
-                    str2 = rowArray[j]["o_nums"].ToString();
-                    str3 = rowArray[j]["onames"].ToString();
+                    row["date"] = Convert.ToDateTime(sorted_rows[j][0].ToString()).ToString("u").Substring(0, 10);
+                    row["ocode"] = sorted_rows[j]["ocode"];
+                    row["onames"] = sorted_rows[j]["onames"];
+                    row["sale"] = this.com_clong(sorted_rows[j]["price1"].ToString(), true);
+                    row["right"] = this.com_clong(sorted_rows[j]["price2"].ToString(), true);
+                    row["buy"] = this.com_clong(sorted_rows[j]["price3"].ToString(), true);
+                    row["give"] = this.com_clong(sorted_rows[j]["price4"].ToString(), true);
+                    partner_sale += this.ConvertInt64(sorted_rows[j]["price1"].ToString());
+                    partner_right += this.ConvertInt64(sorted_rows[j]["price2"].ToString());
+                    partner_buy += this.ConvertInt64(sorted_rows[j]["price3"].ToString());
+                    partner_give += this.ConvertInt64(sorted_rows[j]["price4"].ToString());
+                    prev_partner_num = sorted_rows[j]["o_nums"].ToString();
+                    prev_partner_name = sorted_rows[j]["onames"].ToString();
                     this.dt.Rows.Add(row);
                 }
                 // Closes the last partner's group and adds the grand total only when rows exist.
@@ -491,23 +491,23 @@ namespace selvalin
                 {
                     row = this.dt.NewRow();
                     row.RowError = "1";
-                    row["onames"] = "(집계:" + str3 + ")";
-                    row["sale"] = this.com_clong(num6.ToString(), true);
-                    row["right"] = this.com_clong(num4.ToString(), true);
-                    row["buy"] = this.com_clong(num2.ToString(), true);
-                    row["give"] = this.com_clong(num.ToString(), true);
+                    row["onames"] = "(집계:" + prev_partner_name + ")";
+                    row["sale"] = this.com_clong(partner_sale.ToString(), true);
+                    row["right"] = this.com_clong(partner_right.ToString(), true);
+                    row["buy"] = this.com_clong(partner_buy.ToString(), true);
+                    row["give"] = this.com_clong(partner_give.ToString(), true);
                     this.dt.Rows.Add(row);
-                    num3 += num6;
-                    num7 += num4;
-                    num8 += num2;
-                    num9 += num;
+                    cum_sale += partner_sale;
+                    cum_right += partner_right;
+                    cum_buy += partner_buy;
+                    cum_give += partner_give;
                     row = this.dt.NewRow();
                     row.RowError = "1";
                     row["onames"] = "(누계)";
-                    row["sale"] = this.com_clong(num3.ToString(), true);
-                    row["right"] = this.com_clong(num7.ToString(), true);
-                    row["buy"] = this.com_clong(num8.ToString(), true);
-                    row["give"] = this.com_clong(num9.ToString(), true);
+                    row["sale"] = this.com_clong(cum_sale.ToString(), true);
+                    row["right"] = this.com_clong(cum_right.ToString(), true);
+                    row["buy"] = this.com_clong(cum_buy.ToString(), true);
+                    row["give"] = this.com_clong(cum_give.ToString(), true);
                     this.dt.Rows.Add(row);
                 }
             }

@@ -91,39 +91,39 @@ namespace selvalin
         /// 7-12 share labels for 3-6 and 9-12; an empty code returns empty, and any unknown code
         /// falls through to the label for code 1.
         /// </summary>
-        public String c_sub_type(String str)
+        public String c_sub_type(String type_code)
         {
             try
             {
-                if (str == "")
+                if (type_code == "")
                     return "";
-                if (str == "1")
+                if (type_code == "1")
                     return "매출";
-                else if (str == "2")
+                else if (type_code == "2")
                     return "반품출";
-                else if (str == "3")
+                else if (type_code == "3")
                     return "기증";
-                else if (str == "4")
+                else if (type_code == "4")
                     return "대여";
-                else if (str == "5")
+                else if (type_code == "5")
                     return "샘플";
-                else if (str == "6")
+                else if (type_code == "6")
                     return "지원";
-                else if (str == "7")
+                else if (type_code == "7")
                     return "매입";
-                else if (str == "8")
+                else if (type_code == "8")
                     return "반품입";
-                else if (str == "9")
+                else if (type_code == "9")
                     return "기증";
-                else if (str == "10")
+                else if (type_code == "10")
                     return "대여";
-                else if (str == "11")
+                else if (type_code == "11")
                     return "샘플";
-                else if (str == "12")
+                else if (type_code == "12")
                     return "지원";
-                else if (str == "20")
+                else if (type_code == "20")
                     return "조립출고";
-                else if (str == "21")
+                else if (type_code == "21")
                     return "조립입고";
             }
             catch (Exception ex)
@@ -139,29 +139,29 @@ namespace selvalin
         /// where Convert.ToInt64 rounds half to even, so "2.5" gives 2 and "3.5" gives 4. An empty
         /// string gives 0, and a null or non-numeric string throws.
         /// </summary>
-        public Int64 ConvertInt64(String aaa)
+        public Int64 ConvertInt64(String value)
         {
-            if (aaa == "")
+            if (value == "")
                 return 0;
             else
             try
             {
-                return Convert.ToInt64(aaa);
+                return Convert.ToInt64(value);
             }
             catch
             {
-                return Convert.ToInt64(Convert.ToDouble(aaa));
+                return Convert.ToInt64(Convert.ToDouble(value));
             }
         }
 
         /// <summary>
         /// Values outside the Int64 range, and NaN, return 0 instead of throwing.
         /// </summary>
-        public Int64 ConvertInt64(Double aaa)
+        public Int64 ConvertInt64(Double value)
         {
             try
             {
-                return Convert.ToInt64(aaa);
+                return Convert.ToInt64(value);
             }
             catch
             {
@@ -174,11 +174,11 @@ namespace selvalin
         /// A null argument throws inside the try and so returns 0; so does any text that is not a
         /// plain integer, such as "1.5".
         /// </summary>
-        public Int64 ConvertInt64(object aaa)
+        public Int64 ConvertInt64(object value)
         {
             try
             {
-                return Convert.ToInt64(aaa.ToString());
+                return Convert.ToInt64(value.ToString());
             }
             catch
             {
@@ -190,132 +190,132 @@ namespace selvalin
         #region com(코드 정의해서 쓰세요!)
 
         /// <summary>
-        /// Formats a number string for type "price" or "unit" with num decimals; pro 0 rounds up, 1
-        /// or 3 rounds half away from zero, and 2 truncates. Any other type leaves num and pumj at
+        /// Formats a number string for type "price" or "unit" with decimals fraction digits; pro 0 rounds up, 1
+        /// or 3 rounds half away from zero, and 2 truncates. Any other type leaves decimals and pro at
         /// 0.
         /// </summary>
-        public string com(string str, bool com, string type)
+        public string com(string value, bool com, string type)
         {
-            int num = 0;
-            int pumj = 0;
+            int decimals = 0;
+            int pro = 0;
             if (type == "price")
             {
-                num = p_num;
-                pumj = p_pro;
+                decimals = p_num;
+                pro = p_pro;
             }
             else if (type == "unit")
             {
-                num = u_num;
-                pumj = u_pro;
+                decimals = u_num;
+                pro = u_pro;
             }
 
-            if (pumj == 3)
+            if (pro == 3)
             {
-                pumj = 1;
+                pro = 1;
             }
 
             // Null, empty and "NaN" are all shown as zero.
-            if (str == null || str == "" || str == "NaN")
+            if (value == null || value == "" || value == "NaN")
             {
-                str = "0";
+                value = "0";
             }
 
-            String[] str1 = str.Split('.');
+            String[] parts = value.Split('.');
             try
             {
-                if (str1.Length == 1)
+                if (parts.Length == 1)
                 {
                     if (com)
                     {
-                        if (num == 0)
+                        if (decimals == 0)
                         {
                             // This pattern inserts a comma before each trailing group of three
                             // digits, so "1234567" becomes "1,234,567".
-                            return Regex.Replace(str1[0], @"(?<=\d)(?=(\d\d\d)+$)", ",", System.Text.RegularExpressions.RegexOptions.None);
+                            return Regex.Replace(parts[0], @"(?<=\d)(?=(\d\d\d)+$)", ",", System.Text.RegularExpressions.RegexOptions.None);
                         }
                         else
                         {
-                            // Integers are padded with num zeros: with num 2, "1234" becomes
+                            // Integers are padded with decimals zeros: with decimals 2, "1234" becomes
                             // "1,234.00".
-                            return Regex.Replace(str1[0], @"(?<=\d)(?=(\d\d\d)+$)", ",", System.Text.RegularExpressions.RegexOptions.None) + ".".PadRight(num + 1, '0');
+                            return Regex.Replace(parts[0], @"(?<=\d)(?=(\d\d\d)+$)", ",", System.Text.RegularExpressions.RegexOptions.None) + ".".PadRight(decimals + 1, '0');
                         }
                     }
                     else
                     {
-                        if (num == 0)
+                        if (decimals == 0)
                         {
-                            return str1[0];
+                            return parts[0];
                         }
                         else
                         {
-                            return str1[0] + ".".PadRight(num + 1, '0');
+                            return parts[0] + ".".PadRight(decimals + 1, '0');
                         }
                     }
                 }
                 else
                 {
-                    // When there are no more fractional digits than num, the value is padded and
-                    // not rounded: with num 3, "1.5" becomes "1.500".
-                    if (str1[1].Length <= num)
+                    // When there are no more fractional digits than decimals, the value is padded and
+                    // not rounded: with decimals 3, "1.5" becomes "1.500".
+                    if (parts[1].Length <= decimals)
                     {
                         if (com)
                         {
-                            return Regex.Replace(str1[0], @"(?<=\d)(?=(\d\d\d)+$)", ",", System.Text.RegularExpressions.RegexOptions.None) + "." + str1[1].PadRight(num, '0');
+                            return Regex.Replace(parts[0], @"(?<=\d)(?=(\d\d\d)+$)", ",", System.Text.RegularExpressions.RegexOptions.None) + "." + parts[1].PadRight(decimals, '0');
                         }
                         else
                         {
-                            return str1[0] + "." + str1[1].PadRight(num, '0');
+                            return parts[0] + "." + parts[1].PadRight(decimals, '0');
                         }
                     }
                     else
                     {
-                        if (pumj == 0)
+                        if (pro == 0)
                         {
-                            // With pumj 0 and num 0, "1.2" becomes "2" because 0.9 is added before
+                            // With pro 0 and decimals 0, "1.2" becomes "2" because 0.9 is added before
                             // the floor.
-                            str = Mathup(str, num);
+                            value = Mathup(value, decimals);
                         }
-                        else if (pumj == 1)
+                        else if (pro == 1)
                         {
-                            str = Roundup(str, num);
+                            value = Roundup(value, decimals);
                         }
-                        else if (pumj == 2)
+                        else if (pro == 2)
                         {
-                            if (num == 0)
+                            if (decimals == 0)
                             {
-                                str = str1[0];
+                                value = parts[0];
                             }
                             else
                             {
-                                // Truncation keeps the first num digits: with num 2, "1.239"
+                                // Truncation keeps the first decimals digits: with decimals 2, "1.239"
                                 // becomes "1.23".
-                                str = str1[0] + "." + str1[1].Substring(0, num);
+                                value = parts[0] + "." + parts[1].Substring(0, decimals);
                             }
                         }
 
 
-                        // After Roundup or Mathup the result may have fewer decimals than num, for
-                        // example "1.999" with num 2 becomes "2", and it is not padded back out.
+                        // After Roundup or Mathup the result may have fewer fraction digits than decimals, for
+                        // example "1.999" with decimals 2 becomes "2", and it is not padded back out.
                         if (com)
                         {
-                            if (str.Split('.').Length == 1)
+                            if (value.Split('.').Length == 1)
                             {
-                                return Regex.Replace(str, @"(?<=\d)(?=(\d\d\d)+$)", ",", System.Text.RegularExpressions.RegexOptions.None);
+                                return Regex.Replace(value, @"(?<=\d)(?=(\d\d\d)+$)", ",", System.Text.RegularExpressions.RegexOptions.None);
                             }
                             else
                             {
-                                return Regex.Replace(str.Split('.')[0], @"(?<=\d)(?=(\d\d\d)+$)", ",", System.Text.RegularExpressions.RegexOptions.None) + "." + str.Split('.')[1];
+                                return Regex.Replace(value.Split('.')[0], @"(?<=\d)(?=(\d\d\d)+$)", ",", System.Text.RegularExpressions.RegexOptions.None) + "." + value.Split('.')[1];
                             }
                         }
                         else
                         {
-                            if (str.Split('.').Length == 1)
+                            if (value.Split('.').Length == 1)
                             {
-                                return str;
+                                return value;
                             }
                             else
                             {
-                                return str.Split('.')[0] + "." + str.Split('.')[1];
+                                return value.Split('.')[0] + "." + value.Split('.')[1];
                             }
                         }
                     }
@@ -326,7 +326,7 @@ namespace selvalin
                 exception(ex.ToString());
             }
 
-            return str;
+            return value;
         }
 
         /// <summary>
@@ -338,10 +338,10 @@ namespace selvalin
         {
             try
             {
-                decimal tt = Convert.ToDecimal(Convert.ToDouble(value));
-                int sign = Math.Sign(tt);
+                decimal number = Convert.ToDecimal(Convert.ToDouble(value));
+                int sign = Math.Sign(number);
                 decimal pow = Convert.ToDecimal(Math.Pow(10, digits));
-                decimal dPartialResult = Math.Floor(Math.Abs(tt) * pow + 0.5m);
+                decimal dPartialResult = Math.Floor(Math.Abs(number) * pow + 0.5m);
 
                 return (((sign * dPartialResult) / pow)).ToString();
             }
@@ -359,10 +359,10 @@ namespace selvalin
         {
             try
             {
-                double tt = Convert.ToDouble(value);
-                int sign = Math.Sign(tt);
+                double number = Convert.ToDouble(value);
+                int sign = Math.Sign(number);
                 double pow = Math.Pow(10, digits);
-                double dPartialResult = Math.Floor(Math.Abs(tt) * pow + 0.9);
+                double dPartialResult = Math.Floor(Math.Abs(number) * pow + 0.9);
 
                 return (((sign * dPartialResult) / pow)).ToString();
             }
@@ -376,22 +376,22 @@ namespace selvalin
         /// With com set the value is rounded to a whole number and grouped with commas; without it
         /// the value is rounded up with Mathup and not grouped.
         /// </summary>
-        private string com_clong(string aa, bool com)
+        private string com_clong(string value, bool com)
         {
-            if (aa.Trim() == "")
+            if (value.Trim() == "")
             {
-                return aa;
+                return value;
             }
 
             try
             {
                 if (com == true)
                 {
-                    return Regex.Replace(Roundup(aa, 0), @"(?<=\d)(?=(\d\d\d)+$)", ",", System.Text.RegularExpressions.RegexOptions.None);
+                    return Regex.Replace(Roundup(value, 0), @"(?<=\d)(?=(\d\d\d)+$)", ",", System.Text.RegularExpressions.RegexOptions.None);
                 }
                 else
                 {
-                    return Mathup(aa, 0);
+                    return Mathup(value, 0);
                 }
             }
             catch (Exception ex)
@@ -399,20 +399,20 @@ namespace selvalin
                 exception(ex.ToString());
             }
 
-            return aa;
+            return value;
         }
 
         /// <summary>
         /// Strips the thousands separators that com adds, for parsing; a null string throws.
         /// </summary>
-        public String decom(String str)
+        public String decom(String value)
         {
-            return str.Replace(",", "");
+            return value.Replace(",", "");
         }
 
         #endregion
 
-        private void exception(string ee)
+        private void exception(string message)
         {
             try
             {
@@ -433,7 +433,7 @@ namespace selvalin
                 }
 
                 DataRow dr = ds.Tables["log"].NewRow();
-                dr["list"] = DateTime.Now.ToString() + "\n" + ee;
+                dr["list"] = DateTime.Now.ToString() + "\n" + message;
                 ds.Tables["log"].Rows.Add(dr);
 
                 ds.WriteXml(Application.StartupPath + "\\err.log");
