@@ -410,9 +410,9 @@ namespace selvalin
 
 		private void bank_fill_run()
 		{
-			double num = 0.0;
-			double num2 = 0.0;
-			double num3 = 0.0;
+			double depositTotal = 0.0;
+			double withdrawalTotal = 0.0;
+			double balanceTotal = 0.0;
 			try
 			{
 				this.dt_bank = new DataTable("bank");
@@ -427,10 +427,10 @@ namespace selvalin
 				{
 					this.exception(ex.ToString());
 				}
-				double num4 = 0.0;
-				num3 = num4;
-				num2 = num4;
-				num = num4;
+				double zero = 0.0;
+				balanceTotal = zero;
+				withdrawalTotal = zero;
+				depositTotal = zero;
 				this.sw.WriteLine("<br><br><hr>[계좌별잔고현황]</hr>");
 				this.sw.WriteLine("<table width='100%' bordercolor='black' cellspacing='0' cellpadding='2'>");
 				this.sw.WriteLine("<tr bgcolor='#F5F5F5'>");
@@ -452,15 +452,15 @@ namespace selvalin
 						// the totals.
 						if (this.dt_bank.Rows[i][1].ToString() != "")
 						{
-							num += Convert.ToDouble(this.dt_bank.Rows[i][1].ToString());
+							depositTotal += Convert.ToDouble(this.dt_bank.Rows[i][1].ToString());
 						}
 						if (this.dt_bank.Rows[i][2].ToString() != "")
 						{
-							num2 += Convert.ToDouble(this.dt_bank.Rows[i][2].ToString());
+							withdrawalTotal += Convert.ToDouble(this.dt_bank.Rows[i][2].ToString());
 						}
 						if (this.dt_bank.Rows[i][3].ToString() != "")
 						{
-							num3 += Convert.ToDouble(this.dt_bank.Rows[i][3].ToString());
+							balanceTotal += Convert.ToDouble(this.dt_bank.Rows[i][3].ToString());
 						}
 					}
 				}
@@ -468,20 +468,20 @@ namespace selvalin
 				this.sw.WriteLine("<td width=40% align='center'>합계</td>");
 				// Row cells are written as returned. Only the totals are rounded and grouped by
 				// com_clong.
-				this.sw.WriteLine("<td width=20% align='right'>" + this.com_clong(num.ToString(), true) + "</td>");
-				this.sw.WriteLine("<td width=20% align='right'>" + this.com_clong(num2.ToString(), true) + "</td>");
-				this.sw.WriteLine("<td width=20% align='right'>" + this.com_clong(num3.ToString(), true) + "</td>");
+				this.sw.WriteLine("<td width=20% align='right'>" + this.com_clong(depositTotal.ToString(), true) + "</td>");
+				this.sw.WriteLine("<td width=20% align='right'>" + this.com_clong(withdrawalTotal.ToString(), true) + "</td>");
+				this.sw.WriteLine("<td width=20% align='right'>" + this.com_clong(balanceTotal.ToString(), true) + "</td>");
 				this.sw.WriteLine("</tr>");
 				this.sw.WriteLine("</table>");
 				this.sw.WriteLine("</body>");
 				this.sw.WriteLine("</html>");
 				// Closing flushes the writer, so the browser reads the complete file.
 				this.sw.Close();
-				object obj = 0;
-				object obj2 = "";
+				object flags = 0;
+				object empty = "";
 				// Flags 0 plus an empty target, post data and headers make this a plain navigation
 				// to the local file.
-				this.Browser.Navigate(Application.StartupPath + "\\daily1.htm", ref obj, ref obj2, ref obj2, ref obj2);
+				this.Browser.Navigate(Application.StartupPath + "\\daily1.htm", ref flags, ref empty, ref empty, ref empty);
 			}
 			catch (Exception ex2)
 			{
@@ -492,7 +492,7 @@ namespace selvalin
 
 		private void business_suats1()
 		{
-			string[] array = new string[]
+			string[] sellStatus = new string[]
 			{
 				"0",
 				"0",
@@ -500,71 +500,71 @@ namespace selvalin
 				"0",
 				"0"
 			};
-			array = this.Dbconn3.Db_sell_status(this.dateTimePicker1.Value.ToShortDateString());
-			string[] array2 = new string[]
+			sellStatus = this.Dbconn3.Db_sell_status(this.dateTimePicker1.Value.ToShortDateString());
+			string[] rightStatus = new string[]
 			{
 				"0",
 				"0",
 				"0",
 				"0"
 			};
-			array2 = this.Dbconn3.Db_right_status(this.dateTimePicker1.Value.ToShortDateString());
-			string[] array3 = new string[]
+			rightStatus = this.Dbconn3.Db_right_status(this.dateTimePicker1.Value.ToShortDateString());
+			string[] buyStatus = new string[]
 			{
 				"0",
 				"0",
 				"0",
 				"0"
 			};
-			array3 = this.Dbconn3.Db_buy_status(this.dateTimePicker1.Value.ToShortDateString());
-			string[] array4 = new string[]
+			buyStatus = this.Dbconn3.Db_buy_status(this.dateTimePicker1.Value.ToShortDateString());
+			string[] giveStatus = new string[]
 			{
 				"0",
 				"0",
 				"0",
 				"0"
 			};
-			array4 = this.Dbconn3.Db_give_status(this.dateTimePicker1.Value.ToShortDateString());
-			string[] array5 = new string[]
+			giveStatus = this.Dbconn3.Db_give_status(this.dateTimePicker1.Value.ToShortDateString());
+			string[] estimateOrders = new string[]
 			{
 				"0",
 				"0",
 				"0",
 				"0"
 			};
-			array5 = this.Dbconn3.db_estimate_orders_data(this.dateTimePicker1.Value.ToShortDateString());
-			this.dt_today.Rows[0]["t_salecount"] = this.com_clong(array[0], true);
-			this.dt_today.Rows[0]["t_saleprice"] = this.com_clong(array[1], true);
-			// array[3] is the unpaid balance and array[2] the collected amount. The column names
+			estimateOrders = this.Dbconn3.db_estimate_orders_data(this.dateTimePicker1.Value.ToShortDateString());
+			this.dt_today.Rows[0]["t_salecount"] = this.com_clong(sellStatus[0], true);
+			this.dt_today.Rows[0]["t_saleprice"] = this.com_clong(sellStatus[1], true);
+			// sellStatus[3] is the unpaid balance and sellStatus[2] the collected amount. The column names
 			// follow that mapping, not the array order.
-			this.dt_today.Rows[0]["t_salenright"] = this.com_clong(array[3], true);
-			this.dt_today.Rows[0]["t_saleright"] = this.com_clong(array[2], true);
-			this.dt_today.Rows[0]["t_salemerit"] = this.com_clong(array[4], true);
+			this.dt_today.Rows[0]["t_salenright"] = this.com_clong(sellStatus[3], true);
+			this.dt_today.Rows[0]["t_saleright"] = this.com_clong(sellStatus[2], true);
+			this.dt_today.Rows[0]["t_salemerit"] = this.com_clong(sellStatus[4], true);
 			// Total collections are the four payment methods plus the amount collected on the
-			// sales themselves (array[2]). Example: cash 100, bank 200, card 0, bill 50 and 30
+			// sales themselves (sellStatus[2]). Example: cash 100, bank 200, card 0, bill 50 and 30
 			// collected at sale give 380. etc_data reuses this value.
-			this.total_right = Dbconn.ConvertInt64(array2[0]) + Dbconn.ConvertInt64(array2[1]) + Dbconn.ConvertInt64(array2[2]) + Dbconn.ConvertInt64(array2[3]) + Dbconn.ConvertInt64(array[2]);
-			this.dt_today.Rows[0]["t_righcash"] = this.com_clong(array2[0], true);
-			this.dt_today.Rows[0]["t_righbank"] = this.com_clong(array2[1], true);
-			this.dt_today.Rows[0]["t_rigcard"] = this.com_clong(array2[2], true);
-			this.dt_today.Rows[0]["t_righbill"] = this.com_clong(array2[3], true);
+			this.total_right = Dbconn.ConvertInt64(rightStatus[0]) + Dbconn.ConvertInt64(rightStatus[1]) + Dbconn.ConvertInt64(rightStatus[2]) + Dbconn.ConvertInt64(rightStatus[3]) + Dbconn.ConvertInt64(sellStatus[2]);
+			this.dt_today.Rows[0]["t_righcash"] = this.com_clong(rightStatus[0], true);
+			this.dt_today.Rows[0]["t_righbank"] = this.com_clong(rightStatus[1], true);
+			this.dt_today.Rows[0]["t_rigcard"] = this.com_clong(rightStatus[2], true);
+			this.dt_today.Rows[0]["t_righbill"] = this.com_clong(rightStatus[3], true);
 			this.dt_today.Rows[0]["t_righresult"] = this.com_clong(this.total_right.ToString(), true);
-			this.dt_today.Rows[0]["t_buycount"] = this.com_clong(array3[0], true);
-			this.dt_today.Rows[0]["t_buyprice"] = this.com_clong(array3[1], true);
-			this.dt_today.Rows[0]["t_buyngive"] = this.com_clong(array3[2], true);
-			this.dt_today.Rows[0]["t_buygive"] = this.com_clong(array3[3], true);
+			this.dt_today.Rows[0]["t_buycount"] = this.com_clong(buyStatus[0], true);
+			this.dt_today.Rows[0]["t_buyprice"] = this.com_clong(buyStatus[1], true);
+			this.dt_today.Rows[0]["t_buyngive"] = this.com_clong(buyStatus[2], true);
+			this.dt_today.Rows[0]["t_buygive"] = this.com_clong(buyStatus[3], true);
 			// Same pattern as total_right: the four payment methods plus the amount paid on
-			// purchases (array3[3]).
-			this.total_give = Dbconn.ConvertInt64(array4[0]) + Dbconn.ConvertInt64(array4[1]) + Dbconn.ConvertInt64(array4[2]) + Dbconn.ConvertInt64(array4[3]) + Dbconn.ConvertInt64(array3[3]);
-			this.dt_today.Rows[0]["t_givecash"] = this.com_clong(array4[0], true);
-			this.dt_today.Rows[0]["t_givebank"] = this.com_clong(array4[1], true);
-			this.dt_today.Rows[0]["t_givecard"] = this.com_clong(array4[2], true);
-			this.dt_today.Rows[0]["t_givebill"] = this.com_clong(array4[3], true);
+			// purchases (buyStatus[3]).
+			this.total_give = Dbconn.ConvertInt64(giveStatus[0]) + Dbconn.ConvertInt64(giveStatus[1]) + Dbconn.ConvertInt64(giveStatus[2]) + Dbconn.ConvertInt64(giveStatus[3]) + Dbconn.ConvertInt64(buyStatus[3]);
+			this.dt_today.Rows[0]["t_givecash"] = this.com_clong(giveStatus[0], true);
+			this.dt_today.Rows[0]["t_givebank"] = this.com_clong(giveStatus[1], true);
+			this.dt_today.Rows[0]["t_givecard"] = this.com_clong(giveStatus[2], true);
+			this.dt_today.Rows[0]["t_givebill"] = this.com_clong(giveStatus[3], true);
 			this.dt_today.Rows[0]["t_giveresult"] = this.com_clong(this.total_give.ToString(), true);
-			this.dt_today.Rows[0]["t_esticount"] = this.com_clong(array5[0], true);
-			this.dt_today.Rows[0]["t_estiprice"] = this.com_clong(array5[1], true);
-			this.dt_today.Rows[0]["t_ordercount"] = this.com_clong(array5[2], true);
-			this.dt_today.Rows[0]["t_orderprice"] = this.com_clong(array5[3], true);
+			this.dt_today.Rows[0]["t_esticount"] = this.com_clong(estimateOrders[0], true);
+			this.dt_today.Rows[0]["t_estiprice"] = this.com_clong(estimateOrders[1], true);
+			this.dt_today.Rows[0]["t_ordercount"] = this.com_clong(estimateOrders[2], true);
+			this.dt_today.Rows[0]["t_orderprice"] = this.com_clong(estimateOrders[3], true);
 			this.sw.WriteLine("<br><br><hr>[금일영업현황]</hr>");
 			this.sw.WriteLine("<table width='100%' bordercolor='black' cellspacing='0' cellpadding='2'>");
 			this.sw.WriteLine("<tr align=center valign=middle bgcolor='#EFEBDE'>");
@@ -575,61 +575,61 @@ namespace selvalin
 			this.sw.WriteLine("<td height=22 colspan=2 width=20%>견적및발주</th>");
 			this.sw.WriteLine("<tr align=center valign=middle height=22>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>매출업체수</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array[0], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(sellStatus[0], true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>현금</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array2[0], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(rightStatus[0], true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>매입업체수</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array3[0], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(buyStatus[0], true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>현금</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array4[0], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(giveStatus[0], true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>견적건수</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array5[0], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(estimateOrders[0], true) + "</td>");
 			this.sw.WriteLine("</tr>");
 			this.sw.WriteLine("<tr align=center valign=middle height=22>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>매출액</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array[1], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(sellStatus[1], true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>은행</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array2[1], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(rightStatus[1], true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>매입액</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array3[1], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(buyStatus[1], true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>은행</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array4[1], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(giveStatus[1], true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>견적금액</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array5[1], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(estimateOrders[1], true) + "</td>");
 			this.sw.WriteLine("</tr>");
 			this.sw.WriteLine("<tr align=center valign=middle height=22>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>미수금</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array[3], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(sellStatus[3], true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>카드</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array2[2], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(rightStatus[2], true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>미지급금</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array3[2], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(buyStatus[2], true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>카드</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array4[2], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(giveStatus[2], true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>발주건수</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array5[2], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(estimateOrders[2], true) + "</td>");
 			this.sw.WriteLine("</tr>");
 			this.sw.WriteLine("<tr align=center valign=middle height=22>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>수금액</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array[2], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(sellStatus[2], true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>어음</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array2[3], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(rightStatus[3], true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>지급액</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array3[3], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(buyStatus[3], true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>어음</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array4[3], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(giveStatus[3], true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>발주금액</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array5[3], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(estimateOrders[3], true) + "</td>");
 			this.sw.WriteLine("</tr>");
 			this.sw.WriteLine("<tr align=center valign=middle height=22>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>매출이익</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array[4], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(sellStatus[4], true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>총수금액</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong((Dbconn.ConvertInt64(array2[0]) + Dbconn.ConvertInt64(array2[1]) + Dbconn.ConvertInt64(array2[2]) + Dbconn.ConvertInt64(array2[3]) + Dbconn.ConvertInt64(array[2])).ToString(), true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong((Dbconn.ConvertInt64(rightStatus[0]) + Dbconn.ConvertInt64(rightStatus[1]) + Dbconn.ConvertInt64(rightStatus[2]) + Dbconn.ConvertInt64(rightStatus[3]) + Dbconn.ConvertInt64(sellStatus[2])).ToString(), true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'> </td>");
 			this.sw.WriteLine("<td width=10% align='right'></td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>총지급액</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong((Dbconn.ConvertInt64(array4[0]) + Dbconn.ConvertInt64(array4[1]) + Dbconn.ConvertInt64(array4[2]) + Dbconn.ConvertInt64(array4[3]) + Dbconn.ConvertInt64(array3[3])).ToString(), true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong((Dbconn.ConvertInt64(giveStatus[0]) + Dbconn.ConvertInt64(giveStatus[1]) + Dbconn.ConvertInt64(giveStatus[2]) + Dbconn.ConvertInt64(giveStatus[3]) + Dbconn.ConvertInt64(buyStatus[3])).ToString(), true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'> </td>");
 			this.sw.WriteLine("<td width=10% align='right'></td>");
 			this.sw.WriteLine("</tr>");
@@ -638,7 +638,7 @@ namespace selvalin
 
 		private void property_status()
 		{
-			string[] array = new string[]
+			string[] propertyStatus = new string[]
 			{
 				"0",
 				"0",
@@ -649,8 +649,8 @@ namespace selvalin
 			};
 			// Index layout used below: [0] cash, [1] bank, [2] payables, [3] receivables, [4]
 			// other bonds, [5] other debts.
-			array = this.Dbconn3.Db_property_status(this.dateTimePicker1.Value.ToShortDateString());
-			string[] array2 = new string[]
+			propertyStatus = this.Dbconn3.Db_property_status(this.dateTimePicker1.Value.ToShortDateString());
+			string[] saleAction = new string[]
 			{
 				"0",
 				"0",
@@ -659,7 +659,7 @@ namespace selvalin
 			};
 			// Index layout: [0] total sales, [1] total purchases, [2] collected, [3] paid, all
 			// cumulative.
-			array2 = this.Dbconn3.Db_sale_action(this.dateTimePicker1.Value.ToShortDateString());
+			saleAction = this.Dbconn3.Db_sale_action(this.dateTimePicker1.Value.ToShortDateString());
 			this.sw.WriteLine("<hr>[누적영업현황]</hr>");
 			this.sw.WriteLine("<table width='100%' bordercolor='black' cellspacing='0' cellpadding='2'>");
 			this.sw.WriteLine("<tr align=center valign=middle bgcolor='#EFEBDE'>");
@@ -667,19 +667,19 @@ namespace selvalin
 			this.sw.WriteLine("<td colspan=4 width=40%>영업활동현황(누적)</th>");
 			this.sw.WriteLine("<tr align=center valign=middle>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>현금</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array[0], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(propertyStatus[0], true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>미수금</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array[3], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(propertyStatus[3], true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>기타채권</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array[4], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(propertyStatus[4], true) + "</td>");
 			// business_sum_visible comes from probe.xml. When it is false, the page keeps the
 			// table shape with blank cells.
 			if (this.business_sum_visible)
 			{
 				this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>총매출액</td>");
-				this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array2[0], true) + "</td>");
+				this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(saleAction[0], true) + "</td>");
 				this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>수금액</td>");
-				this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array2[2], true) + "</td>");
+				this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(saleAction[2], true) + "</td>");
 			}
 			else
 			{
@@ -691,17 +691,17 @@ namespace selvalin
 			this.sw.WriteLine("</tr>");
 			this.sw.WriteLine("<tr align=center valign=middle>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>은행</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array[1], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(propertyStatus[1], true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>미지급금</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array[2], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(propertyStatus[2], true) + "</td>");
 			this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>기타채무</td>");
-			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array[5], true) + "</td>");
+			this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(propertyStatus[5], true) + "</td>");
 			if (this.business_sum_visible)
 			{
 				this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>총매입액</td>");
-				this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array2[1], true) + "</td>");
+				this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(saleAction[1], true) + "</td>");
 				this.sw.WriteLine("<td bgcolor='#F7F7F7' width=10% align='center'>지급액</td>");
-				this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(array2[3], true) + "</td>");
+				this.sw.WriteLine("<td width=10% align='right'>" + this.com_clong(saleAction[3], true) + "</td>");
 			}
 			else
 			{
@@ -713,28 +713,28 @@ namespace selvalin
 			this.sw.WriteLine("</tr>");
 			this.sw.WriteLine("</table>");
 			this.dr = this.dt_property.NewRow();
-			this.dr["td_cash"] = this.com_clong(array[0], true);
-			this.dr["td_bank"] = this.com_clong(array[1], true);
-			this.dr["td_cbresult"] = this.com_clong((Dbconn.ConvertInt64(array[0]) + Dbconn.ConvertInt64(array[1])).ToString(), true);
-			this.dr["td_nright"] = this.com_clong(array[3], true);
-			this.dr["td_ngive"] = this.com_clong(array[2], true);
+			this.dr["td_cash"] = this.com_clong(propertyStatus[0], true);
+			this.dr["td_bank"] = this.com_clong(propertyStatus[1], true);
+			this.dr["td_cbresult"] = this.com_clong((Dbconn.ConvertInt64(propertyStatus[0]) + Dbconn.ConvertInt64(propertyStatus[1])).ToString(), true);
+			this.dr["td_nright"] = this.com_clong(propertyStatus[3], true);
+			this.dr["td_ngive"] = this.com_clong(propertyStatus[2], true);
 			// Payables minus receivables, so payable 500 and receivable 300 give 200. td_bdresult
 			// below subtracts the other way round: bond minus debt.
-			this.dr["td_nresult"] = this.com_clong((Dbconn.ConvertInt64(array[2]) - Dbconn.ConvertInt64(array[3])).ToString(), true);
-			this.dr["td_bond"] = this.com_clong(array[4], true);
-			this.dr["td_debt"] = this.com_clong(array[5], true);
-			this.dr["td_bdresult"] = this.com_clong((Dbconn.ConvertInt64(array[4]) - Dbconn.ConvertInt64(array[5])).ToString(), true);
+			this.dr["td_nresult"] = this.com_clong((Dbconn.ConvertInt64(propertyStatus[2]) - Dbconn.ConvertInt64(propertyStatus[3])).ToString(), true);
+			this.dr["td_bond"] = this.com_clong(propertyStatus[4], true);
+			this.dr["td_debt"] = this.com_clong(propertyStatus[5], true);
+			this.dr["td_bdresult"] = this.com_clong((Dbconn.ConvertInt64(propertyStatus[4]) - Dbconn.ConvertInt64(propertyStatus[5])).ToString(), true);
 			this.dt_property.Rows.Add(this.dr);
 			this.dr = this.dt_buisness.NewRow();
 			if (this.business_sum_visible)
 			{
-				this.dr["b_stotal"] = this.com_clong(array2[0], true);
-				this.dr["b_btotal"] = this.com_clong(array2[1], true);
+				this.dr["b_stotal"] = this.com_clong(saleAction[0], true);
+				this.dr["b_btotal"] = this.com_clong(saleAction[1], true);
 				// Sales minus purchases. b_rgresult below is collected minus paid.
-				this.dr["b_sbresult"] = this.com_clong((Dbconn.ConvertInt64(array2[0]) - Dbconn.ConvertInt64(array2[1])).ToString(), true);
-				this.dr["b_right"] = this.com_clong(array2[2], true);
-				this.dr["b_give"] = this.com_clong(array2[3], true);
-				this.dr["b_rgresult"] = this.com_clong((Dbconn.ConvertInt64(array2[2]) - Dbconn.ConvertInt64(array2[3])).ToString(), true);
+				this.dr["b_sbresult"] = this.com_clong((Dbconn.ConvertInt64(saleAction[0]) - Dbconn.ConvertInt64(saleAction[1])).ToString(), true);
+				this.dr["b_right"] = this.com_clong(saleAction[2], true);
+				this.dr["b_give"] = this.com_clong(saleAction[3], true);
+				this.dr["b_rgresult"] = this.com_clong((Dbconn.ConvertInt64(saleAction[2]) - Dbconn.ConvertInt64(saleAction[3])).ToString(), true);
 			}
 			else
 			{
@@ -754,27 +754,27 @@ namespace selvalin
 		{
 			try
 			{
-				string[] array = new string[]
+				string[] inoutStatus = new string[]
 				{
 					"0",
 					"0"
 				};
-				string[] array2 = new string[]
+				string[] etcData = new string[]
 				{
 					"0",
 					"0"
 				};
-				array = this.Dbconn3.Db_etc_inout_status(this.dateTimePicker1.Value.ToShortDateString());
-				array2 = this.Dbconn3.Db_etc_data(this.dateTimePicker1.Value.ToShortDateString());
+				inoutStatus = this.Dbconn3.Db_etc_inout_status(this.dateTimePicker1.Value.ToShortDateString());
+				etcData = this.Dbconn3.Db_etc_data(this.dateTimePicker1.Value.ToShortDateString());
 				this.dr = this.dt_etc.NewRow();
-				this.dr["et_in"] = this.com_clong(array[0], true);
+				this.dr["et_in"] = this.com_clong(inoutStatus[0], true);
 				// Collections from business_suats1 plus other income, so 380 and 20 give 400. This
 				// relies on daily_run calling business_suats1 first.
-				this.dr["et_intotal"] = this.com_clong((this.total_right + Dbconn.ConvertInt64(array[0])).ToString(), true);
-				this.dr["et_out"] = this.com_clong(array[1], true);
-				this.dr["et_outtotal"] = this.com_clong((this.total_give + Dbconn.ConvertInt64(array[1])).ToString(), true);
-				this.dr["et_remain"] = this.com_clong(array2[0], true);
-				this.dr["et_new"] = this.com_clong(array2[1], true);
+				this.dr["et_intotal"] = this.com_clong((this.total_right + Dbconn.ConvertInt64(inoutStatus[0])).ToString(), true);
+				this.dr["et_out"] = this.com_clong(inoutStatus[1], true);
+				this.dr["et_outtotal"] = this.com_clong((this.total_give + Dbconn.ConvertInt64(inoutStatus[1])).ToString(), true);
+				this.dr["et_remain"] = this.com_clong(etcData[0], true);
+				this.dr["et_new"] = this.com_clong(etcData[1], true);
 				// Memo text is captured at search time. print_out overwrites these three fields
 				// with the current text before printing.
 				this.dr["et_memo1"] = this.Text_memo1.Text.Trim();
@@ -785,19 +785,19 @@ namespace selvalin
 				this.sw.WriteLine("<table width='100%' bordercolor='black' cellspacing='0' cellpadding='2'>");
 				this.sw.WriteLine("<tr align=center valign=middle height=22>");
 				this.sw.WriteLine("<td bgcolor='#F7F7F7' width=20% align='center'>기타입금액</td>");
-				this.sw.WriteLine("<td width=13% align='right'>" + this.com_clong(array[0], true) + "</td>");
+				this.sw.WriteLine("<td width=13% align='right'>" + this.com_clong(inoutStatus[0], true) + "</td>");
 				this.sw.WriteLine("<td bgcolor='#F7F7F7' width=20% align='center'>기타출금액</td>");
-				this.sw.WriteLine("<td width=13% align='right'>" + this.com_clong(array[1], true) + "</td>");
+				this.sw.WriteLine("<td width=13% align='right'>" + this.com_clong(inoutStatus[1], true) + "</td>");
 				this.sw.WriteLine("<td bgcolor='#F7F7F7' width=20% align='center'>현재고금액</td>");
-				this.sw.WriteLine("<td width=13% align='right'>" + this.com_clong(array2[0], true) + "</td>");
+				this.sw.WriteLine("<td width=13% align='right'>" + this.com_clong(etcData[0], true) + "</td>");
 				this.sw.WriteLine("</tr>");
 				this.sw.WriteLine("<tr align=center valign=middle height=22>");
 				this.sw.WriteLine("<td bgcolor='#F7F7F7' width=20% align='center'>총입금액</td>");
-				this.sw.WriteLine("<td width=13% align='right'>" + this.com_clong((this.total_right + Dbconn.ConvertInt64(array[0])).ToString(), true) + "</td>");
+				this.sw.WriteLine("<td width=13% align='right'>" + this.com_clong((this.total_right + Dbconn.ConvertInt64(inoutStatus[0])).ToString(), true) + "</td>");
 				this.sw.WriteLine("<td bgcolor='#F7F7F7' width=20% align='center'>총출금액</td>");
-				this.sw.WriteLine("<td width=13% align='right'>" + this.com_clong((this.total_give + Dbconn.ConvertInt64(array[1])).ToString(), true) + "</td>");
+				this.sw.WriteLine("<td width=13% align='right'>" + this.com_clong((this.total_give + Dbconn.ConvertInt64(inoutStatus[1])).ToString(), true) + "</td>");
 				this.sw.WriteLine("<td bgcolor='#F7F7F7' width=20% align='center'>신규거래처수</td>");
-				this.sw.WriteLine("<td width=13% align='right'>" + this.com_clong(array2[1], true) + "</td>");
+				this.sw.WriteLine("<td width=13% align='right'>" + this.com_clong(etcData[1], true) + "</td>");
 				this.sw.WriteLine("</tr>");
 				this.sw.WriteLine("</table>");
 			}
@@ -903,37 +903,37 @@ namespace selvalin
 				this.dt_sign.Columns.Add("s_position4");
 				this.dt_sign.Columns.Add("s_position5");
 				this.xml_load();
-				string text = "";
+				string weekday = "";
 				// DayOfWeek.ToString() gives the English enum name in any culture, so these cases
 				// always match.
 				switch (this.dateTimePicker1.Value.DayOfWeek.ToString())
 				{
 					case "Monday":
-						text = "월요일";
+						weekday = "월요일";
 						break;
 					case "Tuesday":
-						text = "화요일";
+						weekday = "화요일";
 						break;
 					case "Wednesday":
-						text = "수요일";
+						weekday = "수요일";
 						break;
 					case "Thursday":
-						text = "목요일";
+						weekday = "목요일";
 						break;
 					case "Friday":
-						text = "금요일";
+						weekday = "금요일";
 						break;
 					case "Saturday":
-						text = "토요일";
+						weekday = "토요일";
 						break;
 					case "Sunday":
-						text = "일요일";
+						weekday = "일요일";
 						break;
 				}
 				this.dr = this.dt_sign.NewRow();
 				// The format is year년 month월 day일, then two spaces and the weekday. Month and day
 				// are not zero-padded.
-				this.dr["s_date"] = this.dateTimePicker1.Value.Year + "년 " + this.dateTimePicker1.Value.Month + "월 " + this.dateTimePicker1.Value.Day + "일  " + text;
+				this.dr["s_date"] = this.dateTimePicker1.Value.Year + "년 " + this.dateTimePicker1.Value.Month + "월 " + this.dateTimePicker1.Value.Day + "일  " + weekday;
 				// check is filled by xml_load just above. An element missing from probe.xml leaves
 				// its slot null.
 				this.dr["s_position1"] = this.check[0];
@@ -1087,24 +1087,24 @@ namespace selvalin
 			}
 		}
 
-		private bool num_check(string str)
+		private bool num_check(string value)
 		{
-			int num = 0;
+			int number = 0;
 			try
 			{
-				for (int i = 0; i < str.Length; i++)
+				for (int i = 0; i < value.Length; i++)
 				{
-					if (!char.IsNumber(str, i) && !(str.Substring(0, 1) == "-"))
+					if (!char.IsNumber(value, i) && !(value.Substring(0, 1) == "-"))
 					{
-						if (!(str.Substring(i, 1) == "."))
+						if (!(value.Substring(i, 1) == "."))
 						{
 							return false;
 						}
-						if (num > 1)
+						if (number > 1)
 						{
 							return false;
 						}
-						num++;
+						number++;
 					}
 				}
 			}
@@ -1115,138 +1115,138 @@ namespace selvalin
 			return true;
 		}
 
-		public string com(string str, bool com, string type)
+		public string com(string value, bool com, string type)
 		{
-			int num = 0;
-			int num2 = 0;
+			int decimals = 0;
+			int pro = 0;
 			// A type other than "price" or "unit" gives 0 decimals and mode 0.
 			if (type == "price")
 			{
-				num = this.p_num;
-				num2 = this.p_pro;
+				decimals = this.p_num;
+				pro = this.p_pro;
 			}
 			else if (type == "unit")
 			{
-				num = this.u_num;
-				num2 = this.u_pro;
+				decimals = this.u_num;
+				pro = this.u_pro;
 			}
-			// Mode 3 is handled as mode 1. Modes: 0 is Mathup, 1 is Roundup, 2 truncates to num
-			// digits. Any other value leaves str unrounded.
-			if (num2 == 3)
+			// Mode 3 is handled as mode 1. Modes: 0 is Mathup, 1 is Roundup, 2 truncates to decimals
+			// digits. Any other pro value leaves value unrounded.
+			if (pro == 3)
 			{
-				num2 = 1;
+				pro = 1;
 			}
 			// null, empty and "NaN" are all formatted as zero.
-			if (str == null || str == "" || str == "NaN")
+			if (value == null || value == "" || value == "NaN")
 			{
-				str = "0";
+				value = "0";
 			}
-			string[] array = str.Split(new char[]
+			string[] parts = value.Split(new char[]
 			{
 				'.'
 			});
-			string text;
+			string result;
 			try
 			{
-				if (array.Length == 1)
+				if (parts.Length == 1)
 				{
 					if (com)
 					{
-						if (num == 0)
+						if (decimals == 0)
 						{
 							// The lookbehind keeps a comma off the front, and the lookahead places
 							// one before each full group of three digits up to the end. "1234567"
 							// becomes "1,234,567" and "-1234" becomes "-1,234".
-							text = Regex.Replace(array[0], "(?<=\\d)(?=(\\d\\d\\d)+$)", ",", RegexOptions.None);
+							result = Regex.Replace(parts[0], "(?<=\\d)(?=(\\d\\d\\d)+$)", ",", RegexOptions.None);
 						}
 						else
 						{
-							// An input without a fraction is padded with zeros: with num 2, "1234"
+							// An input without a fraction is padded with zeros: with decimals 2, "1234"
 							// becomes "1,234.00".
-							text = Regex.Replace(array[0], "(?<=\\d)(?=(\\d\\d\\d)+$)", ",", RegexOptions.None) + ".".PadRight(num + 1, '0');
+							result = Regex.Replace(parts[0], "(?<=\\d)(?=(\\d\\d\\d)+$)", ",", RegexOptions.None) + ".".PadRight(decimals + 1, '0');
 						}
 					}
-					else if (num == 0)
+					else if (decimals == 0)
 					{
-						text = array[0];
+						result = parts[0];
 					}
 					else
 					{
-						text = array[0] + ".".PadRight(num + 1, '0');
+						result = parts[0] + ".".PadRight(decimals + 1, '0');
 					}
 				}
-				else if (array[1].Length <= num)
+				else if (parts[1].Length <= decimals)
 				{
-					// A fraction no longer than num is zero-padded without rounding: with num 2,
+					// A fraction no longer than decimals is zero-padded without rounding: with decimals 2,
 					// "12.5" becomes "12.50".
 					if (com)
 					{
-						text = Regex.Replace(array[0], "(?<=\\d)(?=(\\d\\d\\d)+$)", ",", RegexOptions.None) + "." + array[1].PadRight(num, '0');
+						result = Regex.Replace(parts[0], "(?<=\\d)(?=(\\d\\d\\d)+$)", ",", RegexOptions.None) + "." + parts[1].PadRight(decimals, '0');
 					}
 					else
 					{
-						text = array[0] + "." + array[1].PadRight(num, '0');
+						result = parts[0] + "." + parts[1].PadRight(decimals, '0');
 					}
 				}
 				else
 				{
 					// Longer fractions are rounded or cut first, and the result is not padded
 					// again. Roundup of "1.199" to 2 places yields "1.2".
-					if (num2 == 0)
+					if (pro == 0)
 					{
-						str = this.Mathup(str, num);
+						value = this.Mathup(value, decimals);
 					}
-					else if (num2 == 1)
+					else if (pro == 1)
 					{
-						str = this.Roundup(str, num);
+						value = this.Roundup(value, decimals);
 					}
-					else if (num2 == 2)
+					else if (pro == 2)
 					{
-						if (num == 0)
+						if (decimals == 0)
 						{
-							str = array[0];
+							value = parts[0];
 						}
 						else
 						{
-							str = array[0] + "." + array[1].Substring(0, num);
+							value = parts[0] + "." + parts[1].Substring(0, decimals);
 						}
 					}
 					if (com)
 					{
-						if (str.Split(new char[]
+						if (value.Split(new char[]
 						{
 							'.'
 						}).Length == 1)
 						{
-							text = Regex.Replace(str, "(?<=\\d)(?=(\\d\\d\\d)+$)", ",", RegexOptions.None);
+							result = Regex.Replace(value, "(?<=\\d)(?=(\\d\\d\\d)+$)", ",", RegexOptions.None);
 						}
 						else
 						{
-							string str2 = Regex.Replace(str.Split(new char[]
+							string intPart = Regex.Replace(value.Split(new char[]
 							{
 								'.'
 							})[0], "(?<=\\d)(?=(\\d\\d\\d)+$)", ",", RegexOptions.None);
-							string str3 = ".";
-							string[] array2 = str.Split(new char[]
+							string point = ".";
+							string[] roundedParts = value.Split(new char[]
 							{
 								'.'
 							});
-							text = str2 + str3 + array2[1];
+							result = intPart + point + roundedParts[1];
 						}
 					}
-					else if (str.Split(new char[]
+					else if (value.Split(new char[]
 					{
 						'.'
 					}).Length == 1)
 					{
-						text = str;
+						result = value;
 					}
 					else
 					{
-						text = str.Split(new char[]
+						result = value.Split(new char[]
 						{
 							'.'
-						})[0] + "." + str.Split(new char[]
+						})[0] + "." + value.Split(new char[]
 						{
 							'.'
 						})[1];
@@ -1256,11 +1256,11 @@ namespace selvalin
 			catch (Exception ex)
 			{
 				this.exception(ex.ToString());
-				// On an error, the partly processed str is returned. It may already be rounded but
+				// On an error, the partly processed value is returned. It may already be rounded but
 				// has no commas.
-				return str;
+				return value;
 			}
-			return text;
+			return result;
 		}
 
 		private string Roundup(string value, int digits)
@@ -1268,13 +1268,13 @@ namespace selvalin
 			string result;
 			try
 			{
-				decimal num = Convert.ToDecimal(Convert.ToDouble(value));
-				int num2 = Math.Sign(num);
-				decimal num3 = Convert.ToDecimal(Math.Pow(10.0, (double)digits));
+				decimal number = Convert.ToDecimal(Convert.ToDouble(value));
+				int sign = Math.Sign(number);
+				decimal pow = Convert.ToDecimal(Math.Pow(10.0, (double)digits));
 				// Half away from zero: the sign is taken off, the magnitude is rounded, then the
 				// sign is restored. With 0 digits, 2.5 gives 3, -2.5 gives -3 and 2.4 gives 2.
-				decimal num4 = Math.Floor(Math.Abs(num) * num3 + 0.5m);
-				result = (num2 * num4 / num3).ToString();
+				decimal roundValue = Math.Floor(Math.Abs(number) * pow + 0.5m);
+				result = (sign * roundValue / pow).ToString();
 			}
 			catch
 			{
@@ -1288,14 +1288,14 @@ namespace selvalin
 			string result;
 			try
 			{
-				double num = Convert.ToDouble(value);
-				int num2 = Math.Sign(num);
-				double num3 = Math.Pow(10.0, (double)digits);
+				double number = Convert.ToDouble(value);
+				int sign = Math.Sign(number);
+				double pow = Math.Pow(10.0, (double)digits);
 				// Adding 0.9 before Floor rounds up whenever the part beyond the kept digits is
 				// 0.1 or more. With 0 digits, 2.5 and 2.2 give 3, 2.05 gives 2, and -2.2 gives -3
 				// because the magnitude is rounded.
-				double num4 = Math.Floor(Math.Abs(num) * num3 + 0.9);
-				result = ((double)num2 * num4 / num3).ToString();
+				double roundValue = Math.Floor(Math.Abs(number) * pow + 0.9);
+				result = ((double)sign * roundValue / pow).ToString();
 			}
 			catch
 			{
@@ -1304,13 +1304,13 @@ namespace selvalin
 			return result;
 		}
 
-		private string com_clong(string aa, bool com)
+		private string com_clong(string value, bool com)
 		{
 			// Blank input is returned unchanged, so empty cells stay empty instead of becoming
 			// "0".
-			if (aa.Trim() == "")
+			if (value.Trim() == "")
 			{
-				return aa;
+				return value;
 			}
 			try
 			{
@@ -1319,23 +1319,23 @@ namespace selvalin
 					// With com true, the value is rounded to whole units half away from zero and
 					// the digits are grouped: "1234567.5" gives "1,234,568". With com false, it is
 					// rounded up with Mathup and no commas are added.
-					return Regex.Replace(this.Roundup(aa, 0), "(?<=\\d)(?=(\\d\\d\\d)+$)", ",", RegexOptions.None);
+					return Regex.Replace(this.Roundup(value, 0), "(?<=\\d)(?=(\\d\\d\\d)+$)", ",", RegexOptions.None);
 				}
-				return this.Mathup(aa, 0);
+				return this.Mathup(value, 0);
 			}
 			catch (Exception ex)
 			{
 				this.exception(ex.ToString());
 			}
-			return aa;
+			return value;
 		}
 
 		/// <summary>
 		/// Removes grouping commas only; decimal points stay.
 		/// </summary>
-		public string decom(string str)
+		public string decom(string value)
 		{
-			return str.Replace(",", "");
+			return value.Replace(",", "");
 		}
 
 		private void DAILY2_KeyUp(object sender, KeyEventArgs e)
@@ -1496,7 +1496,7 @@ namespace selvalin
 			}
 		}
 
-		private void exception(string ee)
+		private void exception(string message)
 		{
 			try
 			{
@@ -1516,7 +1516,7 @@ namespace selvalin
 					dataSet.Tables["log"].Columns.Add("list");
 				}
 				DataRow dataRow = dataSet.Tables["log"].NewRow();
-				dataRow["list"] = DateTime.Now.ToString() + "\n" + ee;
+				dataRow["list"] = DateTime.Now.ToString() + "\n" + message;
 				dataSet.Tables["log"].Rows.Add(dataRow);
 				dataSet.WriteXml(Application.StartupPath + "\\err.log");
 			}

@@ -136,7 +136,7 @@ namespace selvalin
 			return dt;
 		}
 
-		public DataTable Db_basic_cate2( string str )
+		public DataTable Db_basic_cate2( string keyword )
 		{
 			dt = new DataTable( "cate" );
 			try
@@ -144,14 +144,14 @@ namespace selvalin
 				Oledbcomm.Parameters.Clear( );
 				// An empty search returns every row ordered by num; otherwise a substring match on
 				// the name.
-				if( str == "" )
+				if( keyword == "" )
 				{
 					Oledbcomm.CommandText = "select num,ccode,cname from Category order by num";
 				}
 				else
 				{
 					Oledbcomm.CommandText = "select num,ccode,cname from Category where cname like ?";
-					Oledbcomm.Parameters.AddWithValue( "?", "%" + str + "%" );
+					Oledbcomm.Parameters.AddWithValue( "?", "%" + keyword + "%" );
 				}
 				Oledbadapter.SelectCommand = this.Oledbcomm;
 				Oledbadapter.Fill( dt );
@@ -167,20 +167,20 @@ namespace selvalin
 			return dt;
 		}
 
-		public DataTable Db_basic_tema2( string str )
+		public DataTable Db_basic_tema2( string keyword )
 		{
 			dt = new DataTable( "tema" );
 			try
 			{
 				Oledbcomm.Parameters.Clear( );
-				if( str == "" )
+				if( keyword == "" )
 				{
 					Oledbcomm.CommandText = "select num,tcode,tname from Tcategory order by num";
 				}
 				else
 				{
 					Oledbcomm.CommandText = "select num,tcode,tname from Tcategory where tname like ?";
-					Oledbcomm.Parameters.AddWithValue( "?", "%" + str + "%" );
+					Oledbcomm.Parameters.AddWithValue( "?", "%" + keyword + "%" );
 				}
 				Oledbadapter.SelectCommand = this.Oledbcomm;
 				Oledbadapter.Fill( dt );
@@ -196,20 +196,20 @@ namespace selvalin
 			return dt;
 		}
 
-		public DataTable Db_basic_m_group2( string str )
+		public DataTable Db_basic_m_group2( string keyword )
 		{
 			dt = new DataTable( "m_group" );
 			try
 			{
 				Oledbcomm.Parameters.Clear( );
-				if( str == "" )
+				if( keyword == "" )
 				{
 					Oledbcomm.CommandText = "select num,mg_code,mg_name from Margin_group order by num";
 				}
 				else
 				{
 					Oledbcomm.CommandText = "select num,mg_code,mg_name from Margin_group where mg_name like ? order by num";
-					Oledbcomm.Parameters.AddWithValue( "?", "%" + str + "%" );
+					Oledbcomm.Parameters.AddWithValue( "?", "%" + keyword + "%" );
 				}
 				Oledbadapter.SelectCommand = this.Oledbcomm;
 				Oledbadapter.Fill( dt );
@@ -225,9 +225,9 @@ namespace selvalin
 			return dt;
 		}
 
-		public DataTable Db_basic_m_cate2( string str )
+		public DataTable Db_basic_m_cate2( string keyword )
 		{
-			string tmpstr = "";
+			string sql = "";
 			DataRow dr;
 			DataTable dt2 = new DataTable( "cate" );
 			dt = new DataTable( "m_cate" );
@@ -236,28 +236,28 @@ namespace selvalin
 			dt.Columns.Add( "cate" );
 			dt.Columns.Add( "margin" );
 
-			tmpstr = "SELECT MC.num,mg_names,cnames,margin ";
-			tmpstr += "FROM  (Margin_cate AS MC ";
-			tmpstr += "LEFT OUTER JOIN ";
-			tmpstr += "(SELECT MG.num,mg_name AS mg_names ";
-			tmpstr += "FROM  Margin_group AS MG ";
-			tmpstr += ")  AS MG ON(MG.num = MC.mg_num)) ";
+			sql = "SELECT MC.num,mg_names,cnames,margin ";
+			sql += "FROM  (Margin_cate AS MC ";
+			sql += "LEFT OUTER JOIN ";
+			sql += "(SELECT MG.num,mg_name AS mg_names ";
+			sql += "FROM  Margin_group AS MG ";
+			sql += ")  AS MG ON(MG.num = MC.mg_num)) ";
 
-			tmpstr += "LEFT OUTER JOIN ";
-			tmpstr += "(SELECT CA.num,cname AS cnames ";
-			tmpstr += "FROM  Category AS CA ";
-			tmpstr += ")  AS CA ON(CA.num = MC.cate_num) ";
+			sql += "LEFT OUTER JOIN ";
+			sql += "(SELECT CA.num,cname AS cnames ";
+			sql += "FROM  Category AS CA ";
+			sql += ")  AS CA ON(CA.num = MC.cate_num) ";
 
 			Oledbcomm.Parameters.Clear( );
 			// The filter uses the joined name alias; the lone parameter is bound before
 			// CommandText is set, which is fine because binding is positional.
-			if( str != "" )
+			if( keyword != "" )
 			{
-				tmpstr = tmpstr + "where cnames like ? ";
-				Oledbcomm.Parameters.AddWithValue( "?", "%" + str + "%" );
+				sql = sql + "where cnames like ? ";
+				Oledbcomm.Parameters.AddWithValue( "?", "%" + keyword + "%" );
 			}
 
-			Oledbcomm.CommandText = tmpstr;
+			Oledbcomm.CommandText = sql;
 
 			try
 			{
@@ -295,9 +295,9 @@ namespace selvalin
 			return dt;
 		}
 
-		public DataTable Db_basic_m_tcate2( string str )
+		public DataTable Db_basic_m_tcate2( string keyword )
 		{
-			string tmpstr = "";
+			string sql = "";
 			DataRow dr;
 			DataTable dt2 = new DataTable( "tcate" );
 			dt = new DataTable( "m_tcate" );
@@ -306,26 +306,26 @@ namespace selvalin
 			dt.Columns.Add( "cate" );
 			dt.Columns.Add( "margin" );
 
-			tmpstr = "SELECT MC.num,mg_names,cnames,margin ";
-			tmpstr += "FROM  (Margin_tcate AS MC ";
-			tmpstr += "LEFT OUTER JOIN ";
-			tmpstr += "(SELECT MG.num,mg_name AS mg_names ";
-			tmpstr += "FROM  Margin_group AS MG ";
-			tmpstr += ")  AS MG ON(MG.num = MC.mg_num)) ";
+			sql = "SELECT MC.num,mg_names,cnames,margin ";
+			sql += "FROM  (Margin_tcate AS MC ";
+			sql += "LEFT OUTER JOIN ";
+			sql += "(SELECT MG.num,mg_name AS mg_names ";
+			sql += "FROM  Margin_group AS MG ";
+			sql += ")  AS MG ON(MG.num = MC.mg_num)) ";
 
-			tmpstr += "LEFT OUTER JOIN ";
-			tmpstr += "(SELECT CA.num,tname AS cnames ";
-			tmpstr += "FROM  Tcategory AS CA ";
-			tmpstr += ")  AS CA ON(CA.num = MC.tcate_num) ";
+			sql += "LEFT OUTER JOIN ";
+			sql += "(SELECT CA.num,tname AS cnames ";
+			sql += "FROM  Tcategory AS CA ";
+			sql += ")  AS CA ON(CA.num = MC.tcate_num) ";
 
 			Oledbcomm.Parameters.Clear( );
-			if( str != "" )
+			if( keyword != "" )
 			{
-				tmpstr = tmpstr + "where cnames like ? ";
-				Oledbcomm.Parameters.AddWithValue( "?", "%" + str + "%" );
+				sql = sql + "where cnames like ? ";
+				Oledbcomm.Parameters.AddWithValue( "?", "%" + keyword + "%" );
 			}
 
-			Oledbcomm.CommandText = tmpstr;
+			Oledbcomm.CommandText = sql;
 
 			try
 			{
@@ -362,13 +362,13 @@ namespace selvalin
 			return dt;
 		}
 
-		public bool tax_send_check( string num )
+		public bool tax_send_check( string new_tax_num )
 		{
 			try
 			{
 				Oledbcomm.Parameters.Clear( );
 				this.Oledbcomm.CommandText = "select sbill_seq from New_tax where num=?";
-				Oledbcomm.Parameters.AddWithValue( "?", num ?? "" );
+				Oledbcomm.Parameters.AddWithValue( "?", new_tax_num ?? "" );
 				// sbill_seq "0" means not yet sent; a missing row throws on ExecuteScalar and
 				// falls through to false.
 				if( Oledbcomm.ExecuteScalar( ).ToString( ) == "0" )
@@ -554,7 +554,7 @@ namespace selvalin
 		}
 		
 	
-		public string[] tax_load_office( long num)
+		public string[] tax_load_office( long tax_num)
 		{
 			int tax_option = 0;
 			string off_num = "";
@@ -566,7 +566,7 @@ namespace selvalin
 			}
 			try
 			{
-				Oledbcomm.CommandText = "select t_date,d_type,o_num,amount_option,amount from Tax where num=" + num;
+				Oledbcomm.CommandText = "select t_date,d_type,o_num,amount_option,amount from Tax where num=" + tax_num;
 				Oledbreader = Oledbcomm.ExecuteReader();
 				while ( Oledbreader.Read())
 				{
@@ -595,7 +595,7 @@ namespace selvalin
 				}
 				else if ( ( tax_option == 2) || ( tax_option == 6 ) )
 				{
-					Oledbcomm.CommandText = "select c_name,p_name,serial,address1,address2,cate1,cate2 from Tax_office where t_num=" + num;
+					Oledbcomm.CommandText = "select c_name,p_name,serial,address1,address2,cate1,cate2 from Tax_office where t_num=" + tax_num;
 				}
 				else
 				{
@@ -629,12 +629,12 @@ namespace selvalin
 			return data;
 		}
 
-		public DataTable tax_load_product( long num)
+		public DataTable tax_load_product( long tax_num)
 		{
 			dt = new DataTable( "product" );
 			try
 			{
-				Oledbcomm.CommandText = "select p_name,p_standard,p_unit,p_stock,p_price,p_tax,p_punit,p_code from Tax_products where t_num=" + num;
+				Oledbcomm.CommandText = "select p_name,p_standard,p_unit,p_stock,p_price,p_tax,p_punit,p_code from Tax_products where t_num=" + tax_num;
 				Oledbadapter.SelectCommand = this.Oledbcomm;
 				Oledbadapter.Fill( dt );
 			}
@@ -645,7 +645,7 @@ namespace selvalin
 			return dt;
 		}
 
-		public string[] tax_all_office ( long num )
+		public string[] tax_all_office ( long office_num )
 		{
 			string[] data;
 			data = new string[7];
@@ -655,7 +655,7 @@ namespace selvalin
 			}
 			try
 			{
-				Oledbcomm.CommandText = "select onames,oname,oserial,oaddress1,oaddress2,ooption1,ooption2 from Office where num=" + num;
+				Oledbcomm.CommandText = "select onames,oname,oserial,oaddress1,oaddress2,ooption1,ooption2 from Office where num=" + office_num;
 
 				Oledbreader = Oledbcomm.ExecuteReader();
 				while( Oledbreader.Read( ) )
@@ -1109,19 +1109,19 @@ namespace selvalin
 				// data[2] is the slip number b_num; a non-empty result means a Tax row already
 				// exists for it and is updated instead of inserted.
 				tax_num = this.tax_check( data[ 2 ] );
-				// str1 is overwritten before use in both branches, so this dump of data never
+				// sql is overwritten before use in both branches, so this dump of data never
 				// reaches the database.
-				string str1 = "";
+				string sql = "";
 				for( int i = 0; i < data.Length; i++ )
 				{
-					str1 = str1 + "data[" + i + "]=" + data[ i ];
+					sql = sql + "data[" + i + "]=" + data[ i ];
 				}
 
 				if( tax_num == "" )
 				{
-					str1 = "insert into Tax(d_type,b_num,o_num,total_price,amount_option,amount,t_date) values(?,?,?,?,?,?,?)";
+					sql = "insert into Tax(d_type,b_num,o_num,total_price,amount_option,amount,t_date) values(?,?,?,?,?,?,?)";
 					Oledbcomm.Parameters.Clear( );
-					Oledbcomm.CommandText = str1;
+					Oledbcomm.CommandText = sql;
 					// Parameters are positional: data[1]..data[7] must be in the column order
 					// d_type,b_num,o_num,total_price,amount_option,amount,t_date.
 					for( int i = 1; i <= 7; i++ )
@@ -1142,15 +1142,15 @@ namespace selvalin
 				}
 				else
 				{
-					str1 = "update Tax set ";
-					str1 = str1 + "o_num=?";
-					str1 = str1 + ",total_price=?";
-					str1 = str1 + ",amount_option=?";
-					str1 = str1 + ",amount=?";
-					str1 = str1 + ",t_date=?";
-					str1 = str1 + " where num=" + this.ConvertInt64( tax_num.Split( '-' )[ tax_num.Split( '-' ).Length - 1 ] );
+					sql = "update Tax set ";
+					sql = sql + "o_num=?";
+					sql = sql + ",total_price=?";
+					sql = sql + ",amount_option=?";
+					sql = sql + ",amount=?";
+					sql = sql + ",t_date=?";
+					sql = sql + " where num=" + this.ConvertInt64( tax_num.Split( '-' )[ tax_num.Split( '-' ).Length - 1 ] );
 					Oledbcomm.Parameters.Clear( );
-					Oledbcomm.CommandText = str1;
+					Oledbcomm.CommandText = sql;
 					// The update skips d_type and b_num, so data[3]..data[7] fill o_num through
 					// t_date in that order.
 					for( int i = 3; i <= 7; i++ )

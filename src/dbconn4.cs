@@ -154,11 +154,11 @@ namespace selvalin						//classlibrary이름
         /// must match exactly. "quater" is spelled as written here. An unknown string returns the
         /// date unchanged.
         /// </summary>
-        public DateTime make_start(DateTime date, string str)
+        public DateTime make_start(DateTime date, string group)
         {
             try
             {
-                if (str == "year")
+                if (group == "year")
                 {
                     // The month is moved to January first and the day to 1 after that. Every month
                     // has a day 1, so no clamping can happen.
@@ -167,12 +167,12 @@ namespace selvalin						//classlibrary이름
 
                     date = c_start_time(date);
                 }
-                else if (str == "month")
+                else if (group == "month")
                 {
                     date = date.AddDays(-(date.Day - 1));
                     date = c_start_time(date);
                 }
-                else if (str == "half")
+                else if (group == "half")
                 {
                     if (date.Month < 7)
                     {
@@ -187,7 +187,7 @@ namespace selvalin						//classlibrary이름
 
                     date = c_start_time(date);
                 }
-                else if (str == "quater")
+                else if (group == "quater")
                 {
                     if (date.Month < 4) { date = Convert.ToDateTime(date.Year + "-01-01"); }
                     else if (3 < date.Month && date.Month < 7) { date = Convert.ToDateTime(date.Year + "-04-01"); }
@@ -196,7 +196,7 @@ namespace selvalin						//classlibrary이름
 
                     date = c_start_time(date);
                 }
-                else if (str == "day")
+                else if (group == "day")
                 {
 
                     date = c_start_time(date);
@@ -213,12 +213,12 @@ namespace selvalin						//classlibrary이름
         /// End of the matching period, at 23:59:59. The group strings are the same as in
         /// make_start. An unknown string returns the date unchanged.
         /// </summary>
-        public DateTime make_end(DateTime date, string str)
+        public DateTime make_end(DateTime date, string group)
         {
 
             try
             {
-                if (str == "year")
+                if (group == "year")
                 {
                     // Order matters here: first December, then its last day, then the end of the
                     // day. For example, 2023-06-30 becomes 2023-12-30, then 2023-12-31, then
@@ -228,13 +228,13 @@ namespace selvalin						//classlibrary이름
 
                     date = c_end_time(date);
                 }
-                else if (str == "month")
+                else if (group == "month")
                 {
                     date = c_end_day(date);
 
                     date = c_end_time(date);
                 }
-                else if (str == "half")
+                else if (group == "half")
                 {
                     if (date.Month < 7)
                     {
@@ -250,7 +250,7 @@ namespace selvalin						//classlibrary이름
 
                     date = c_end_time(date);
                 }
-                else if (str == "quater")
+                else if (group == "quater")
                 {
                     if (date.Month < 4) { date = Convert.ToDateTime(date.Year + "-03-01"); }
                     else if (3 < date.Month && date.Month < 7) { date = Convert.ToDateTime(date.Year + "-06-01"); }
@@ -260,7 +260,7 @@ namespace selvalin						//classlibrary이름
 
                     date = c_end_time(date);
                 }
-                else if (str == "day")
+                else if (group == "day")
                 {
 
                     date = c_end_time(date);
@@ -280,8 +280,8 @@ namespace selvalin						//classlibrary이름
         /// </summary>
         public string final_cash(string str_start, string str_end, string group)
         {
-            string rblist = "";
-            string str = "";
+            string sql = "";
+            string balance = "";
 
             DateTime st_start = new DateTime();							//start time
             // Dates are read as text with Convert.ToDateTime, which uses the current culture. A
@@ -314,8 +314,8 @@ namespace selvalin						//classlibrary이름
                 // The DateTime values are turned into text with the current culture and read back
                 // by cdate in the database. Both sides have to agree on the date format. The
                 // period bounds are inclusive.
-                rblist = "select sum(call_price) as call_up from Call where (call_type=1 or call_type=12) and cdate between cdate('" + st_start + "') and cdate('" + st_end + "')";
-                Oledbcomm.CommandText = rblist;
+                sql = "select sum(call_price) as call_up from Call where (call_type=1 or call_type=12) and cdate between cdate('" + st_start + "') and cdate('" + st_end + "')";
+                Oledbcomm.CommandText = sql;
                 
                 Oledbreader = Oledbcomm.ExecuteReader();
                 while (Oledbreader.Read())
@@ -333,8 +333,8 @@ namespace selvalin						//classlibrary이름
                 }
                 Oledbreader.Close();
 
-                rblist = "select sum(call_price) as call_up from Call where (call_type=2 or call_type=11) and cdate between cdate('" + st_start + "') and cdate('" + st_end + "')";
-                Oledbcomm.CommandText = rblist;
+                sql = "select sum(call_price) as call_up from Call where (call_type=2 or call_type=11) and cdate between cdate('" + st_start + "') and cdate('" + st_end + "')";
+                Oledbcomm.CommandText = sql;
                 
                 Oledbreader = Oledbcomm.ExecuteReader();
                 while (Oledbreader.Read())
@@ -350,13 +350,13 @@ namespace selvalin						//classlibrary이름
                 }
                 Oledbreader.Close();
 
-                str = (iput - oput).ToString();
+                balance = (iput - oput).ToString();
             }
             catch (Exception e5)
             {
                 exception(e5.ToString());
             }
-            return com_clong(str, true);
+            return com_clong(balance, true);
         }
 
         /// <summary>
@@ -366,8 +366,8 @@ namespace selvalin						//classlibrary이름
         /// </summary>
         public string final_bank(string str_start, string str_end, string banumber, string group)
         {
-            string rblist = "";
-            string str = "";
+            string sql = "";
+            string balance = "";
 
             DateTime st_start = new DateTime();							//start time
             if (str_start != "") { st_start = Convert.ToDateTime(str_start); }
@@ -392,9 +392,9 @@ namespace selvalin						//classlibrary이름
                     st_end = make_end(st_end, group);
                 }
 
-                if (banumber != "") { rblist = "select sum(call_price) as bank_up from Call where in_number='" + sql_str(banumber) + "' and cdate between cdate('" + st_start + "') and cdate('" + st_end + "')"; }
-                else { rblist = "select sum(call_price) as bank_up from Call where (call_type=11 or call_type=13) and cdate between cdate('" + st_start + "') and cdate('" + st_end + "')"; }
-                Oledbcomm.CommandText = rblist;
+                if (banumber != "") { sql = "select sum(call_price) as bank_up from Call where in_number='" + sql_str(banumber) + "' and cdate between cdate('" + st_start + "') and cdate('" + st_end + "')"; }
+                else { sql = "select sum(call_price) as bank_up from Call where (call_type=11 or call_type=13) and cdate between cdate('" + st_start + "') and cdate('" + st_end + "')"; }
+                Oledbcomm.CommandText = sql;
                 
                 Oledbreader = Oledbcomm.ExecuteReader();
                 while (Oledbreader.Read())
@@ -409,9 +409,9 @@ namespace selvalin						//classlibrary이름
                     }
                 }
                 Oledbreader.Close();
-                if (banumber != "") { rblist = "select sum(call_price) as bank_down from Call where out_number='" + sql_str(banumber) + "' and cdate between cdate('" + st_start + "') and cdate('" + st_end + "')"; }
-                else { rblist = "select sum(call_price) as bank_down from Call where (call_type=12 or call_type=14) and cdate between cdate('" + st_start + "') and cdate('" + st_end + "')"; }
-                Oledbcomm.CommandText = rblist;
+                if (banumber != "") { sql = "select sum(call_price) as bank_down from Call where out_number='" + sql_str(banumber) + "' and cdate between cdate('" + st_start + "') and cdate('" + st_end + "')"; }
+                else { sql = "select sum(call_price) as bank_down from Call where (call_type=12 or call_type=14) and cdate between cdate('" + st_start + "') and cdate('" + st_end + "')"; }
+                Oledbcomm.CommandText = sql;
                 
                 Oledbreader = Oledbcomm.ExecuteReader();
                 while (Oledbreader.Read())
@@ -427,13 +427,13 @@ namespace selvalin						//classlibrary이름
                 }
                 Oledbreader.Close();
 
-                str = (iput - oput).ToString();
+                balance = (iput - oput).ToString();
             }
             catch (Exception e5)
             {
                 exception(e5.ToString());
             }
-            return com_clong(str, true);
+            return com_clong(balance, true);
         }
 
         /// <summary>
@@ -444,8 +444,8 @@ namespace selvalin						//classlibrary이름
         public string final_nright(string str_start, string str_end, string office, string group)
         {
             DataTable dt;
-            string rblist = "";
-            string rblist1 = "";
+            string sql = "";
+            string result = "";
             DateTime st_start = new DateTime();							//start time
             if (str_start != "") { st_start = Convert.ToDateTime(str_start); }
             else { st_start = Convert.ToDateTime("1990-01-01"); }
@@ -493,9 +493,9 @@ namespace selvalin						//classlibrary이름
 
                 // The chit list is loaded into a DataTable first, so the reader can be reused for
                 // one pair of Call queries per chit.
-                if (office != "") { rblist = "select keyindex,total_price from BuySell where atype=2 and o_num=" + o_num + " and adate between cdate('" + st_start.ToString() + "') and cdate('" + st_end.ToString() + "')"; }
-                else { rblist = "select keyindex,total_price from BuySell where atype=2 and adate between cdate('" + st_start + "') and cdate('" + st_end + "')"; }
-                Oledbcomm.CommandText = rblist;
+                if (office != "") { sql = "select keyindex,total_price from BuySell where atype=2 and o_num=" + o_num + " and adate between cdate('" + st_start.ToString() + "') and cdate('" + st_end.ToString() + "')"; }
+                else { sql = "select keyindex,total_price from BuySell where atype=2 and adate between cdate('" + st_start + "') and cdate('" + st_end + "')"; }
+                Oledbcomm.CommandText = sql;
 
                 Oledbadapter.SelectCommand = Oledbcomm;
                 Oledbadapter.Fill(dt);
@@ -538,9 +538,9 @@ namespace selvalin						//classlibrary이름
 
                 // Amounts of atype 92 are added to the same total as the sales chits. They are not
                 // matched against Call rows.
-                if (office != "") { rblist = "select sum(total_price) from BuySell where atype=92 and o_num=" + o_num + " and adate between cdate('" + st_start.ToString() + "') and cdate('" + st_end.ToString() + "')"; }
-                else { rblist = "select sum(total_price) from BuySell where atype=92 and adate between cdate('" + st_start.ToString() + "') and cdate('" + st_end.ToString() + "')"; }
-                Oledbcomm.CommandText = rblist;
+                if (office != "") { sql = "select sum(total_price) from BuySell where atype=92 and o_num=" + o_num + " and adate between cdate('" + st_start.ToString() + "') and cdate('" + st_end.ToString() + "')"; }
+                else { sql = "select sum(total_price) from BuySell where atype=92 and adate between cdate('" + st_start.ToString() + "') and cdate('" + st_end.ToString() + "')"; }
+                Oledbcomm.CommandText = sql;
                 
                 Oledbreader = Oledbcomm.ExecuteReader();
                 while (Oledbreader.Read())
@@ -560,9 +560,9 @@ namespace selvalin						//classlibrary이름
                 Oledbreader.Close();
 
 
-                if (office != "") { rblist = "select sum(total_price) as total_price from Supply where atype=3 and o_num=" + o_num + " and adate between cdate('" + st_start.ToString() + "') and cdate('" + st_end.ToString() + "')"; }
-                else { rblist = "select sum(total_price) as total_price from Supply where atype=3 and adate between cdate('" + st_start.ToString() + "') and cdate('" + st_end.ToString() + "')"; }
-                Oledbcomm.CommandText = rblist;
+                if (office != "") { sql = "select sum(total_price) as total_price from Supply where atype=3 and o_num=" + o_num + " and adate between cdate('" + st_start.ToString() + "') and cdate('" + st_end.ToString() + "')"; }
+                else { sql = "select sum(total_price) as total_price from Supply where atype=3 and adate between cdate('" + st_start.ToString() + "') and cdate('" + st_end.ToString() + "')"; }
+                Oledbcomm.CommandText = sql;
                 
                 Oledbreader = Oledbcomm.ExecuteReader();
                 while (Oledbreader.Read())
@@ -582,9 +582,9 @@ namespace selvalin						//classlibrary이름
                 }
                 Oledbreader.Close();
 
-                if (office != "") { rblist = "select sum(sale_price) as sale_price from Supply where atype=3 and o_num=" + o_num + " and adate between cdate('" + st_start.ToString() + "') and cdate('" + st_end.ToString() + "')"; }
-                else { rblist = "select sum(sale_price) as sale_price from Supply where atype=3 and adate between cdate('" + st_start .ToString()+ "') and cdate('" + st_end .ToString()+ "')"; }
-                Oledbcomm.CommandText = rblist;
+                if (office != "") { sql = "select sum(sale_price) as sale_price from Supply where atype=3 and o_num=" + o_num + " and adate between cdate('" + st_start.ToString() + "') and cdate('" + st_end.ToString() + "')"; }
+                else { sql = "select sum(sale_price) as sale_price from Supply where atype=3 and adate between cdate('" + st_start .ToString()+ "') and cdate('" + st_end .ToString()+ "')"; }
+                Oledbcomm.CommandText = sql;
                 
                 Oledbreader = Oledbcomm.ExecuteReader();
                 while (Oledbreader.Read())
@@ -604,13 +604,13 @@ namespace selvalin						//classlibrary이름
 
                 // Worked case: chits of 100000 plus atype 92 entries of 5000, collected 60000 net,
                 // and Supply entries of 10000. The receivable is 105000 - 60000 - 10000 = 35000.
-                rblist1 = (totalprice - estimateprice - estimatecoprice).ToString();
+                result = (totalprice - estimateprice - estimatecoprice).ToString();
             }
             catch (Exception e5)
             {
                 exception(e5.ToString());
             }
-            return com_clong(rblist1, true);
+            return com_clong(result, true);
         }
 
         /// <summary>
@@ -621,8 +621,8 @@ namespace selvalin						//classlibrary이름
         public string final_ngive(string str_start, string str_end, string office, string group)
         {
             DataTable dt;
-            string rblist = "";
-            string rblist1 = "";
+            string sql = "";
+            string result = "";
             string o_num = "";
             DateTime st_start = new DateTime();							//start time
             if (str_start != "") { st_start = Convert.ToDateTime(str_start); }
@@ -666,9 +666,9 @@ namespace selvalin						//classlibrary이름
                     st_end = make_end(st_end, group);
                 }
 
-                if (office != "") { rblist = "select keyindex,total_price from BuySell where atype=1 and o_num=" + o_num + " and adate between cdate('" + st_start.ToString() + "') and cdate('" + st_end.ToString() + "')"; }
-                else { rblist = "select keyindex,total_price from BuySell where atype=1 and adate between cdate('" + st_start + "') and cdate('" + st_end + "')"; }
-                Oledbcomm.CommandText = rblist;
+                if (office != "") { sql = "select keyindex,total_price from BuySell where atype=1 and o_num=" + o_num + " and adate between cdate('" + st_start.ToString() + "') and cdate('" + st_end.ToString() + "')"; }
+                else { sql = "select keyindex,total_price from BuySell where atype=1 and adate between cdate('" + st_start + "') and cdate('" + st_end + "')"; }
+                Oledbcomm.CommandText = sql;
                 
                 Oledbadapter.SelectCommand = Oledbcomm;
                 Oledbadapter.Fill(dt);
@@ -708,9 +708,9 @@ namespace selvalin						//classlibrary이름
                     Oledbreader.Close();
                 }
                 
-                if (office != "") { rblist = "select sum(total_price) from BuySell where atype=91 and o_num=" + o_num + " and adate between cdate('" + st_start.ToString() + "') and cdate('" + st_end.ToString() + "')"; }
-                else { rblist = "select sum(total_price) from BuySell where atype=91 and adate between cdate('" + st_start.ToString() + "') and cdate('" + st_end.ToString() + "')"; }
-                Oledbcomm.CommandText = rblist;
+                if (office != "") { sql = "select sum(total_price) from BuySell where atype=91 and o_num=" + o_num + " and adate between cdate('" + st_start.ToString() + "') and cdate('" + st_end.ToString() + "')"; }
+                else { sql = "select sum(total_price) from BuySell where atype=91 and adate between cdate('" + st_start.ToString() + "') and cdate('" + st_end.ToString() + "')"; }
+                Oledbcomm.CommandText = sql;
                 
                 Oledbreader = Oledbcomm.ExecuteReader();
                 while (Oledbreader.Read())
@@ -765,13 +765,13 @@ namespace selvalin						//classlibrary이름
                 }
                 Oledbreader.Close();
 
-                rblist1 = (totalprice - estimateprice - estimatecoprice).ToString();
+                result = (totalprice - estimateprice - estimatecoprice).ToString();
             }
             catch (Exception e5)
             {
                 exception(e5.ToString());
             }
-            return com_clong(rblist1, true);
+            return com_clong(result, true);
         }
 
         /// <summary>
@@ -781,8 +781,8 @@ namespace selvalin						//classlibrary이름
         /// </summary>
         public string final_bond(string str_start, string str_end, string group)
         {
-            string rblist = "";
-            string str = "";
+            string sql = "";
+            string balance = "";
 
             DateTime st_start = new DateTime();							//start time
             if (str_start != "") { st_start = Convert.ToDateTime(str_start); }
@@ -805,9 +805,9 @@ namespace selvalin						//classlibrary이름
                     st_end = make_end(st_end, group);
                 }
 
-                rblist = "select sum(total_price) as total_price from Inout where iuact=2 and adate between cdate('" + st_start + "') and cdate('" + st_end + "')";
+                sql = "select sum(total_price) as total_price from Inout where iuact=2 and adate between cdate('" + st_start + "') and cdate('" + st_end + "')";
 
-                Oledbcomm.CommandText = rblist;
+                Oledbcomm.CommandText = sql;
                 
                 Oledbreader = Oledbcomm.ExecuteReader();
                 while (Oledbreader.Read())
@@ -840,8 +840,8 @@ namespace selvalin						//classlibrary이름
                 }
                 catch { }
 
-                rblist = "select sum(total_price) as total_price from Inout where iuact=3 and adate between cdate('" + st_start + "') and cdate('" + st_end + "')";
-                Oledbcomm.CommandText = rblist;
+                sql = "select sum(total_price) as total_price from Inout where iuact=3 and adate between cdate('" + st_start + "') and cdate('" + st_end + "')";
+                Oledbcomm.CommandText = sql;
                 
                 Oledbreader = Oledbcomm.ExecuteReader();
                 while (Oledbreader.Read())
@@ -857,13 +857,13 @@ namespace selvalin						//classlibrary이름
                 }
                 Oledbreader.Close();
 
-                str = (iput - oput).ToString();
+                balance = (iput - oput).ToString();
             }
             catch (Exception e5)
             {
                 exception(e5.ToString());
             }
-            return com_clong(str, true);
+            return com_clong(balance, true);
         }
 
         /// <summary>
@@ -871,8 +871,8 @@ namespace selvalin						//classlibrary이름
         /// </summary>
         public string final_debt(string str_start, string str_end, string group)
         {
-            string rblist = "";
-            string str = "";
+            string sql = "";
+            string balance = "";
 
             DateTime st_start = new DateTime();							//start time
             if (str_start != "") { st_start = Convert.ToDateTime(str_start); }
@@ -894,8 +894,8 @@ namespace selvalin						//classlibrary이름
                     st_start = make_start(st_end, group);
                     st_end = make_end(st_end, group);
                 }
-                rblist = "select sum(total_price) as total_price from Inout where iuact=4 and adate between cdate('" + st_start + "') and cdate('" + st_end + "')";
-                Oledbcomm.CommandText = rblist;
+                sql = "select sum(total_price) as total_price from Inout where iuact=4 and adate between cdate('" + st_start + "') and cdate('" + st_end + "')";
+                Oledbcomm.CommandText = sql;
 
                 
                 Oledbreader = Oledbcomm.ExecuteReader();
@@ -911,8 +911,8 @@ namespace selvalin						//classlibrary이름
                     }
                 }
                 Oledbreader.Close();
-                rblist = "select sum(total_price) as total_price from Inout where iuact=5 and adate between cdate('" + st_start + "') and cdate('" + st_end + "')";
-                Oledbcomm.CommandText = rblist;
+                sql = "select sum(total_price) as total_price from Inout where iuact=5 and adate between cdate('" + st_start + "') and cdate('" + st_end + "')";
+                Oledbcomm.CommandText = sql;
                 
                 Oledbreader = Oledbcomm.ExecuteReader();
                 while (Oledbreader.Read())
@@ -928,23 +928,23 @@ namespace selvalin						//classlibrary이름
                 }
                 Oledbreader.Close();
 
-                str = (iput - oput).ToString();
+                balance = (iput - oput).ToString();
             }
             catch (Exception e5)
             {
                 exception(e5.ToString());
             }
-            return com_clong(str, true);
+            return com_clong(balance, true);
         }
 
         /// <summary>
         /// Sum of sales chit totals (atype 2), returned as text and formatted. If no row comes
-        /// back, str stays empty and the result is an empty string.
+        /// back, total stays empty and the result is an empty string.
         /// </summary>
         public string final_sell(string str_start, string str_end, string office, string group)
         {
-            string rblist = "";
-            string str = "";
+            string sql = "";
+            string total = "";
             string o_num = "";
             DateTime st_start = new DateTime();							//start time
             if (str_start != "") { st_start = Convert.ToDateTime(str_start); }
@@ -982,16 +982,16 @@ namespace selvalin						//classlibrary이름
                     st_end = make_end(st_end, group);
                 }
 
-                if (office != "") { rblist = "select sum(total_price) as total_price from BuySell where atype=2 and o_num=" + o_num + " and adate between cdate('" + st_start + "') and cdate('" + st_end + "')"; }
-                else { rblist = "select sum(total_price) as total_price from BuySell where atype=2  and adate between cdate('" + st_start + "') and cdate('" + st_end + "')"; }
-                Oledbcomm.CommandText = rblist;
+                if (office != "") { sql = "select sum(total_price) as total_price from BuySell where atype=2 and o_num=" + o_num + " and adate between cdate('" + st_start + "') and cdate('" + st_end + "')"; }
+                else { sql = "select sum(total_price) as total_price from BuySell where atype=2  and adate between cdate('" + st_start + "') and cdate('" + st_end + "')"; }
+                Oledbcomm.CommandText = sql;
                 
                 Oledbreader = Oledbcomm.ExecuteReader();
                 while (Oledbreader.Read())
                 {
                     try
                     {
-                        if (Oledbreader["total_price"].ToString() != "") { str = Oledbreader["total_price"].ToString(); } else { str = "0"; }
+                        if (Oledbreader["total_price"].ToString() != "") { total = Oledbreader["total_price"].ToString(); } else { total = "0"; }
                     }
                     catch (Exception e5)
                     {
@@ -1005,7 +1005,7 @@ namespace selvalin						//classlibrary이름
             {
                 exception(e5.ToString());
             }
-            return com_clong(str, true);
+            return com_clong(total, true);
         }
 
         /// <summary>
@@ -1016,8 +1016,8 @@ namespace selvalin						//classlibrary이름
         {
             DataTable dt;
             string chit = "";
-            string rblist = "";
-            string str = "";
+            string sql = "";
+            string result = "";
             string o_num = "";
             DateTime st_start = new DateTime();							//start time
             if (str_start != "") { st_start = Convert.ToDateTime(str_start); }
@@ -1065,8 +1065,8 @@ namespace selvalin						//classlibrary이름
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
 
-                    rblist = "select call_price from Call where atype=2 and (call_type=1 or call_type=13 or call_type=21 or call_type=31) and keyindex=" + ConvertInt64(dt.Rows[i]["keyindex"].ToString());
-                    Oledbcomm.CommandText = rblist;
+                    sql = "select call_price from Call where atype=2 and (call_type=1 or call_type=13 or call_type=21 or call_type=31) and keyindex=" + ConvertInt64(dt.Rows[i]["keyindex"].ToString());
+                    Oledbcomm.CommandText = sql;
                     
                     Oledbreader = Oledbcomm.ExecuteReader();
                     while (Oledbreader.Read())
@@ -1081,8 +1081,8 @@ namespace selvalin						//classlibrary이름
                         }
                     }
                     Oledbreader.Close();
-                    rblist = "select call_price from Call where atype=2 and (call_type=2 or call_type=14 or call_type=22 or call_type=23 or call_type=32) and keyindex=" + ConvertInt64(dt.Rows[i]["keyindex"].ToString());
-                    Oledbcomm.CommandText = rblist;
+                    sql = "select call_price from Call where atype=2 and (call_type=2 or call_type=14 or call_type=22 or call_type=23 or call_type=32) and keyindex=" + ConvertInt64(dt.Rows[i]["keyindex"].ToString());
+                    Oledbcomm.CommandText = sql;
                     
                     Oledbreader = Oledbcomm.ExecuteReader();
                     while (Oledbreader.Read())
@@ -1100,13 +1100,13 @@ namespace selvalin						//classlibrary이름
                 }
 
 
-                str = totalprice.ToString();
+                result = totalprice.ToString();
             }
             catch (Exception e5)
             {
                 exception(e5.ToString());
             }
-            return com_clong(str, true);
+            return com_clong(result, true);
         }
 
         /// <summary>
@@ -1114,8 +1114,8 @@ namespace selvalin						//classlibrary이름
         /// </summary>
         public string final_right(string str_start, string str_end, string group)
         {
-            string rblist = "";
-            string str = "";
+            string sql = "";
+            string total = "";
 
             DateTime st_start = new DateTime();							//start time
             if (str_start != "") { st_start = Convert.ToDateTime(str_start); }
@@ -1136,9 +1136,9 @@ namespace selvalin						//classlibrary이름
                     st_end = make_end(st_end, group);
                 }
 
-                rblist = "select sum(total_price) as total_price from Supply where atype=3 and adate between cdate('" + st_start + "') and cdate('" + st_end + "')";
+                sql = "select sum(total_price) as total_price from Supply where atype=3 and adate between cdate('" + st_start + "') and cdate('" + st_end + "')";
 
-                Oledbcomm.CommandText = rblist;
+                Oledbcomm.CommandText = sql;
                 
                 Oledbreader = Oledbcomm.ExecuteReader();
                 while (Oledbreader.Read())
@@ -1146,7 +1146,7 @@ namespace selvalin						//classlibrary이름
                     try
                     {
 
-                        if (Oledbreader["total_price"].ToString() != "") { str = Oledbreader["total_price"].ToString(); } else { str = "0"; }
+                        if (Oledbreader["total_price"].ToString() != "") { total = Oledbreader["total_price"].ToString(); } else { total = "0"; }
 
                     }
                     catch (Exception e5)
@@ -1160,7 +1160,7 @@ namespace selvalin						//classlibrary이름
             {
                 exception(e5.ToString());
             }
-            return com_clong(str, true);
+            return com_clong(total, true);
         }
 
         /// <summary>
@@ -1169,8 +1169,8 @@ namespace selvalin						//classlibrary이름
         /// </summary>
         public string final_buy(string str_start, string str_end, string onames, string group)
         {
-            string rblist = "";
-            string str = "";
+            string sql = "";
+            string total = "";
             string o_num = "";
             DateTime st_start = new DateTime();							//start time
             if (str_start != "") { st_start = Convert.ToDateTime(str_start); }
@@ -1206,17 +1206,17 @@ namespace selvalin						//classlibrary이름
                     st_end = make_end(st_end, group);
                 }
 
-                if (onames != "") { rblist = "select sum(total_price) as total_price from BuySell where atype=1 and o_num=" + o_num + " and adate between cdate('" + st_start + "') and cdate('" + st_end + "')"; }
-                else { rblist = "select sum(total_price) as total_price from BuySell where atype=1  and adate between cdate('" + st_start + "') and cdate('" + st_end + "')"; }
+                if (onames != "") { sql = "select sum(total_price) as total_price from BuySell where atype=1 and o_num=" + o_num + " and adate between cdate('" + st_start + "') and cdate('" + st_end + "')"; }
+                else { sql = "select sum(total_price) as total_price from BuySell where atype=1  and adate between cdate('" + st_start + "') and cdate('" + st_end + "')"; }
 
-                Oledbcomm.CommandText = rblist;
+                Oledbcomm.CommandText = sql;
                 
                 Oledbreader = Oledbcomm.ExecuteReader();
                 while (Oledbreader.Read())
                 {
                     try
                     {
-                        if (Oledbreader["total_price"].ToString() != "") { str = Oledbreader["total_price"].ToString(); } else { str = "0"; }
+                        if (Oledbreader["total_price"].ToString() != "") { total = Oledbreader["total_price"].ToString(); } else { total = "0"; }
 
                     }
                     catch (Exception e5)
@@ -1230,7 +1230,7 @@ namespace selvalin						//classlibrary이름
             {
                 exception(e5.ToString());
             }
-            return com_clong(str, true);
+            return com_clong(total, true);
         }
 
         /// <summary>
@@ -1241,8 +1241,8 @@ namespace selvalin						//classlibrary이름
         {
             DataTable dt;
             string chit = "";
-            string rblist = "";
-            string str = "";
+            string sql = "";
+            string result = "";
             string o_num = "";
             DateTime st_start = new DateTime();							//start time
             if (str_start != "") { st_start = Convert.ToDateTime(str_start); }
@@ -1293,8 +1293,8 @@ namespace selvalin						//classlibrary이름
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
 
-                    rblist = "select sum(call_price) as call_price from Call where atype=1 and (call_type=2 or call_type=14 or call_type=22 or call_type=23 or call_type=32) and keyindex=" + ConvertInt64(dt.Rows[i]["keyindex"].ToString());
-                    Oledbcomm.CommandText = rblist;
+                    sql = "select sum(call_price) as call_price from Call where atype=1 and (call_type=2 or call_type=14 or call_type=22 or call_type=23 or call_type=32) and keyindex=" + ConvertInt64(dt.Rows[i]["keyindex"].ToString());
+                    Oledbcomm.CommandText = sql;
                     
                     Oledbreader = Oledbcomm.ExecuteReader();
                     while (Oledbreader.Read())
@@ -1309,8 +1309,8 @@ namespace selvalin						//classlibrary이름
                         }
                     }
                     Oledbreader.Close();
-                    rblist = "select sum(call_price) as call_price from Call where atype=1 and (call_type=1 or call_type=13 or call_type=21 or call_type=31) and keyindex=" + ConvertInt64(dt.Rows[i]["keyindex"].ToString());
-                    Oledbcomm.CommandText = rblist;
+                    sql = "select sum(call_price) as call_price from Call where atype=1 and (call_type=1 or call_type=13 or call_type=21 or call_type=31) and keyindex=" + ConvertInt64(dt.Rows[i]["keyindex"].ToString());
+                    Oledbcomm.CommandText = sql;
                     
                     Oledbreader = Oledbcomm.ExecuteReader();
                     while (Oledbreader.Read())
@@ -1327,13 +1327,13 @@ namespace selvalin						//classlibrary이름
                     Oledbreader.Close();
                 }
 
-                str = totalprice.ToString();
+                result = totalprice.ToString();
             }
             catch (Exception e5)
             {
                 exception(e5.ToString());
             }
-            return com_clong(str, true);
+            return com_clong(result, true);
         }
 
         /// <summary>
@@ -1341,8 +1341,8 @@ namespace selvalin						//classlibrary이름
         /// </summary>
         public string final_give(string str_start, string str_end, string group)
         {
-            string rblist = "";
-            string str = "";
+            string sql = "";
+            string total = "";
 
             DateTime st_start = new DateTime();							//start time
             if (str_start != "") { st_start = Convert.ToDateTime(str_start); }
@@ -1363,16 +1363,16 @@ namespace selvalin						//classlibrary이름
                     st_end = make_end(st_end, group);
                 }
 
-                rblist = "select sum(total_price) as total_price from Supply where atype=4 and adate between cdate('" + st_start + "') and cdate('" + st_end + "')";
+                sql = "select sum(total_price) as total_price from Supply where atype=4 and adate between cdate('" + st_start + "') and cdate('" + st_end + "')";
 
-                Oledbcomm.CommandText = rblist;
+                Oledbcomm.CommandText = sql;
                 
                 Oledbreader = Oledbcomm.ExecuteReader();
                 while (Oledbreader.Read())
                 {
                     try
                     {
-                        if (Oledbreader["total_price"].ToString() != "") { str = Oledbreader["total_price"].ToString(); } else { str = "0"; }
+                        if (Oledbreader["total_price"].ToString() != "") { total = Oledbreader["total_price"].ToString(); } else { total = "0"; }
 
                     }
                     catch (Exception e5)
@@ -1386,7 +1386,7 @@ namespace selvalin						//classlibrary이름
             {
                 exception(e5.ToString());
             }
-            return com_clong(str, true);
+            return com_clong(total, true);
         }
 
         /// <summary>
@@ -1395,8 +1395,8 @@ namespace selvalin						//classlibrary이름
         /// </summary>
         public string final_inout_in(string str_start, string str_end, string group)
         {
-            string rblist = "";
-            string str = "";
+            string sql = "";
+            string total = "";
 
             DateTime st_start = new DateTime();							//start time
             if (str_start != "") { st_start = Convert.ToDateTime(str_start); }
@@ -1417,16 +1417,16 @@ namespace selvalin						//classlibrary이름
                     st_end = make_end(st_end, group);
                 }
 
-                rblist = "select sum(call_price) as call_price from Call where atype=5 and (call_type=1 or call_type=13 or call_type=21 or call_type=31) and cdate between cdate('" + st_start + "') and cdate('" + st_end + "')";
+                sql = "select sum(call_price) as call_price from Call where atype=5 and (call_type=1 or call_type=13 or call_type=21 or call_type=31) and cdate between cdate('" + st_start + "') and cdate('" + st_end + "')";
 
-                Oledbcomm.CommandText = rblist;
+                Oledbcomm.CommandText = sql;
                 
                 Oledbreader = Oledbcomm.ExecuteReader();
                 while (Oledbreader.Read())
                 {
                     try
                     {
-                        if (Oledbreader["call_price"].ToString() != "") { str = Oledbreader["call_price"].ToString(); } else { str = "0"; }
+                        if (Oledbreader["call_price"].ToString() != "") { total = Oledbreader["call_price"].ToString(); } else { total = "0"; }
                     }
                     catch (Exception e5)
                     {
@@ -1439,7 +1439,7 @@ namespace selvalin						//classlibrary이름
             {
                 exception(e5.ToString());
             }
-            return com_clong(str, true);
+            return com_clong(total, true);
         }
 
         /// <summary>
@@ -1447,8 +1447,8 @@ namespace selvalin						//classlibrary이름
         /// </summary>
         public string final_inout_out(string str_start, string str_end, string group)
         {
-            string rblist = "";
-            string str = "";
+            string sql = "";
+            string total = "";
 
             DateTime st_start = new DateTime();							//start time
             if (str_start != "") { st_start = Convert.ToDateTime(str_start); }
@@ -1469,16 +1469,16 @@ namespace selvalin						//classlibrary이름
                     st_end = make_end(st_end, group);
                 }
 
-                rblist = "select sum(call_price) as call_price from Call where atype=5 and (call_type=2 or call_type=14 or call_type=22 or call_type=23 or call_type=32) and cdate between cdate('" + st_start + "') and cdate('" + st_end + "')";
+                sql = "select sum(call_price) as call_price from Call where atype=5 and (call_type=2 or call_type=14 or call_type=22 or call_type=23 or call_type=32) and cdate between cdate('" + st_start + "') and cdate('" + st_end + "')";
 
-                Oledbcomm.CommandText = rblist;
+                Oledbcomm.CommandText = sql;
                 
                 Oledbreader = Oledbcomm.ExecuteReader();
                 while (Oledbreader.Read())
                 {
                     try
                     {
-                        if (Oledbreader["call_price"].ToString() != "") { str = Oledbreader["call_price"].ToString(); } else { str = "0"; }
+                        if (Oledbreader["call_price"].ToString() != "") { total = Oledbreader["call_price"].ToString(); } else { total = "0"; }
                     }
                     catch (Exception e5)
                     {
@@ -1491,7 +1491,7 @@ namespace selvalin						//classlibrary이름
             {
                 exception(e5.ToString());
             }
-            return com_clong(str, true);
+            return com_clong(total, true);
         }
        
         /// <summary>
@@ -1502,15 +1502,15 @@ namespace selvalin						//classlibrary이름
         public long bank_remain_price(string bank_number, DateTime date)
         {
             long result = 0;
-            string rblist = "";
+            string sql = "";
             long iput = 0;
             long oput = 0;
             // The day's end time is used so that entries made later on the same date are included.
             date = make_end(date, "day");
             try
             {
-                rblist = "select sum(call_price) as input1 from Call where call_type>10 and call_type<20 and cdate<=cdate('" + date + "') and in_num='" + sql_str(bank_number) + "'";
-                Oledbcomm.CommandText = rblist;
+                sql = "select sum(call_price) as input1 from Call where call_type>10 and call_type<20 and cdate<=cdate('" + date + "') and in_num='" + sql_str(bank_number) + "'";
+                Oledbcomm.CommandText = sql;
                 
                 Oledbreader = Oledbcomm.ExecuteReader();
                 while (Oledbreader.Read())
@@ -1525,8 +1525,8 @@ namespace selvalin						//classlibrary이름
                     }
                 }
                 Oledbreader.Close();
-                rblist = "select sum(call_price) as output1 from Call where call_type>10 and call_type<20 and cdate<=cdate('" + date + "') and out_num='" + sql_str(bank_number) + "'";
-                Oledbcomm.CommandText = rblist;
+                sql = "select sum(call_price) as output1 from Call where call_type>10 and call_type<20 and cdate<=cdate('" + date + "') and out_num='" + sql_str(bank_number) + "'";
+                Oledbcomm.CommandText = sql;
                 
                 Oledbreader = Oledbcomm.ExecuteReader();
                 while (Oledbreader.Read())
@@ -1558,7 +1558,7 @@ namespace selvalin						//classlibrary이름
         /// dates, whole days inclusive. Only rows with tax_out = 0 are listed. The class field dt
         /// is replaced on every call, so a table returned earlier is not changed by later calls.
         /// </summary>
-        public DataTable Db_search_chit(string o_num, DateTime d1, DateTime d2, string type)
+        public DataTable Db_search_chit(string o_num, DateTime date_start, DateTime date_end, string type)
         {
             dt = new DataTable("chit");
             dt.Columns.Add("num");
@@ -1570,31 +1570,31 @@ namespace selvalin						//classlibrary이름
             {
                 if (type == "매출")
                 {
-                    Oledbcomm.CommandText = "select keyindex, adate, supply_price, amount_price from BuySell where atype=2 and o_num=" + ConvertInt64(o_num) + " and tax_out=0 and adate between cdate('" + make_start(d1, "day").ToString() + "') and cdate('" + make_end(d2, "day").ToString() + "')";
+                    Oledbcomm.CommandText = "select keyindex, adate, supply_price, amount_price from BuySell where atype=2 and o_num=" + ConvertInt64(o_num) + " and tax_out=0 and adate between cdate('" + make_start(date_start, "day").ToString() + "') and cdate('" + make_end(date_end, "day").ToString() + "')";
                 }
-                else { Oledbcomm.CommandText = "select keyindex, adate, supply_price, amount_price from BuySell where atype=1 and o_num=" + ConvertInt64(o_num) + " and tax_out=0 and adate between cdate('" + make_start(d1, "day").ToString() + "') and cdate('" + make_end(d2, "day").ToString() + "')"; }
+                else { Oledbcomm.CommandText = "select keyindex, adate, supply_price, amount_price from BuySell where atype=1 and o_num=" + ConvertInt64(o_num) + " and tax_out=0 and adate between cdate('" + make_start(date_start, "day").ToString() + "') and cdate('" + make_end(date_end, "day").ToString() + "')"; }
                 Oledbreader = Oledbcomm.ExecuteReader();
                 while (Oledbreader.Read())
                 {
                     try
                     {
-                        long t = 0;
-                        long s = 0;
-                        long a = 0;
+                        long total = 0;
+                        long supply = 0;
+                        long amount = 0;
                         DataRow dr = dt.NewRow();
                         dr["num"] = Oledbreader[0];
                         // The "u" format starts with yyyy-MM-dd, so the first 10 characters give
                         // the date alone. A NULL adate throws here, and that row is logged and
                         // skipped.
                         dr["date"] = Oledbreader.GetDateTime(1).ToString("u").Substring(0, 10);
-                        s = ConvertInt64(Oledbreader[2].ToString());
-                        a = ConvertInt64(Oledbreader[3].ToString());
-                        // t is the supply price plus the amount column. For example, 100000 plus
+                        supply = ConvertInt64(Oledbreader[2].ToString());
+                        amount = ConvertInt64(Oledbreader[3].ToString());
+                        // total is the supply price plus the amount column. For example, 100000 plus
                         // 10000 gives 110000, shown as "110,000".
-                        t = s + a;
-                        dr["s_price"] = com_clong(s.ToString(), true);
-                        dr["a_price"] = com_clong(a.ToString(), true);
-                        dr["t_price"] = com_clong(t.ToString(), true);
+                        total = supply + amount;
+                        dr["s_price"] = com_clong(supply.ToString(), true);
+                        dr["a_price"] = com_clong(amount.ToString(), true);
+                        dr["t_price"] = com_clong(total.ToString(), true);
                         dt.Rows.Add(dr);
                     }
                     catch (Exception e5)
@@ -1621,16 +1621,16 @@ namespace selvalin						//classlibrary이름
         /// Digit check for a numeric string that also accepts a decimal point. Exceptions are
         /// logged, and the method then returns true.
         /// </summary>
-        private bool num_check(string str)
+        private bool num_check(string value)
         {
             int number = 0;
             try
             {
-                for (int i = 0; i < str.Length; i++)
+                for (int i = 0; i < value.Length; i++)
                 {
-                    if (!Char.IsNumber(str, i) && !(str.Substring(0, 1) == "-"))
+                    if (!Char.IsNumber(value, i) && !(value.Substring(0, 1) == "-"))
                     {
-                        if (str.Substring(i, 1) == ".")
+                        if (value.Substring(i, 1) == ".")
                         {
                             if (number > 1)
                             {
@@ -1660,9 +1660,9 @@ namespace selvalin						//classlibrary이름
         /// point, and the fallback then goes through double. Convert.ToInt64(double) rounds halves
         /// to the even neighbour, so "12.5" gives 12 and "13.5" gives 14.
         /// </summary>
-        public long ConvertInt64(string aaa)	//string형 숫자 -> Int64
+        public long ConvertInt64(string value)	//string형 숫자 -> Int64
         {
-            if (aaa == "")
+            if (value == "")
             {
                 return 0;
             }
@@ -1673,12 +1673,12 @@ namespace selvalin						//classlibrary이름
                     // Text that cannot be read as a number at all also fails in the fallback. The
                     // fallback is not guarded, so that exception reaches the caller. In the
                     // final_* methods it is caught by the surrounding try and logged.
-                    return Convert.ToInt64(aaa);
+                    return Convert.ToInt64(value);
                 }
                 catch
                 {
                     //정수가 아닌 소수가 올 경우
-                    return Convert.ToInt64(Convert.ToDouble(aaa));
+                    return Convert.ToInt64(Convert.ToDouble(value));
                 }
 
             }
@@ -1688,11 +1688,11 @@ namespace selvalin						//classlibrary이름
         /// NaN, infinities and values outside the long range throw inside Convert.ToInt64 and come
         /// back as 0.
         /// </summary>
-        public long ConvertInt64(double aaa)	//double형 숫자 -> Int64
+        public long ConvertInt64(double value)	//double형 숫자 -> Int64
         {
             try
             {
-                return Convert.ToInt64(aaa);
+                return Convert.ToInt64(value);
             }
             catch
             {
@@ -1704,11 +1704,11 @@ namespace selvalin						//classlibrary이름
         /// A null argument throws on ToString and gives 0. Text with a decimal point also gives 0,
         /// because this overload has no double fallback.
         /// </summary>
-        public long ConvertInt64(object aaa)	//데이터타입 맞지 않을때 안전한 Int64형 변환
+        public long ConvertInt64(object value)	//데이터타입 맞지 않을때 안전한 Int64형 변환
         {
             try
             {
-                return Convert.ToInt64(aaa.ToString());
+                return Convert.ToInt64(value.ToString());
             }
             catch
             {
@@ -1719,21 +1719,21 @@ namespace selvalin						//classlibrary이름
         /// <summary>
         /// Formats a decimal string using the digit count and the handling mode read from
         /// probe.xml. type "price" uses the dot_price settings and "unit" uses the dot_unit
-        /// settings. Any other type keeps num and pro at 0, which means whole numbers raised by
+        /// settings. Any other type keeps decimals and pro at 0, which means whole numbers raised by
         /// Mathup.
         /// </summary>
-        public string com(string str, bool com, string type)	// 소숫점 처리
+        public string com(string value, bool com, string type)	// 소숫점 처리
         {
-            int num = 0;	//재면수
+            int decimals = 0;	//재면수
             int pro = 0;	//처리방식 (올림, 반올림, 절사)
             if (type == "price")
             {
-                num = p_num;
+                decimals = p_num;
                 pro = p_pro;
             }
             else if (type == "unit")
             {
-                num = u_num;
+                decimals = u_num;
                 pro = u_pro;
             }
 
@@ -1741,99 +1741,99 @@ namespace selvalin						//classlibrary이름
             if (pro == 3) { pro = 1; }	//처리방식이 format 매개변수일 경우 반올림으로 처리
 
             // These inputs are turned into "0" first so the Split and the Regex below always get a
-            // digit string. With num = 2 the result is then "0.00".
-            if (str == null || str == "" || str == "NaN") { str = "0"; }	//String.Split() 처리할 수 없는 값이 들어오면 '0'으로 처리
+            // digit string. With decimals = 2 the result is then "0.00".
+            if (value == null || value == "" || value == "NaN") { value = "0"; }	//String.Split() 처리할 수 없는 값이 들어오면 '0'으로 처리
 
             // One part means there is no decimal point. Two parts means there are an integer part
             // and a fraction part.
-            string[] com2 = str.Split('.');		//소수점 제거
+            string[] parts = value.Split('.');		//소수점 제거
 
-            string str3 = "";
+            string result = "";
             try
             {
-                if (com2.Length == 1)		//소수점이 없을경우
+                if (parts.Length == 1)		//소수점이 없을경우
                 {
                     if (com)
                     {
-                        // The ".".PadRight(num + 1, '0') call builds the decimal point followed by
-                        // num zeros. With num = 2, "1234" becomes "1,234.00".
-                        if (num == 0) { str3 = Regex.Replace(com2[0], @"(?<=\d)(?=(\d\d\d)+$)", ","); }
-                        else { str3 = Regex.Replace(com2[0], @"(?<=\d)(?=(\d\d\d)+$)", ",") + ".".PadRight(num + 1, '0'); }
+                        // The ".".PadRight(decimals + 1, '0') call builds the decimal point followed by
+                        // decimals zeros. With decimals = 2, "1234" becomes "1,234.00".
+                        if (decimals == 0) { result = Regex.Replace(parts[0], @"(?<=\d)(?=(\d\d\d)+$)", ","); }
+                        else { result = Regex.Replace(parts[0], @"(?<=\d)(?=(\d\d\d)+$)", ",") + ".".PadRight(decimals + 1, '0'); }
                     }
                     else
                     {
-                        if (num == 0) { str3 = com2[0]; }
-                        else { str3 = com2[0] + ".".PadRight(num + 1, '0'); }
+                        if (decimals == 0) { result = parts[0]; }
+                        else { result = parts[0] + ".".PadRight(decimals + 1, '0'); }
                     }
                 }
                 else   	//소수점이 있을경우
                 {
-                    // If the fraction already has num digits or fewer, it is only padded and no
-                    // rounding applies. With num = 3, "1.5" becomes "1.500".
-                    if (com2[1].Length <= num)
+                    // If the fraction already has decimals digits or fewer, it is only padded and no
+                    // rounding applies. With decimals = 3, "1.5" becomes "1.500".
+                    if (parts[1].Length <= decimals)
                     {
                         if (com)
                         {
-                            str3 = Regex.Replace(com2[0], @"(?<=\d)(?=(\d\d\d)+$)", ",") + "." + com2[1].PadRight(num, '0');
+                            result = Regex.Replace(parts[0], @"(?<=\d)(?=(\d\d\d)+$)", ",") + "." + parts[1].PadRight(decimals, '0');
                         }
                         else
                         {
-                            str3 = com2[0] + "." + com2[1].PadRight(num, '0');
+                            result = parts[0] + "." + parts[1].PadRight(decimals, '0');
                         }
                     }
                     else                        //처리 방식 처리
                     {
-                        // The modes below apply only when the fraction is longer than num. 0
+                        // The modes below apply only when the fraction is longer than decimals. 0
                         // raises, 1 rounds half away from zero, and 2 truncates. A pro value
-                        // outside 0 to 2 leaves str unchanged.
+                        // outside 0 to 2 leaves value unchanged.
                         if (pro == 0)           //지정자리이하 올림
                         {
-                            str = Mathup(str, num);
+                            value = Mathup(value, decimals);
                         }
                         else if (pro == 1)      //지정자리이하 반올림
                         {
-                            str = Roundup(str, num);
+                            value = Roundup(value, decimals);
                         }
                         else if (pro == 2)      //지정자리이하 절사
                         {
-                            if (num == 0 )
+                            if (decimals == 0 )
                             {
-                                str = com2[0];
+                                value = parts[0];
                             }
                             else
                             {
-                                // Truncation keeps the first num digits of the fraction. With num
+                                // Truncation keeps the first decimals digits of the fraction. With decimals
                                 // = 2, "3.14159" becomes "3.14".
-                                str = com2[0] + "." + com2[1].Substring(0, num);
+                                value = parts[0] + "." + parts[1].Substring(0, decimals);
                             }
                         }
 
                         // After Mathup or Roundup the string may have lost its decimal point or
                         // its trailing zeros. For example, 2.999 rounded to 2 digits becomes "3".
                         // So the value is split again here, and the result is not padded back to
-                        // num digits.
+                        // decimals digits.
                         if (com)
                         {
-                            if (str.Split('.').Length == 1)
+                            if (value.Split('.').Length == 1)
                             {
-                                str3 = Regex.Replace(str, @"(?<=\d)(?=(\d\d\d)+$)", ",");
+                                result = Regex.Replace(value, @"(?<=\d)(?=(\d\d\d)+$)", ",");
                             }
                             else
                             {
-                                str3 = Regex.Replace(str.Split('.')[0], @"(?<=\d)(?=(\d\d\d)+$)", ",") + "."
-                                     + str.Split('.')[1];
+                                result = Regex.Replace(value.Split('.')[0], @"(?<=\d)(?=(\d\d\d)+$)", ",") + "."
+                                     + value.Split('.')[1];
                             }
                         }
                         else
                         {
-                            if (str.Split('.').Length == 1)
+                            if (value.Split('.').Length == 1)
                             {
-                                str3 = str;
+                                result = value;
                             }
                             else
                             {
-                                str3 = str.Split('.')[0] + "."
-                                     + str.Split('.')[1];
+                                result = value.Split('.')[0] + "."
+                                     + value.Split('.')[1];
                             }
                         }
                     }
@@ -1842,11 +1842,11 @@ namespace selvalin						//classlibrary이름
             catch (Exception e6)
             {
                 // If anything in the formatting throws, the error is logged and the partly
-                // processed str is returned in place of str3.
+                // processed value is returned in place of result.
                 exception(e6.ToString());
-                return str;
+                return value;
             }
-            return str3;
+            return result;
         }
 
         /// <summary>
@@ -1908,11 +1908,11 @@ namespace selvalin						//classlibrary이름
         /// so a total whose query failed before its result string was set reaches the caller as an
         /// empty string rather than "0".
         /// </summary>
-        private string com_clong(string aa, bool com)	//소숫점 처리 공통
+        private string com_clong(string value, bool com)	//소숫점 처리 공통
         {
-            if (aa.Trim() == "")
+            if (value.Trim() == "")
             {
-                return aa;
+                return value;
             }
             try
             {
@@ -1922,42 +1922,42 @@ namespace selvalin						//classlibrary이름
                     // group of three digits that ends the integer part. For example, "1234567.6"
                     // becomes "1234568" and then "1,234,568". The lookbehind needs a digit before
                     // the comma, so "-1234" becomes "-1,234" and never "-,1234".
-                    return Regex.Replace(Roundup(aa, 0), @"(?<=\d)(?=(\d\d\d)+$)", ",");
+                    return Regex.Replace(Roundup(value, 0), @"(?<=\d)(?=(\d\d\d)+$)", ",");
                 }
                 else
                 {
                     // With com false, the value is raised to a whole number by Mathup and no
                     // commas are added.
-                    return Mathup(aa, 0);
+                    return Mathup(value, 0);
                 }
             }
             catch (Exception e6)
             {
                 exception(e6.ToString());
             }
-            return aa;
+            return value;
         }
 
         /// <summary>
         /// Takes out the thousands commas that com and com_clong add. For example, "1,234" becomes
         /// "1234".
         /// </summary>
-        public string decom(string str)
+        public string decom(string value)
         {
-            return (str.Replace(",", ""));
+            return (value.Replace(",", ""));
         }
 
         /// <summary>
         /// Doubles each single quote so the value can sit inside a quoted SQL literal. For example,
         /// a'b becomes a''b. A null argument is passed through as null.
         /// </summary>
-        private string sql_str(string str)	//SQL 문자열 따옴표 처리
+        private string sql_str(string value)	//SQL 문자열 따옴표 처리
         {
-            if (str == null)
+            if (value == null)
             {
-                return str;
+                return value;
             }
-            return str.Replace("'", "''");
+            return value.Replace("'", "''");
         }
 
         /// <summary>
@@ -1965,7 +1965,7 @@ namespace selvalin						//classlibrary이름
         /// whole file, appends one row with a timestamp, and writes the whole file back, so the
         /// cost of a call grows with the size of the log.
         /// </summary>
-        private void exception(string ee)
+        private void exception(string message)
         {
             try
             {
@@ -1987,7 +1987,7 @@ namespace selvalin						//classlibrary이름
 
                 DataRow dr = ds.Tables["log"].NewRow();
 
-                dr["list"] = DateTime.Now.ToString() + "\n" + ee;
+                dr["list"] = DateTime.Now.ToString() + "\n" + message;
                 ds.Tables["log"].Rows.Add(dr);
 
                 // Any failure while logging is swallowed, so the logger never throws back into a
