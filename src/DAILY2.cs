@@ -718,9 +718,9 @@ namespace selvalin
 			this.dr["td_cbresult"] = this.com_clong((Dbconn.ConvertInt64(propertyStatus[0]) + Dbconn.ConvertInt64(propertyStatus[1])).ToString(), true);
 			this.dr["td_nright"] = this.com_clong(propertyStatus[3], true);
 			this.dr["td_ngive"] = this.com_clong(propertyStatus[2], true);
-			// Payables minus receivables, so payable 500 and receivable 300 give 200. td_bdresult
-			// below subtracts the other way round: bond minus debt.
-			this.dr["td_nresult"] = this.com_clong((Dbconn.ConvertInt64(propertyStatus[2]) - Dbconn.ConvertInt64(propertyStatus[3])).ToString(), true);
+			// Receivables minus payables, so receivable 500 and payable 300 give 200, as td_bdresult
+			// below gives bond minus debt.
+			this.dr["td_nresult"] = this.com_clong((Dbconn.ConvertInt64(propertyStatus[3]) - Dbconn.ConvertInt64(propertyStatus[2])).ToString(), true);
 			this.dr["td_bond"] = this.com_clong(propertyStatus[4], true);
 			this.dr["td_debt"] = this.com_clong(propertyStatus[5], true);
 			this.dr["td_bdresult"] = this.com_clong((Dbconn.ConvertInt64(propertyStatus[4]) - Dbconn.ConvertInt64(propertyStatus[5])).ToString(), true);

@@ -658,6 +658,7 @@ namespace selvalin
       catch (Exception e)
       {
         exception(e.ToString());
+        throw;
       }
 
     }

@@ -234,7 +234,7 @@ namespace selvalin
                     comm.Parameters.Clear();
                     comm.Parameters.Add("@in_num", bills.Rows[i]["num"].ToString());
                     comm.Parameters.Add("@ref_num", ConvertInt64(bills.Rows[i]["num"]));
-                    comm.CommandText = "select (select count(*) from Call where call_type=23 and in_num like @in_num+'%')+(select count(*) from Inout where ref_num=@ref_num and (iuact=3 or iuact=5))";
+                    comm.CommandText = "select (select count(*) from Call where call_type=23 and in_num=@in_num)+(select count(*) from Inout where ref_num=@ref_num and (iuact=3 or iuact=5))";
                     if (Convert.ToInt32(comm.ExecuteScalar().ToString()) > 0) bills.Rows.RemoveAt(i);
                 }
             }

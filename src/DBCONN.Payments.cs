@@ -465,10 +465,10 @@ namespace selvalin
         {
             string sql = "";
 
-            Oledbcomm.CommandText = "delete from Supply where keyindex=" + keyindex;
-            Oledbcomm.ExecuteNonQuery();
             try
             {
+                Oledbcomm.CommandText = "delete from Supply where keyindex=" + keyindex;
+                Oledbcomm.ExecuteNonQuery();
                 Oledbcomm.Parameters.Clear();
                 Oledbcomm.Parameters.Add("@addinfo", supply_collect[7]);
 

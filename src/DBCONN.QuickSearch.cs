@@ -799,14 +799,14 @@ namespace selvalin
                     }
                     Oledbreader.Close();
                 }
-                // A note is dropped when a call_type 23 row's in_num starts with its num, or when
+                // A note is dropped when a call_type 23 row's in_num is its num, or when
                 // an Inout row with iuact 3 or 5 refers to it. Only notes still open are returned.
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     Oledbcomm.Parameters.Clear();
                     Oledbcomm.Parameters.Add("@str", str);
                     Oledbcomm.Parameters["@str"].Value = dt.Rows[i]["num"].ToString();
-                    Oledbcomm.CommandText = "select count(*) from Call where call_type=23 and in_num like @str+'%'";
+                    Oledbcomm.CommandText = "select count(*) from Call where call_type=23 and in_num=@str";
                     if (Convert.ToInt32(Oledbcomm.ExecuteScalar().ToString()) > 0)
                         dt.Rows[i]["check"] = "true";
                     else

@@ -762,7 +762,7 @@ namespace selvalin
             }
             return bnumber;
         }
-        public void tran_add(long num, int d_type, string o_num, string total_price, int amount_option, string amount, string t_date, string one_memo, string addinfo)	//명세서 등록
+        public bool tran_add(long num, int d_type, string o_num, string total_price, int amount_option, string amount, string t_date, string one_memo, string addinfo)	//명세서 등록
         {
             string temp = "";
             long number = 0;
@@ -818,13 +818,15 @@ namespace selvalin
                 keyindex = ConvertInt64(Oledbcomm.ExecuteScalar());
                 Oledbcomm.CommandText = "update Tran set t_num=" + keyindex + " where num=" + keyindex;
                 Oledbcomm.ExecuteNonQuery();
+                return true;
             }
             catch (Exception e)
             {
                 exception(e.ToString());
             }
+            return false;
         }
-        public void tran_update(long num, int d_type,string o_num, string total_price, int amount_option, string amount, string t_date, string one_memo, string addinfo)	//명세서 수정
+        public bool tran_update(long num, int d_type,string o_num, string total_price, int amount_option, string amount, string t_date, string one_memo, string addinfo)	//명세서 수정
         {
             string temp = "";
             if (o_num == "")
@@ -852,11 +854,13 @@ namespace selvalin
                 keyindex = num;
                 Oledbcomm.CommandText = temp;
                 Oledbcomm.ExecuteNonQuery();
+                return true;
             }
             catch (Exception e)
             {
                 exception(e.ToString());
             }
+            return false;
         }
         public void tran_office_add(string serial,string c_name,string p_name,string add1,string add2,string cate1,string cate2,string phone)		//거래처 등록
         {

@@ -647,7 +647,7 @@ namespace selvalin
                             Oledbreader.Close();
                             
                         }
-                        catch { }
+                        catch { Oledbreader.Close(); }
                     }
                     if (type.Substring(0, 2) == "매입")
                     {

@@ -289,10 +289,9 @@ namespace selvalin
             {
                 for (int a = 0; a < column_name.Length; a++)
                 {
-                    // "and " is only added before a non-empty value. A pair whose low end is empty
-                    // but whose high end is not still gets appended through the else-if branch
-                    // without a joining "and".
-                    if (count != 0 && where[a * 2] != "")
+                    // "and " is added before a pair with a low or a high end, once an earlier pair
+                    // has added a clause.
+                    if (count != 0 && (where[a * 2] != "" || where[a * 2 + 1] != ""))
                     {
                         str += "and ";
                     }
@@ -302,10 +301,9 @@ namespace selvalin
                     {
                         if (a == 0 && day_check != false)
                         {
-                            // "u" formats as "yyyy-MM-dd HH:mm:ssZ", and Substring(0, 10) keeps
-                            // just "yyyy-MM-dd". Both ends therefore drop their time, so an upper
-                            // bound on a datetime column is midnight at the start of that day.
-                            str = str + "(" + column_name[a] + " between cdate('" + make_start(Convert.ToDateTime(where[a * 2]), "day").ToString("u").Substring(0, 10) + "') and cdate('" + make_end(Convert.ToDateTime(where[a * 2 + 1]), "day").ToString("u").Substring(0, 10) + "'))";
+                            // "u" formats as "yyyy-MM-dd HH:mm:ssZ": the low end keeps just the
+                            // date (midnight), the high end its time too (23:59:59).
+                            str = str + "(" + column_name[a] + " between cdate('" + make_start(Convert.ToDateTime(where[a * 2]), "day").ToString("u").Substring(0, 10) + "') and cdate('" + make_end(Convert.ToDateTime(where[a * 2 + 1]), "day").ToString("u").Substring(0, 19) + "'))";
                         }
                         else
                         {
@@ -320,7 +318,7 @@ namespace selvalin
                     {
                         if (a == 0 && day_check != false)
                         {
-                            str = str + "(" + column_name[a] + " between cdate('" + make_start(Convert.ToDateTime(where[a * 2]), "day").ToString("u").Substring(0, 10) + "') and cdate('" + make_end(Convert.ToDateTime(where[a * 2 + 1]), "day").ToString("u").Substring(0, 10) + "'))";
+                            str = str + "(" + column_name[a] + " between cdate('" + make_start(Convert.ToDateTime(where[a * 2]), "day").ToString("u").Substring(0, 10) + "') and cdate('" + make_end(Convert.ToDateTime(where[a * 2 + 1]), "day").ToString("u").Substring(0, 19) + "'))";
                         }
                         else
                         {
@@ -331,9 +329,8 @@ namespace selvalin
                     else
                     {
                         str += "";
-                        // Both bounds empty adds nothing, but count still becomes 1, so a later
-                        // non-empty pair is prefixed with "and ".
-                        count = 1;
+                        // Both bounds empty adds nothing, so count stays 0 until a clause is added.
+                        if (str != "") count = 1;
                     }
                 }
             }
@@ -860,7 +857,7 @@ namespace selvalin
                 // etc_price <> 0 limits the listing to slips that carry a freight charge. The
                 // range bounds use the DateTime's default ToString, so they follow the current
                 // culture's format.
-                Oledbcomm.CommandText = Oledbcomm.CommandText + "where bs.etc_price <> 0 and (bs.adate between cdate('" + one + "') and cdate('" + two + "'))";
+                Oledbcomm.CommandText = Oledbcomm.CommandText + "where bs.etc_price <> 0 and (bs.adate between cdate('" + one + "') and cdate('" + make_end(two, "day") + "'))";
                 // Parameters are cleared because Oledbcomm is a shared command object. Values left
                 // over from an earlier query would otherwise be bound to these placeholders.
                 Oledbcomm.Parameters.Clear();

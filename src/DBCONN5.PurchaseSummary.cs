@@ -291,7 +291,7 @@ namespace selvalin
                 {
                     try
                     {
-                        if ((Oledbreader["units2"].ToString() != "0") && (Oledbreader["sprices2"].ToString() != "0"))
+                        if ((Oledbreader["units2"].ToString() != "0") || (Oledbreader["sprices2"].ToString() != "0"))
                         {
                             if ((pcode != "") && (pcode != Oledbreader["pcode"].ToString()))
                             {
@@ -656,7 +656,7 @@ namespace selvalin
             {
                 for (int i = 0; i < column_name.Length; i++)
                 {
-                    if ((and_check != 0) && (where[(i * 2)] != ""))
+                    if ((and_check != 0) && (where[(i * 2)] != "" || where[(i * 2) + 1] != ""))
                     {
                         sql += "and ";
                     }
@@ -665,7 +665,7 @@ namespace selvalin
                     {
                         if (i == 0 && day_check != false )
                         {
-                            sql += "(" + column_name[i] + " between cdate('" + (make_start(Convert.ToDateTime(where[(i * 2)]), "day")).ToString("u").Substring(0, 10) + "') and cdate('" + (make_end(Convert.ToDateTime(where[(i * 2) + 1]), "day")).ToString("u").Substring(0, 10) + "'))";
+                            sql += "(" + column_name[i] + " between cdate('" + (make_start(Convert.ToDateTime(where[(i * 2)]), "day")).ToString("u").Substring(0, 10) + "') and cdate('" + (make_end(Convert.ToDateTime(where[(i * 2) + 1]), "day")).ToString("u").Substring(0, 19) + "'))";
                         }
                         else
                         {
@@ -677,7 +677,7 @@ namespace selvalin
                     {
                         if (i == 0 && day_check != false )
                         {
-                            sql += "(" + column_name[i] + " between cdate('" + (make_start(Convert.ToDateTime(where[(i * 2)]), "day")).ToString("u").Substring(0, 10) + "') and cdate('" + (make_end(Convert.ToDateTime(where[(i * 2) + 1]), "day")).ToString("u").Substring(0, 10) + "'))";
+                            sql += "(" + column_name[i] + " between cdate('" + (make_start(Convert.ToDateTime(where[(i * 2)]), "day")).ToString("u").Substring(0, 10) + "') and cdate('" + (make_end(Convert.ToDateTime(where[(i * 2) + 1]), "day")).ToString("u").Substring(0, 19) + "'))";
                         }
                         else
                         {
@@ -688,7 +688,7 @@ namespace selvalin
                     else
                     {
                         sql += "";
-                        and_check = 1;
+                        if (sql != "") and_check = 1;
                     }
                 }//for
             }

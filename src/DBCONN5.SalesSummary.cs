@@ -101,10 +101,10 @@ namespace selvalin
                 {
                     try
                     {
-                        // A product is listed only when both quantity and supply are nonzero. The
+                        // A product is listed when its quantity or its supply is nonzero. The
                         // values are compared as text against "0". Skipped products add nothing to
                         // any subtotal or to the grand total.
-                        if ((this.Oledbreader["units2"].ToString() != "0") && (this.Oledbreader["sprices2"].ToString() != "0"))
+                        if ((this.Oledbreader["units2"].ToString() != "0") || (this.Oledbreader["sprices2"].ToString() != "0"))
                         {
                             DataRow row;
                             // This is a control break on pcode, so it relies on the ORDER BY

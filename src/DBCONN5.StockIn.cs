@@ -273,10 +273,6 @@ namespace selvalin
                 sql += sql_u_p[1];
                 sql += " ORDER BY B.bsdate, B.keyindex,B.list_num";
 
-                Oledbcomm.CommandText = sql;
-                Oledbreader = Oledbcomm.ExecuteReader();
-                System.Windows.Forms.Application.DoEvents();
-
                 dt = new DataTable("out_product");
                 dt.Columns.Add("adate");
                 dt.Columns.Add("pnum");
@@ -291,6 +287,9 @@ namespace selvalin
                 dt.Columns.Add("uname");
                 dt.Columns.Add("sub_type");
                 dt.Columns.Add("keyindex");
+                Oledbcomm.CommandText = sql;
+                Oledbreader = Oledbcomm.ExecuteReader();
+                System.Windows.Forms.Application.DoEvents();
                 while (Oledbreader.Read())
                 {
                     try

@@ -258,8 +258,8 @@ namespace selvalin
                 this.tw.WriteEndElement();
                 this.tw.WriteStartElement("print");
                 // The "print" table and these six columns must already exist in the old file. If
-                // any is missing, an exception is thrown, the catch below reports it, and the
-                // writer is never closed.
+                // any is missing, an exception is thrown, and the catch below reports it and
+                // closes the writer.
                 this.tw.WriteElementString("top", set.Tables["print"].Rows[0]["top"].ToString());
                 this.tw.WriteElementString("buttom", set.Tables["print"].Rows[0]["buttom"].ToString());
                 this.tw.WriteElementString("left", set.Tables["print"].Rows[0]["left"].ToString());
@@ -352,8 +352,8 @@ namespace selvalin
                 this.tw.WriteElementString("tranaccepter", this.Listview_tran.Items[9].Checked.ToString());
                 this.tw.WriteElementString("tranresult", this.Combo_tresult.SelectedIndex.ToString());
                 this.tw.WriteElementString("tranmemocheck", this.Check_tmemo.Checked.ToString());
-                // If the old "tran" table or any of its columns is missing, default column widths
-                // are written instead. This fallback writes no tranfont element.
+                // If the old "tran" table or any of its width columns is missing, default column
+                // widths are written instead. tranfont is written only when the old file has it.
                 try
                 {
                     this.tw.WriteElementString("p_code", set.Tables["tran"].Rows[0]["p_code"].ToString());
@@ -366,7 +366,7 @@ namespace selvalin
                     this.tw.WriteElementString("p_gong", set.Tables["tran"].Rows[0]["p_gong"].ToString());
                     this.tw.WriteElementString("p_tax", set.Tables["tran"].Rows[0]["p_tax"].ToString());
                     this.tw.WriteElementString("p_memo", set.Tables["tran"].Rows[0]["p_memo"].ToString());
-                    this.tw.WriteElementString("tranfont", set.Tables["tran"].Rows[0]["tranfont"].ToString());
+                    if (set.Tables["tran"].Columns.Contains("tranfont")) this.tw.WriteElementString("tranfont", set.Tables["tran"].Rows[0]["tranfont"].ToString());
                 }
                 catch
                 {
@@ -471,6 +471,7 @@ chk_SMS_TAX.Checked ? "1" : "0", chk_SMS_FAX.Checked ? "1" : "0", tb_sms_sender.
             catch (Exception exception)
             {
                 this.exception(exception.ToString());
+                if (this.tw != null) this.tw.Close();
             }
         }
     }

@@ -1673,19 +1673,23 @@ namespace selvalin
 		//저장하기
 		private void Button_save_Click(object sender, System.EventArgs e)
 		{
-			db_save();
+			if(!db_save()) return;
 			keyindex = Dbconn.keyindex;
 			// Set before Close so INPUTTAX_Closing does not ask about unsaved input.
 			form_exit = true;
 			Close();
 		}
-		private void db_save()
+		private bool db_save()
 		{
 			try
 			{
-				// Each step catches its own errors, so a failure in one still runs the next.
-				// keyindex is read back from Dbconn after all three.
-				db_save_tran();
+				// The partner and product steps run only once the header is stored, since they
+				// attach to its keyindex; each catches its own errors. keyindex is read back after.
+				if(!db_save_tran())
+				{
+					MessageBox.Show("저장하지 못했습니다.", "정보", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					return false;
+				}
 				db_save_tran_office();
 				db_save_tran_product();
 				keyindex = Dbconn.keyindex;
@@ -1694,9 +1698,10 @@ namespace selvalin
 			{
 				exception(ea.ToString());
 			}
+			return true;
 		}
 		//tran_
-		private void db_save_tran()
+		private bool db_save_tran()
 		{
 			try
 			{
@@ -1705,12 +1710,12 @@ namespace selvalin
 				// are passed without commas.
 				if(keyindex == -1)
 				{//추가
-					Dbconn.tran_add(keyindex, d_type, o_num, decom(Textbox_bproduct_price.Text) ,
+					return Dbconn.tran_add(keyindex, d_type, o_num, decom(Textbox_bproduct_price.Text) ,
 						Combobox_bamount.SelectedIndex, Textbox_baamount.Text, dateTimePicker1.Value.ToString("u").Substring(0,10), one_memo, memo);
 				}
 				else
 				{//업데이트 
-					Dbconn.tran_update(keyindex, d_type, o_num, decom(Textbox_bproduct_price.Text) ,
+					return Dbconn.tran_update(keyindex, d_type, o_num, decom(Textbox_bproduct_price.Text) ,
 						Combobox_bamount.SelectedIndex, Textbox_baamount.Text, dateTimePicker1.Value.ToString("u").Substring(0,10), one_memo, memo);
 				}
 			}
@@ -1718,6 +1723,7 @@ namespace selvalin
 			{
 				exception(ea.ToString());
 			}
+			return false;
 		}
 		//tran_
 		private void db_save_tran_office()
@@ -3153,7 +3159,7 @@ namespace selvalin
 		}
 		private void Button_savego_Click(object sender, System.EventArgs e)
 		{
-			db_save();
+			if(!db_save()) return;
 			keyindex = Dbconn.keyindex;
 			
 			//-----리셋부
@@ -3251,7 +3257,7 @@ namespace selvalin
 				if(MessageBox.Show("거래명세표를 인쇄하기 전에 변경된 내용을 저장해야 합니다. 지금 저장하시겠습니까?", "정보",
 					MessageBoxButtons.YesNo) == DialogResult.Yes)
 				{
-					db_save();
+					if(!db_save()) return;
 					((REGISTER)base.Owner).fill_data();
 				}
 				else
@@ -3271,7 +3277,7 @@ namespace selvalin
 				if(MessageBox.Show("거래명세표를 인쇄하기 전에 변경된 내용을 저장해야 합니다. 지금 저장하시겠습니까?", "정보",
 					MessageBoxButtons.YesNo) == DialogResult.Yes)
 				{
-					db_save();
+					if(!db_save()) return;
 					((REGISTER)base.Owner).fill_data();
 				}
 				else

@@ -521,6 +521,7 @@ namespace selvalin
 			catch(Exception err)
 			{
 				this.exception(err.ToString());
+				MessageBox.Show("저장하지 못했습니다.", "정보", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 		}
 

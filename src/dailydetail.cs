@@ -500,7 +500,7 @@ namespace selvalin
 					dr4["td_cash"] = this.com_clong(property_status[0], true);
 					dr4["td_bank"] = this.com_clong(property_status[1], true);
 					// cbresult is index 0 plus index 1: 1000 and 2500 give "3,500". The other two
-					// results are differences: nresult is index 2 minus index 3, and bdresult is
+					// results are differences: nresult is index 3 minus index 2, and bdresult is
 					// index 4 minus index 5.
 					dr4["td_cbresult"] = this.com_clong((Dbconn.ConvertInt64(property_status[0]) + Dbconn.ConvertInt64(property_status[1])).ToString(), true);
 					// Index 3 fills td_nright and index 2 fills td_ngive, the reverse of their
@@ -508,7 +508,7 @@ namespace selvalin
 					// row and 2 on the second.
 					dr4["td_nright"] = this.com_clong(property_status[3], true);
 					dr4["td_ngive"] = this.com_clong(property_status[2], true);
-					dr4["td_nresult"] = this.com_clong((Dbconn.ConvertInt64(property_status[2]) - Dbconn.ConvertInt64(property_status[3])).ToString(), true);
+					dr4["td_nresult"] = this.com_clong((Dbconn.ConvertInt64(property_status[3]) - Dbconn.ConvertInt64(property_status[2])).ToString(), true);
 					dr4["td_bond"] = this.com_clong(property_status[4], true);
 					dr4["td_debt"] = this.com_clong(property_status[5], true);
 					dr4["td_bdresult"] = this.com_clong((Dbconn.ConvertInt64(property_status[4]) - Dbconn.ConvertInt64(property_status[5])).ToString(), true);

@@ -149,6 +149,52 @@ namespace Tests
         }
 
         [Fact]
+        public void A_carried_bill_without_an_amount_is_not_saved_and_says_so()
+        {
+            INPUTMOVE bills = (INPUTMOVE)Open("어음이월");
+            TestSupport.Answering(delegate
+            {
+                TestSupport.Dialog<MOVEBILL>(bill =>
+                {
+                    ((TextBox)TestSupport.Field(bill, "Textbox_number")).Text = "가1234";
+                    ((TextBox)TestSupport.Field(bill, "Textbox_price")).Text = "";
+                    TestSupport.Click(bill, "Button_ok");
+                    bill.Close();
+                }, () => ((MenuItem)TestSupport.Field(bills, "Menuitem_insert")).PerformClick());
+            }, DialogResult.Yes);
+
+            Assert.Contains("저장하지 못했습니다.", TestSupport.Messages);
+            Assert.Equal("0", Scalar("select count(*) from Call"));
+        }
+
+        [Fact]
+        public void Transferring_a_received_bill_leaves_the_bill_whose_number_begins_its_own_to_transfer()
+        {
+            // Bills 가00 … 가10 are numbered 1 … 11: 가10 (11) begins with the number of 가00 (1).
+            for (int i = 0; i <= 10; i++)
+            {
+                db.Db_move_bill_update("21", "가" + i.ToString("00"), "1000", "가나상사", DateTime.Today.AddDays(20).ToString("yyyy-MM-dd"), openingText, "1", -1);
+            }
+            INPUTAMOUNT transfer = new INPUTAMOUNT("bill", "지급", "0", db, main);
+            ((ComboBox)TestSupport.Field(transfer, "Combobox_type")).SelectedIndex = 2;
+            ComboBox bills = (ComboBox)TestSupport.Field(transfer, "Combobox_bill");
+            bills.SelectedIndex = bills.FindString("가10");
+            INPUTOTHER slip = new INPUTOTHER("지급전표", main, "", db);
+            slip.Show();
+            ((TextBox)TestSupport.Field(slip, "Textbox_first")).Text = "다라";
+            Call(slip, "Textbox_first_KeyUp", slip, new KeyEventArgs(Keys.A));
+            ((ListBox)TestSupport.Field(slip, "Listbox_office")).SelectedIndex = 0;
+            Call(slip, "Listbox_office_KeyUp", slip, new KeyEventArgs(Keys.Return));
+            Call(transfer, "Button_ok_Click", null, EventArgs.Empty);
+            Call(slip, "acount_item", transfer.load_data(), "어음");
+            TestSupport.Answering(delegate { TestSupport.Click(slip, "Button_save"); }, DialogResult.Yes);
+
+            ComboBox left = (ComboBox)TestSupport.Field(new INPUTAMOUNT("bill", "지급", "0", db, main), "Combobox_bill");
+            Assert.Equal(-1, left.FindString("가10"));
+            Assert.NotEqual(-1, left.FindString("가00"));
+        }
+
+        [Fact]
         public void Deleting_a_carried_bill_after_sorting_the_list_deletes_the_bill_selected()
         {
             INPUTMOVE bills = (INPUTMOVE)Open("어음이월");

@@ -247,6 +247,20 @@ namespace Tests
             main.Dispose();
         }
 
+        [Fact]
+        public void The_product_summaries_list_a_product_bought_and_sold_free_of_charge()
+        {
+            MAIN main = Office();
+            DBCONN db = (DBCONN)TestSupport.Field(main, "Dbconn");
+            Assert.True(db.Db_product_input(new string[] { "P002", "공책", "0", "", "", "EA", "2000", "2500", "0", "0", "", "1", DateTime.Today.ToString("yyyy-MM-dd"), "", "0", "0", "0", "0", "1", "0", "P002" }, -1));
+            Trade(main, day1, "매입전표", "B01", "5", "0", null, "2", "공책", "P002");
+            Trade(main, day2, "매출전표", "A01", "2", "0", null, "2", "공책", "P002");
+
+            Assert.Equal("5", Cell(Report(main, "상품별매입집계표", day1, day2), "공책", "수량"));
+            Assert.Equal("2", Cell(Report(main, "상품별매출집계표", day1, day2), "공책", "수량"));
+            main.Dispose();
+        }
+
         /// <summary>The report's rows, the cells under the titles joined by '|'.</summary>
         static string[] Lines(DIAGRAM report, params string[] titles)
         {
