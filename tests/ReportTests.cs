@@ -233,11 +233,7 @@ namespace Tests
         [Fact]
         public void The_item_stock_statement_and_the_detailed_sales_summary_total_each_product_apart()
         {
-            MAIN main = Office();
-            DBCONN db = (DBCONN)TestSupport.Field(main, "Dbconn");
-            Assert.True(db.Db_product_input(new string[] { "P002", "공책", "0", "", "", "EA", "2000", "2500", "0", "0", "", "1", DateTime.Today.ToString("yyyy-MM-dd"), "", "0", "0", "0", "0", "1", "0", "P002" }, -1));
-            Trade(main, day1, "매입전표", "B01", "5", "2000", null, "2", "공책", "P002");
-            Trade(main, day2, "매출전표", "A01", "2", "2500", null, "2", "공책", "P002");
+            MAIN main = NotebookBoughtAndSold("2000", "2500");
 
             // 볼펜: 10 in at 1,000, then 3 and 2 out; 공책: 5 in at 2,000, then 2 out.
             Assert.Equal(new[] { "10,000", "7,000", "5,000", "10,000", "6,000" },
@@ -250,15 +246,22 @@ namespace Tests
         [Fact]
         public void The_product_summaries_list_a_product_bought_and_sold_free_of_charge()
         {
-            MAIN main = Office();
-            DBCONN db = (DBCONN)TestSupport.Field(main, "Dbconn");
-            Assert.True(db.Db_product_input(new string[] { "P002", "공책", "0", "", "", "EA", "2000", "2500", "0", "0", "", "1", DateTime.Today.ToString("yyyy-MM-dd"), "", "0", "0", "0", "0", "1", "0", "P002" }, -1));
-            Trade(main, day1, "매입전표", "B01", "5", "0", null, "2", "공책", "P002");
-            Trade(main, day2, "매출전표", "A01", "2", "0", null, "2", "공책", "P002");
+            MAIN main = NotebookBoughtAndSold("0", "0");
 
             Assert.Equal("5", Cell(Report(main, "상품별매입집계표", day1, day2), "공책", "수량"));
             Assert.Equal("2", Cell(Report(main, "상품별매출집계표", day1, day2), "공책", "수량"));
             main.Dispose();
+        }
+
+        /// <summary>The office with 공책 (P002) added: 5 bought from 다라유통 on day1 at buy, 2 sold to 가나상사 on day2 at sale.</summary>
+        static MAIN NotebookBoughtAndSold(string buy, string sale)
+        {
+            MAIN main = Office();
+            DBCONN db = (DBCONN)TestSupport.Field(main, "Dbconn");
+            Assert.True(db.Db_product_input(new string[] { "P002", "공책", "0", "", "", "EA", "2000", "2500", "0", "0", "", "1", DateTime.Today.ToString("yyyy-MM-dd"), "", "0", "0", "0", "0", "1", "0", "P002" }, -1));
+            Trade(main, day1, "매입전표", "B01", "5", buy, null, "2", "공책", "P002");
+            Trade(main, day2, "매출전표", "A01", "2", sale, null, "2", "공책", "P002");
+            return main;
         }
 
         /// <summary>The report's rows, the cells under the titles joined by '|'.</summary>
